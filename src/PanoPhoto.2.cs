@@ -1,0 +1,324 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.IO;
+using System.Linq;
+using Tao.OpenGl;
+
+namespace PanoPhoto
+{
+  partial class Form1
+  {
+    private void update_curphoto_fov()
+    {  if(F2!=null) F2.update_curphoto_fov();
+
+    }
+    
+    public void DoComment(string cmnt, bool wait_4secs_to_hide)
+    {
+      timer2.Enabled=false;
+      Last_message_text=cmnt;
+      timer2.Interval=4000;
+      timer2.Enabled=wait_4secs_to_hide;
+      AnT_Invalid=true;          
+    }
+    
+    public void MovePhotoRight()
+    { // сдвинем снимок вправо
+      if(curPhoto<0) return;
+      if(curPhoto>=photo.Count-1) return;
+      Photography P0=(Photography)photo[curPhoto];
+      Photography P1=(Photography)photo[curPhoto+1];
+      photo[curPhoto]=P1;
+      photo[++curPhoto]=P0;
+      this.AnT_Invalid=true;
+    }
+
+    public void MovePhotoLeft()
+    { // сдвинем снимок влево
+      if(curPhoto<=0) return;
+      if(curPhoto>=photo.Count) return;
+      Photography P0=(Photography)photo[curPhoto];
+      Photography P1=(Photography)photo[curPhoto-1];
+      photo[curPhoto]=P1;
+      photo[--curPhoto]=P0;
+      this.AnT_Invalid=true;
+    }
+      
+    private void ShowHideGroup(int g)
+    { int p1=0;
+      int p2=0;
+      for(int i=0;i<photo.Count;i++)
+      { if(((Photography)photo[i]).Group==g)
+        { p1++;
+          if(((Photography)photo[i]).Hidden) p2++;
+        }
+      }
+      bool Show=p2==p1;
+      for(int i=0;i<photo.Count;i++)
+      { if(((Photography)photo[i]).Group==g)
+        { if(Show) ((Photography)photo[i]).Hidden=false;
+          else ((Photography)photo[i]).Hidden=true;
+          this.AnT_Invalid=true;
+          this.Accum_valid=-1;
+        }
+      }
+      if(F2!=null)
+      { F2.ignore_UpdatePhotoVisibility=true;
+        F2.FillItems();
+        F2.ignore_UpdatePhotoVisibility=false;
+      }     
+    }
+
+    private void StoreCamPos(int k)
+    {
+      for(int i=0;i<16;i++) StoredCamRot[k][i]=Cam[cur_cam].Rot[i];
+      StoredCamPos[k]=Cam[cur_cam].Pos;
+      StoredCamFOV[k]=Cam[cur_cam].FOV;
+    }
+    
+    private void RestoreCam(int k)
+    {
+      for(int i=0;i<16;i++) Cam[cur_cam].Rot[i]=StoredCamRot[k][i];
+      Cam[cur_cam].Pos=StoredCamPos[k];
+      Cam[cur_cam].FOV=StoredCamFOV[k];
+      this.AnT_Invalid=true;
+      this.Accum_valid=-1;
+    }
+    
+    public void JumpCurPhoto()
+    { // повертаем глобальную камеру в направлении нужного нам снимка
+      if(curPhoto<0) return;
+      if(curPhoto>=photo.Count) return;
+      Cam[cur_cam].Rot=Transpose(((Photography)photo[curPhoto]).RotMatrix);
+      Photography Pc=(Photography)photo[curPhoto];
+      if(ShowSidesCutted && (Pc.SidesCutted[0]+Pc.SidesCutted[1]
+                             +Pc.SidesCutted[2]+Pc.SidesCutted[3])>0)
+      { double DH1=Pc.SidesCutted[2]/(double)Pc.bmp_Height;
+        double H=(Pc.bmp_Height-Pc.SidesCutted[2]-Pc.SidesCutted[0])/(double)Pc.bmp_Height/2.0;
+        double Shift_ang=Pc.fov*(-0.5+DH1+H);
+        Gl.glPushMatrix();
+        Gl.glLoadMatrixd(Cam[cur_cam].Rot);
+        Gl.glRotated(Shift_ang,Cam[cur_cam].Rot[0],Cam[cur_cam].Rot[4],Cam[cur_cam].Rot[8]);
+        Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX,Cam[cur_cam].Rot);
+        Gl.glPopMatrix();
+        
+        DH1=Pc.SidesCutted[1]/(double)Pc.bmp_Width;
+        H=(Pc.bmp_Width-Pc.SidesCutted[3]-Pc.SidesCutted[1])/(double)Pc.bmp_Width/2.0;
+        double Shift_ang1=Pc.fov*(-0.5+DH1+H);
+        Gl.glPushMatrix();
+        Gl.glLoadMatrixd(Cam[cur_cam].Rot);
+        Gl.glRotated(Shift_ang1,Cam[cur_cam].Rot[1],Cam[cur_cam].Rot[5],Cam[cur_cam].Rot[9]);
+        Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX,Cam[cur_cam].Rot);
+        Gl.glPopMatrix();
+        
+      }
+      if(Is_SHIFT())
+      { Gl.glPushMatrix();
+        Gl.glLoadIdentity();
+        Gl.glRotated(90,0,0,1);
+        Gl.glMultMatrixd(Cam[cur_cam].Rot);
+        Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX,Cam[cur_cam].Rot);
+        Gl.glPopMatrix();
+      }
+      Accum_valid=-1;
+    }
+    
+    private void SaveState(bool moveImagesToDestFolder)
+    { //***** пишем состояние в файл
+      if(saveFileDialog1.ShowDialog()!=DialogResult.OK) return;
+      StreamWriter SW=new StreamWriter(this.saveFileDialog1.FileName);
+      SW.WriteLine("FOV="+Cam[cur_cam].FOV.ToString());
+      for(int k=0;k<photo.Count;k++)
+      { string N=((Photography)photo[k]).FileName;
+        if(N!="" && Path.GetDirectoryName(N)!=Path.GetDirectoryName(this.saveFileDialog1.FileName))
+        { N=Path.GetDirectoryName(this.saveFileDialog1.FileName)+
+            "\\"+Path.GetFileName(N);
+          if(!File.Exists(N)) File.Copy(((Photography)photo[k]).FileName,N);
+          if(!File.Exists(N)) 
+            MessageBox.Show(Translator.go("Не удалось скопировать в целевую папку файл")+" "+Path.GetFileName(N));
+        }
+        if(N!="" && Path.GetDirectoryName(N)==Path.GetDirectoryName(this.saveFileDialog1.FileName))
+          N=Path.GetFileName(N);
+        SW.WriteLine("Photo="+N+(((Photography)photo[k]).Load_HighContrast ? ";"+"High":""));
+        SW.WriteLine("Rot0="+((Photography)photo[k]).RotMatrix[0].ToString()+" "+
+                             ((Photography)photo[k]).RotMatrix[1]+" "+
+                             ((Photography)photo[k]).RotMatrix[2]+" "+
+                             ((Photography)photo[k]).RotMatrix[3]);
+        SW.WriteLine("Rot1="+((Photography)photo[k]).RotMatrix[4].ToString()+" "+
+                             ((Photography)photo[k]).RotMatrix[5]+" "+
+                             ((Photography)photo[k]).RotMatrix[6]+" "+
+                             ((Photography)photo[k]).RotMatrix[7]);
+        SW.WriteLine("Rot2="+((Photography)photo[k]).RotMatrix[8].ToString()+" "+
+                             ((Photography)photo[k]).RotMatrix[9]+" "+
+                             ((Photography)photo[k]).RotMatrix[10]+" "+
+                             ((Photography)photo[k]).RotMatrix[11]);
+        SW.WriteLine("Rot3="+((Photography)photo[k]).RotMatrix[12].ToString()+" "+
+                             ((Photography)photo[k]).RotMatrix[13]+" "+
+                             ((Photography)photo[k]).RotMatrix[14]+" "+
+                             ((Photography)photo[k]).RotMatrix[15]);
+        SW.WriteLine("Visible="+(((Photography)photo[k]).Hidden ? "0":"1")
+                    +" %"+((Photography)photo[k]).SidesCutted[0]/(float)((Photography)photo[k]).bmp_Height
+                    +" %"+((Photography)photo[k]).SidesCutted[1]/(float)((Photography)photo[k]).bmp_Height
+                    +" %"+((Photography)photo[k]).SidesCutted[2]/(float)((Photography)photo[k]).bmp_Height
+                    +" %"+((Photography)photo[k]).SidesCutted[3]/(float)((Photography)photo[k]).bmp_Height);
+        SW.WriteLine("Group="+((Photography)photo[k]).Group.ToString());
+        SW.WriteLine("fov="+((Photography)photo[k]).fov.ToString());
+        SW.WriteLine("RGB="+(((Photography)photo[k]).R ? "1":"0")
+                        +(((Photography)photo[k]).G ? "1":"0")
+                        +(((Photography)photo[k]).B ? "1":"0")
+                        +(((Photography)photo[k]).VLine ? "1":"0")
+                        +(((Photography)photo[k]).HLine ? "1":"0")
+                        +(((Photography)photo[k]).Circle ? "1":"0")
+                        +(((Photography)photo[k]).DCross ? "1":"0")
+                        +(((Photography)photo[k]).SunLines ? "1":"0"));
+        SW.WriteLine("brightness="+((Photography)photo[k]).brightness.ToString());
+        SW.WriteLine("Centers="+(((Photography)photo[k]).CenterX/((Photography)photo[k]).bmp_Width).ToString()+
+                               "="+(((Photography)photo[k]).CenterY/((Photography)photo[k]).bmp_Height).ToString());
+        SW.WriteLine("RatioV="+((Photography)photo[k]).RatioV.ToString());
+        if(((Photography)photo[k]).Comment!="") 
+          SW.WriteLine("Comment="+((Photography)photo[k]).Comment);
+        if(((Photography)photo[k]).Locked_moves)  SW.WriteLine("Locked=1");
+        if(((Photography)photo[k]).Stored_cam_rot!=null)
+        SW.WriteLine("StoredCam="+((Photography)photo[k]).
+                  Stored_cam_pos.X.ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_pos.Y.ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_pos.Z.ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[0].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[1].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[2].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[3].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[4].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[5].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[6].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[7].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[8].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[9].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[10].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[11].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[12].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[13].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[14].ToString()+";"+
+                        ((Photography)photo[k]).Stored_cam_rot[15].ToString()
+         );
+        for(int i=0;i<((Photography)photo[k]).Rays.Count;i++)
+        { Point3D P=((Photography)photo[k]).Rays[i];
+          if(P.Z>0) SW.WriteLine("Ray="+i.ToString()
+                    +";"+P.X.ToString()+";"+P.Y.ToString()
+                    +";"+((Photography)photo[k]).RayColors[i].R.ToString()
+                    +";"+((Photography)photo[k]).RayColors[i].G.ToString()
+                    +";"+((Photography)photo[k]).RayColors[i].B.ToString()
+                    +";"+P.Z.ToString());
+        }
+        if(((Photography)photo[k]).ArrowText!="")
+          SW.WriteLine("ArrowText="+((Photography)photo[k]).ArrowText);
+      }
+      SW.WriteLine("WR1="+WireRot[0].ToString()+" "+
+                                 WireRot[1].ToString()+" "+
+                                 WireRot[2].ToString());
+      SW.WriteLine("WR2="+WireRot[4].ToString()+" "+
+                                 WireRot[5].ToString()+" "+
+                                 WireRot[6].ToString());
+      SW.WriteLine("WR3="+WireRot[8].ToString()+" "+
+                                 WireRot[9].ToString()+" "+
+                                 WireRot[10].ToString());
+      SW.WriteLine("CR1="+CarcassRot[0].ToString()+" "+
+                                 CarcassRot[1].ToString()+" "+
+                                 CarcassRot[2].ToString());
+      SW.WriteLine("CR2="+CarcassRot[4].ToString()+" "+
+                                 CarcassRot[5].ToString()+" "+
+                                 CarcassRot[6].ToString());
+      SW.WriteLine("CR3="+CarcassRot[8].ToString()+" "+
+                                 CarcassRot[9].ToString()+" "+
+                                 CarcassRot[10].ToString());
+      for(int i=0;i<9;i++)
+      { SW.WriteLine("CamStored"+i.ToString()+"="+
+        StoredCamPos[i].X.ToString()+" "+
+        StoredCamPos[i].Y.ToString()+" "+
+        StoredCamPos[i].Z.ToString()+" "+
+        StoredCamRot[i][0].ToString()+" "+
+        StoredCamRot[i][1].ToString()+" "+
+        StoredCamRot[i][2].ToString()+" "+
+        StoredCamRot[i][4].ToString()+" "+
+        StoredCamRot[i][5].ToString()+" "+
+        StoredCamRot[i][6].ToString()+" "+
+        StoredCamRot[i][8].ToString()+" "+
+        StoredCamRot[i][9].ToString()+" "+
+        StoredCamRot[i][10].ToString()+" "+
+        StoredCamFOV[i].ToString()
+        );
+      }
+      if(F2!=null) SW.WriteLine("o_radius="+F2.o_radius.Text);
+      if(CommonPts.CPts!=null) CommonPts.CPts.Save_points(SW);
+      if(SkyLines.Sky_Lines_Form!=null
+         && SkyLines.Loaded_state!=null && SkyLines.Loaded_state.Count()>0)
+      { for(int j=0;j<SkyLines.Loaded_state.Count();j++) SW.WriteLine(SkyLines.Loaded_state[j]);
+        SW.WriteLine("* end of sky");
+      }
+      
+      if(F1.LHD!=null) { F1.LHD.Save_to_stream(SW); SW.WriteLine("* end of lola dialog settings"); }
+            
+      if(CMForm!=null) 
+      { string[] scales=CMForm.cb_Scale.Text.Split(':');
+        SW.WriteLine("Camera moved="+CMForm.text_X.Text+";"+CMForm.text_Y.Text+";"+CMForm.text_Z.Text+";"+
+                                   CMForm.textBox_DistCenterMoon.Text+";"+scales[1]
+                                   +";"+(CMForm.move_Cam_with_ViewPt.Checked ? "1":"0")
+                                   +CMForm.c_Sync.SelectedIndex.ToString()
+                                   +split_mode.ToString());
+      }
+      for(int k=0;k<Cam.Length;k++)
+      { string S="";
+        for(int j=0;j<16;j++) S=S+";"+Cam[k].Rot[j].ToString();
+        SW.WriteLine("Cam="+k+";"+Cam[k].FOV+";"+Cam[k].Pos.X.ToString()
+              +";"+Cam[k].Pos.Y.ToString()
+              +";"+Cam[k].Pos.Z.ToString()+S);
+      }
+      SW.WriteLine("Wire="+(ShowWire? "1":"0")+";"+(ShowWire_d ? "1":"0"));
+      if(RayTrace.RayTrace_Form!=null)
+      { for(int i=0;i<RayTrace.RayTrace_Form.c_Ray_name.Items.Count;i++)
+        { SW.WriteLine("RayPoint="+i+";"+RayTrace.RayTrace_Form.c_Ray_name.Items[i]);
+        }
+      }
+      if(orthoCams[0] || orthoCams[1] || orthoCams[2] || orthoCams[3])
+        SW.WriteLine("Ortho="+(orthoCams[0] ? "1":"0")+(orthoCams[1] ? "1":"0")+(orthoCams[2] ? "1":"0")+(orthoCams[3] ? "1":"0"));
+     
+      if(z3D_editor.z3D!=null) z3D_editor.z3D.SaveState(SW);
+      
+      
+      if(ArrowsCfg.ArrCfg!=null)
+      { ArrowsCfg A=ArrowsCfg.ArrCfg;
+        SW.WriteLine("Arrows="+
+                       ConvertToDouble(A.t_Arrow_len.Text).ToString()           // длина стрелки в пикселях
+                       +";"+(A.c_Ortho_only.Checked ? "1":"0")   // рисовать только на ортогональных съемках
+                       +(A.c_sec_1.Checked ? "1":"0")            // 4 сектора в которых рисовать
+                       +(A.c_sec_2.Checked ? "1":"0")            // стрелки
+                       +(A.c_sec_3.Checked ? "1":"0")   
+                       +(A.c_sec_4.Checked ? "1":"0")
+                       +(A.c_Show_hidden.Checked ? "1":"0")       // Рисовать стрелки на невидимых точках рельефа 
+                       +(z3D_editor.z3D!=null && z3D_editor.z3D.pmArrows.Checked ? "1":"0")
+                       +";"+colorAsStr(A.p_Vis.BackColor)
+                       +";"+colorAsStr(A.p_Hid.BackColor)
+                       +";"+colorAsStr(A.p_Cur.BackColor)
+                        );
+        
+      }
+      
+      SW.Close(); 
+    }
+
+    private static string colorAsStr(Color c)
+    { double d=((c.A*256.0+c.B)*256+c.G)*256+c.R;
+      return d.ToString();
+    }
+    private static Color colorFromStr(string s)
+    { double dd=ConvertToDouble(s);
+      long l=(long)dd;
+      byte R=(byte)(l%256); l=l/256;
+      byte G=(byte)(l%256); l=l/256;
+      byte B=(byte)(l%256); l=l/256;
+      byte A=(byte)l;
+      Color C=Color.FromArgb(A,R,G,B);
+      return C;
+    }
+  }
+}
