@@ -387,9 +387,65 @@ namespace PanoPhoto
             AnT.Invalidate();
             AnT.Update();
         }
-        private SimpleOpenGlControl AnT;
-        private double ScaleX, ScaleY;
-        public double ViewPt_Lat, ViewPt_Lon;
+        private void SetupProjection( int pane ) {
+            // Область окна для секции pane при разделении экрана split_mode
+            int x = 0, y = 0, w = AnT.Width, h = AnT.Height;
+            switch ( split_mode ) {
+                case 1: h /= 2; if ( pane == 0 ) y = h; break;
+                case 2: w /= 2; x = pane * w; break;
+                case 3: w /= 2; h /= 2; x = pane % 2 * w; y = pane / 2 * h; break;
+                case 4: w /= 2; if ( pane > 0 ) { x = w; h /= 2; if ( pane == 1 ) y = h; } break;
+                case 5: h /= 2; if ( pane == 0 ) y = h; else { w /= 2; x = ( pane - 1 ) * w; } break;
+                case 6: w /= 3; x = pane * w; break;
+            }
+            Gl.glViewport( x, y, w, h );
+            Gl.glMatrixMode( Gl.GL_PROJECTION );
+            Gl.glLoadIdentity();
+            double aspect = (double)w / Math.Max( h, 1 );
+            if ( orthoCams[pane] ) {
+                double s = 100 * Math.Tan( Cam[pane].FOV * Math.PI / 360 ); // как перспектива на сфере фотографий
+                Gl.glOrtho( -s * aspect, s * aspect, -s, s, -1e7, 1e7 );
+            } else
+                Glu.gluPerspective( Cam[pane].FOV, aspect, 1, 1e7 );
+            Gl.glMatrixMode( Gl.GL_MODELVIEW );
+        }
+        private void SetCamRotation( double[] rot ) {
+            Gl.glMatrixMode( Gl.GL_MODELVIEW );
+            Gl.glLoadMatrixd( rot );
+        }
+        private double[,] frustum = new double[6, 4];
+        private void calculateFrustumPlanes() {
+            // Плоскости пирамиды видимости из проекции и модели (в текущих координатах объекта)
+            double[] p = new double[16], m = new double[16], c = new double[16];
+            Gl.glGetDoublev( Gl.GL_PROJECTION_MATRIX, p );
+            Gl.glGetDoublev( Gl.GL_MODELVIEW_MATRIX, m );
+            for ( int i = 0; i < 4; i++ )
+                for ( int j = 0; j < 4; j++ )
+                    c[i * 4 + j] = m[i * 4] * p[j] + m[i * 4 + 1] * p[4 + j] + m[i * 4 + 2] * p[8 + j] + m[i * 4 + 3] * p[12 + j];
+            for ( int k = 0; k < 6; k++ ) {
+                int r = k / 2, s = k % 2 == 0 ? 1 : -1;
+                for ( int j = 0; j < 4; j++ )
+                    frustum[k, j] = c[j * 4 + 3] + s * c[j * 4 + r];
+                double n = Math.Sqrt( q( frustum[k, 0] ) + q( frustum[k, 1] ) + q( frustum[k, 2] ) );
+                for ( int j = 0; j < 4; j++ )
+                    frustum[k, j] /= n;
+            }
+        }
+        private bool isPointInFrustum( Point3D p ) {
+            for ( int k = 0; k < 6; k++ )
+                if ( frustum[k, 0] * p.X + frustum[k, 1] * p.Y + frustum[k, 2] * p.Z + frustum[k, 3] < 0 )
+                    return false;
+            return true;
+        }
+        private static double DSin( double deg ) {
+            return Math.Sin( deg * Math.PI / 180 );
+        }
+        private static double DCos( double deg ) {
+            return Math.Cos( deg * Math.PI / 180 );
+        }
+        private static double Sqr( double x ) {
+            return q( x );
+        }
         public bool ShowColorHeights=false;
         public int ShowHeightsShape = 0;
         public float LOLA_opacity = 1.0f;

@@ -56,7 +56,7 @@ namespace PanoPhoto
                         l = s[1];
 
                     if (s[0] == "Photo" && l != "" && Path.GetDirectoryName(l) == "")
-                        l = Path.GetDirectoryName(FileName) + "\\" + l;
+                        l = Path.GetDirectoryName(FileName) + Path.DirectorySeparatorChar + l;
                     if (s[0] == "Photo" && LoadPhotography(l, true))
                     {
                         Photography p = photo[photo.Count() - 1];
@@ -585,7 +585,7 @@ namespace PanoPhoto
 
                     for (int i = 0; i < ph.thumb.Size_pixels().Height; i++)
                     {
-                        byte* ptr1 = (byte*)((int)(bmp_data1.Scan0) + i * bmp_data1.Stride);
+                        byte* ptr1 = (byte*)bmp_data1.Scan0 + i * bmp_data1.Stride;
                         for (int j = 0; j < ph.thumb.Size_pixels().Width; j++)
                         {
                             if (*ptr1 == 0 && *(ptr1 + 1) == 0 && *(ptr1 + 2) == 0)
@@ -612,7 +612,7 @@ namespace PanoPhoto
                                 bool isZero = true;
                                 for (int i2 = r.Y; i2 < r.Y + r.Height && isZero; i2++)
                                 {
-                                    byte* ptr2 = (byte*)((int)bmp_data2.Scan0 + bmp_data2.Stride * i2 + 3 * r.X);
+                                    byte* ptr2 = (byte*)bmp_data2.Scan0 + bmp_data2.Stride * i2 + 3 * r.X;
                                     for (int j2 = 0; j2 < r.Width; j2++)
                                     {
                                         if (*ptr2 != 0 || *(ptr2 + 1) != 0 || *(ptr2 + 2) != 0)
@@ -644,7 +644,7 @@ namespace PanoPhoto
                 long[] sum2 = new long[3];
                 for (int i = 0; i < bmp.Height; i++)
                 {
-                    byte* ptr = (byte*)(int)bmp_data.Scan0 + i * bmp_data.Stride;
+                    byte* ptr = (byte*)bmp_data.Scan0 + i * bmp_data.Stride;
                     for (int j = 0; j < bmp.Width; j++)
                     {
                         for (int c = 0; c < 3; c++, ptr++)
@@ -682,7 +682,7 @@ namespace PanoPhoto
 
                 for (int i = 0; i < bmp.Height; i++)
                 {
-                    byte* ptr = (byte*)(int)bmp_data.Scan0 + i * bmp_data.Stride;
+                    byte* ptr = (byte*)bmp_data.Scan0 + i * bmp_data.Stride;
                     for (int j = 0; j < bmp.Width; j++)
                     {
                         for (int c = 0; c < 3; c++, ptr++)

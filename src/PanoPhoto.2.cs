@@ -133,7 +133,7 @@ namespace PanoPhoto
       { string N=((Photography)photo[k]).FileName;
         if(N!="" && Path.GetDirectoryName(N)!=Path.GetDirectoryName(this.saveFileDialog1.FileName))
         { N=Path.GetDirectoryName(this.saveFileDialog1.FileName)+
-            "\\"+Path.GetFileName(N);
+            Path.DirectorySeparatorChar+Path.GetFileName(N);
           if(!File.Exists(N)) File.Copy(((Photography)photo[k]).FileName,N);
           if(!File.Exists(N)) 
             MessageBox.Show(Translator.go("Не удалось скопировать в целевую папку файл")+" "+Path.GetFileName(N));

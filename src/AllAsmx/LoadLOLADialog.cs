@@ -272,7 +272,7 @@ namespace PanoPhoto
             InitializeComponent();
             // Try to recover saved paramters:
             string fname = Path.GetDirectoryName(Application.ExecutablePath)
-               + "\\" + "saved_params_map.txt";
+               + Path.DirectorySeparatorChar + "saved_params_map.txt";
             if (File.Exists(fname))
             {
                 StreamReader SR = new StreamReader(fname);
@@ -287,7 +287,7 @@ namespace PanoPhoto
                 SR.Close();
             }
             fname = Path.GetDirectoryName(Application.ExecutablePath)
-               + "\\" + "saved_params_map1.txt";
+               + Path.DirectorySeparatorChar + "saved_params_map1.txt";
             if (File.Exists(fname))
             {
                 StreamReader SR = new StreamReader(fname);
@@ -308,7 +308,7 @@ namespace PanoPhoto
             { 
                 // First, store to hard disk the latest params:
                 StreamWriter SW=new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath)
-                     +"\\"+"saved_params_map.txt");
+                     +Path.DirectorySeparatorChar+"saved_params_map.txt");
                 SW.WriteLine(Lon_Left.Text);
                 SW.WriteLine(Lon_Right.Text);
                 SW.WriteLine(Lat_Up.Text);
@@ -705,7 +705,7 @@ namespace PanoPhoto
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 // Save params of view to hdd
-                StreamWriter SW = new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath) + "\\" + "saved_params_map1.txt");
+                StreamWriter SW = new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "saved_params_map1.txt");
                 SW.WriteLine(Lat_View.Text);
                 SW.WriteLine(Lon_View.Text);
                 SW.WriteLine(Height_View.Text);

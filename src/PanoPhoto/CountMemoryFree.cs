@@ -21,6 +21,17 @@ namespace PanoPhoto
         public static extern void GlobalMemoryStatus(ref CountMemoryFree.MEMORYSTATUS lpBuffer);
         public static long LeftMemory()
         {
+            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+            { // В Linux нет kernel32: свободная память из /proc/meminfo
+                long total = 0, avail = 0;
+                foreach (string l in System.IO.File.ReadAllLines("/proc/meminfo"))
+                {
+                    string[] s = l.Split(new char[] { ' ', ':' }, System.StringSplitOptions.RemoveEmptyEntries);
+                    if (s[0] == "MemTotal") total = long.Parse(s[1]);
+                    if (s[0] == "MemAvailable") avail = long.Parse(s[1]);
+                }
+                return avail * 100L / total;
+            }
             CountMemoryFree.MEMORYSTATUS lpBuffer = new CountMemoryFree.MEMORYSTATUS();
             CountMemoryFree.GlobalMemoryStatus(ref lpBuffer);
             return (long) (100L - lpBuffer.dwMemoryLoad);

@@ -410,7 +410,7 @@ namespace PanoPhoto
                             for (int i_sshot = 1; i_sshot < 1000; i_sshot++)
                             {
                                 string i_fn = "";
-                                if (wholescreen) i_fn = dir + "\\sshot" + i_sshot.ToString("D3") + ".png";
+                                if (wholescreen) i_fn = dir + Path.DirectorySeparatorChar + "sshot" + i_sshot.ToString("D3") + ".png";
                                 else
                                 {
                                     i_fn = Path.GetFileNameWithoutExtension(saveFileDialog2.FileName);
@@ -424,7 +424,7 @@ namespace PanoPhoto
                                             i_fn = i_fn.Substring(0, i_fn.Length - 3);
                                         }
                                     }
-                                    i_fn = (saveFileDialog2.FileName == "" ? "" : Path.GetDirectoryName(saveFileDialog2.FileName) + "\\") + i_fn + 
+                                    i_fn = (saveFileDialog2.FileName == "" ? "" : Path.GetDirectoryName(saveFileDialog2.FileName) + Path.DirectorySeparatorChar) + i_fn + 
                                         i_sshot.ToString("D3") + ".png";
                                 }
                                 if (!File.Exists(i_fn))

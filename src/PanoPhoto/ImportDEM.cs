@@ -101,7 +101,7 @@ namespace PanoPhoto
 
                                     unsafe
                                     {
-                                        byte* Data = (byte*)((int)bd.Scan0 + bd.Stride * (J - Pos_P));
+                                        byte* Data = (byte*)bd.Scan0 + bd.Stride * (J - Pos_P);
                                         for (int i = 0; i < Ncol; i++)
                                         {
                                             double Hgt = 0;

@@ -14,7 +14,7 @@ namespace PanoPhoto {
         /// </summary>
         /// <returns>true - если есть словарное соответствие, нет - нету</returns>
         static bool Dic_present() {
-            string Fname = Path.GetDirectoryName( Application.ExecutablePath ) + "\\Language.txt";
+            string Fname = Path.GetDirectoryName( Application.ExecutablePath ) + Path.DirectorySeparatorChar + "Language.txt";
             if ( Dic_checked && File.Exists( Fname ) && File.GetLastWriteTime( Fname ) != Dic_time )
                 Dic_checked = false;
 

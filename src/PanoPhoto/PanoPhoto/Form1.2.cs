@@ -317,6 +317,50 @@ namespace PanoPhoto
 			AnT_Invalid = true;
 		}
 
+		/// <summary>
+		/// Рисует каркасную модель (Carcass) сеткой линий: список 0 - линии вдоль строк карты, список 1 - вдоль столбцов
+		/// </summary>
+		private void DoShowCarcassModel()
+		{
+			if (Carcass == null || Carcass.Count == 0) return;
+			Gl.glPushMatrix();
+			Gl.glMultMatrixd(CarcassRot);
+			if (Karkass_disp_list[0] == 0)
+			{
+				Karkass_disp_list[0] = Gl.glGenLists(2);
+				Karkass_disp_list[1] = Karkass_disp_list[0] + 1;
+				for (int l = 0; l < 2; l++)
+				{
+					// вершины по линиям: строка - одинаковый Z, столбец - одинаковый X
+					var pts = (l == 0 ? Carcass.OrderBy(v => v.Z).ThenBy(v => v.X) : Carcass.OrderBy(v => v.X).ThenBy(v => v.Z)).ToList();
+					var line = pts.Select(v => l == 0 ? v.Z : v.X).ToArray();
+					var along = pts.Select(v => l == 0 ? v.X : v.Z).ToArray();
+					// шаг сетки - наименьшее расстояние между соседями на линии
+					double step = double.MaxValue;
+					for (int k = 1; k < pts.Count; k++)
+						if (line[k] == line[k - 1] && along[k] > along[k - 1]) step = Math.Min(step, along[k] - along[k - 1]);
+
+					Gl.glNewList(Karkass_disp_list[l], Gl.GL_COMPILE);
+					Gl.glBegin(Gl.GL_LINES);
+					for (int k = 1; k < pts.Count; k++)
+					{
+						// соседей через пропуск (нет данных) не соединяем
+						if (line[k] != line[k - 1] || along[k] - along[k - 1] > step * 1.5) continue;
+						for (int m = k - 1; m <= k; m++)
+						{
+							if (CarcassColorType == 1) do_Color_From_Height((float)pts[m].Y, Hypso_opacity);
+							Gl.glVertex3d(pts[m].X, pts[m].Y, pts[m].Z);
+						}
+					}
+					Gl.glEnd();
+					Gl.glEndList();
+				}
+			}
+			Gl.glCallList(Karkass_disp_list[0]);
+			Gl.glCallList(Karkass_disp_list[1]);
+			Gl.glPopMatrix();
+		}
+
 		private void save_Windows_layout()
 		{
 			if (saveLayout.ShowDialog() == DialogResult.OK)

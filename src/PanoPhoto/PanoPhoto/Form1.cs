@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Tao.OpenGl;
+using Tao.FreeGlut;
+using Tao.DevIl;
 
 namespace PanoPhoto
 {
@@ -117,6 +121,78 @@ namespace PanoPhoto
         bool Pressed_Q;
 
         private System.ComponentModel.IContainer components;
+
+        public List<Photography> photo = new List<Photography>(); // Все загруженные фотографии
+        public int curPhoto = -1;
+        public int cur_cam;
+        public int Accum_valid = -1;
+        public double Alpha0, Betha0;
+        public CamMovement CMForm;
+        public LoadLOLADialog LHD;
+        public bool LoadRotate180XY;
+        public bool RotWireShift1;
+        public bool ShowComment;
+        public bool SkipHidden;
+
+        private bool Use_Accum;
+        private int AlreadyActive;
+        private HelpDialog Help;
+        private List<LoadKarkasMap.Vertex> Carcass;
+        private int CarcassColorType;
+        private double[] CarcassRot;
+        private int[] Karkass_disp_list = new int[2];
+        private float Hypso_opacity;
+        private bool ShowCarcass;
+        private Panel Cur_panel;
+        private bool IsClosed;
+        private DateTime LastTime_key_click;
+        private DateTime dt_c_Del_click_last = DateTime.MinValue;
+        private System.Drawing.Point MouseDn;
+        private double Precision = 1;
+        private List<UndoInfo> UndoStack = new List<UndoInfo>();
+        private List<UndoInfo> RedoStack = new List<UndoInfo>();
+        private bool Render_blended = true;
+        private bool ShowBorders;
+        private bool ShowDecartAxes;
+        private bool ShowHeights;
+        private bool ShowMoonTexture;
+        private bool ShowSidesCutted;
+        private bool ShowWire, ShowWire_d;
+        private int Side_changing;
+        private bool Square_crumpled_view;
+        private int Step = 32;
+        private double[][] StoredCamRot = new double[9][];
+        private Point3D[] StoredCamPos = new Point3D[9];
+        private double[] StoredCamFOV = new double[9];
+        private bool Updating_text_box;
+        private int Visualizing_pane;
+        private int curMipmap;
+        private double lastPhotoFOV = 30;
+        private bool line_prizm_exists;
+        private bool q_Created;
+        private double min_Height_in_HeightsMap;
+        private bool[] orthoCams = new bool[4];
+        private UPhotoForm UPhoto; // Отображение двухкоординатных фотографий
+
+        public Form1()
+        {
+            InitializeComponent();
+            F1 = this;
+            AnT.InitializeContexts();
+            Glut.glutInit();
+            Il.ilInit();
+            Application.AddMessageFilter(new TestMessageFilter());
+            Cam = new Camera[] { new Camera(), new Camera(), new Camera(), new Camera() };
+            WireRot = new Camera().Rot;
+            CarcassRot = new Camera().Rot;
+            for (int i = 0; i < 9; i++)
+            {
+                StoredCamRot[i] = new Camera().Rot;
+                StoredCamFOV[i] = Cam[0].FOV;
+            }
+            Cur_panel = p_Camera;
+            timer1.Enabled = true;
+        }
 
         protected override void Dispose(bool disposing)
         {
