@@ -109,7 +109,7 @@ namespace PanoPhoto.Tests
         {
             foreach (Control x in c.Controls)
             {
-                if (x is ComboBox && x.Visible) return x;
+                if (x.GetType() == typeof(ComboBox) && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown) return x;
                 var r = FindFileBox(x);
                 if (r != null) return r;
             }
