@@ -23,7 +23,7 @@ namespace PanoPhoto
         public double Traverse_pt_correction_Lat()
         {
             double scale = Form1.ConvertToDouble(textScale.Text);
-            return (Travel_pt.Y - Site_pt.Y) * scale;
+            return (Site_pt.Y - Travel_pt.Y) * scale; // на карте Y вниз, широта вверх - как dY в lResult
         }
         public double Traverse_pt_correction_Lon()
         {

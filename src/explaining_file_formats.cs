@@ -144,7 +144,7 @@ public class RayTrace : System.Windows.Forms.Form
 	void RayTrace_Load(object sender, System.EventArgs e)
 	{
 		Translator.Translate_form(this, "Ray trace");
-		c_Ray_name.SelectedIndex=0;
+		if(c_Ray_name.Items.Count>0) c_Ray_name.SelectedIndex=0;
 		c_Width.SelectedIndex=0;
 		c_Width_main.SelectedIndex=2;
 		c_What_show.SelectedIndex=0;

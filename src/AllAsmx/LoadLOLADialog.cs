@@ -452,7 +452,7 @@ namespace PanoPhoto
                     StreamReader SR = new StreamReader(filenames_arr[j]);
                     string curr_line = SR.ReadLine();
                     string head = "Pt_Longitude, Pt_Latitude,topography ,Coordinated_Universal_Time  ,S";
-                    if (curr_line.Substring(0, head.Length) != head)
+                    if (!curr_line.StartsWith(head))
                     {
                         MessageBox.Show(Translator.go("Формат csv-файла ")+ filenames_arr[j]+ " " + Translator.go("не соответствует ожидаемому"));
                         return;
@@ -575,7 +575,7 @@ namespace PanoPhoto
                         Curr_pt.Longitude = (float)lon;
                         Curr_pt.Latitude = (float)lat;
                         Curr_pt.H_original = (float)Meters_Height;
-                        Curr_pt.S = (fields[4] + "1")[0];
+                        Curr_pt.S = (fields[4].Trim() + "1")[0];
                         // Which area the point refers to:
                         const int area_size_km = 10;
                         int X_km = (int)(diff_lon / 1000 / area_size_km);
@@ -939,8 +939,8 @@ namespace PanoPhoto
                     ckRandomly.Checked = read_bool(sr);
                     textBox_frequency.Text = read_text(sr);
                     cbLOLApoints.SelectedIndex = read_int(sr);
-                    textBox_Correction_Lat.Text = read_int(sr).ToString();
-                    textBox_Correction_Lon.Text = read_int(sr).ToString();
+                    textBox_Correction_Lat.Text = read_text(sr);
+                    textBox_Correction_Lon.Text = read_text(sr);
                 }
                 finally
                 {
@@ -963,7 +963,7 @@ namespace PanoPhoto
             }
             bBuildLOLA.Enabled = total > 0;
 
-            Total_pts_finally = (long)(total /Form1.ConvertToDouble(textBox_frequency.Text));
+            Total_pts_finally = (long)(total /Math.Max(1, Form1.ConvertToDouble(textBox_frequency.Text)));
             lb_CountPt.Text = Translator.go("Всего точек в отмеченных файлах: ") + total.ToString() + Translator.go(", с учётом прореживания: ") + Total_pts_finally.ToString() ;
         }
         // Click button "Input by travel map"

@@ -19,6 +19,7 @@ namespace PanoPhoto
     {
         private void Form1_KeyDown(object sender, KeyEventArgs e)
         {
+            if (sender == null) AnT.Focus(); // нажата экранная кнопка: Enter/пробел не должны уходить в неё
             double delta_A = Precision;
             if (Is_SHIFT()) delta_A *= 0.1;
             if (e.KeyCode != Keys.ControlKey)

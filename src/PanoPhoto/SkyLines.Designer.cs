@@ -276,6 +276,7 @@ namespace PanoPhoto
             this.c_Use_Ethemerids.TabIndex = 13;
             this.c_Use_Ethemerids.Text = "Использовать вычисленные значения";
             this.c_Use_Ethemerids.UseVisualStyleBackColor = true;
+            this.c_Use_Ethemerids.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
             // SkyLines
             // 

@@ -215,7 +215,7 @@ namespace PanoPhoto
                     else if (strs[0] == "T")                    //line
                     {
                         strs = strs[1].Split(new char[] { '\\' });
-                        if (strs.Length < 2)
+                        if (strs.Length < 3)
                         {
                             MessageBox.Show(Translator.go("Строка ") + i.ToString() + Translator.go(": отсутствуют данные"));
                             ok = false;
@@ -411,13 +411,13 @@ namespace PanoPhoto
 
         private void button2_Click(object sender, EventArgs e)
         {
-            trackBar1.Value -= 60;
+            trackBar1.Value = Math.Max(trackBar1.Minimum, trackBar1.Value - 60);
             trackBar1_Scroll(null, null);
         }
 
         private void button3_Click(object sender, EventArgs e)
         {
-            trackBar1.Value += 60;
+            trackBar1.Value = Math.Min(trackBar1.Maximum, trackBar1.Value + 60);
             trackBar1_Scroll(null, null);
         }
 

@@ -42,6 +42,7 @@ namespace PanoPhoto
                 try
                 {
                     Gr.DrawImage(bmp0.Bmp(false), new Rectangle(0, 0, 256, 256), new Rectangle(0, 0, bmp0.Size_pixels().Width, bmp0.Size_pixels().Height), GraphicsUnit.Pixel);
+                    Gr.Dispose(); // libgdiplus дописывает рисунок в картинку только при освобождении Graphics, а check_zero правит её ниже
                     if ((F2 != null) && (F2.pm_High_contrast_next_photo.Checked)) //apply some functions to image loaded from disk
                         bmp0.Set_bitmap(high_contrast(bmp0.Bmp(false)));
                     else if (FileName_use_high_bightness)
@@ -381,7 +382,7 @@ namespace PanoPhoto
             Updating_text_box = true;
             try
             {
-                if (tbox.Text == new_value) return false;
+                if (tbox.Text == new_value || tbox.Focused) return false; // не переписываем поле, в котором печатают
                 tbox.Text = new_value;
                 return true;
             }finally

@@ -33,6 +33,7 @@ namespace PanoPhoto.Tests
                     var t = new Thread(() =>
                     {
                         Application.EnableVisualStyles();
+                        Application.ThreadException += (s, e) => stray = e.Exception; // the window stays up; the next call reports it
                         form = new Form1();
                         form.Shown += (s, e) => ready.Set();
                         Application.Run(form);
@@ -47,8 +48,15 @@ namespace PanoPhoto.Tests
             }
         }
 
-        public static void Run(Action a) { F.Invoke(a); }
-        public static T Run<T>(Func<T> f) { return (T)F.Invoke(f); }
+        static Exception stray;
+        public static void Run(Action a) { Run<object>(() => { a(); return null; }); }
+        public static T Run<T>(Func<T> f)
+        {
+            var r = (T)F.Invoke(f);
+            var e = stray; stray = null;
+            if (e != null) throw new Exception("unhandled in the UI thread", e);
+            return r;
+        }
 
         /// <summary>A private member of Form1 (or another object) by name.</summary>
         public static object Get(string name, object o = null)
@@ -92,11 +100,13 @@ namespace PanoPhoto.Tests
         public static void Answer(string fileName)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            int seen = 0;
             timer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms)
                 {
-                    if (d == form || !d.Modal || d.AcceptButton == null) continue;
+                    if (d == form || !d.Modal || !d.Visible || d.AcceptButton == null) continue; // Mono keeps closed dialogs, hidden
+                    if (++seen < 3) return; // let Mono's file dialog finish reading its folder
                     timer.Stop();
                     if (fileName != null) FindFileBox(d).Text = fileName;
                     d.AcceptButton.PerformClick();
@@ -167,6 +177,8 @@ namespace PanoPhoto.Tests
             Run(() =>
             {
                 F.photo.Clear(); F.curPhoto = -1; F.cur_cam = 0; F.split_mode = 0;
+                var list = (PhotoList)Get("F2");
+                if (list != null) list.FillItems();
                 foreach (var c in F.Cam) { c.Rot = new Form1.Camera().Rot; c.Pos = new Form1.Point3D(0, 0, 0); c.FOV = 46; }
                 Set("ShowWire", false); Set("ShowWire_d", false);
                 F.Accum_valid = -1;

@@ -408,7 +408,7 @@ namespace PanoPhoto
 					{
 						line = F.ReadLine();
 						string[] vals = line.Split(new char[] {'='});
-						if (vals.Length < 4) continue;
+						if (vals.Length < 5) continue;
 						if (vals[0] == "Main") restore_coords(this, vals);
 						else if (vals[0]=="PhotoList")
 						{

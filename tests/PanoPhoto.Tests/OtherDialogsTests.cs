@@ -1,0 +1,257 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PanoPhoto.Tests
+{
+    /// <summary>J15 3D editor, rays, arrows; J16 converter; J17 help; J18 Language.txt; the dialogs' resources.</summary>
+    public class OtherDialogsTests
+    {
+        static object G(object o, string name) { return App.Get(name, o); }
+        static void Click(object o, string handler) { App.CallOn(o, handler, o, EventArgs.Empty); }
+        static int Count(Color c) { return App.Draw().Count(p => p.ToArgb() == c.ToArgb()); }
+
+        /// <summary>Presses OK in the next modal dialog (Mono's ColorDialog has no AcceptButton).</summary>
+        static void AnswerOk()
+        {
+            var t = new Timer { Interval = 200 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms)
+                    if (d.Modal && d.Visible)
+                        foreach (var b in Controls(d))
+                            if (b is Button && b.Text == "OK") { t.Stop(); ((Button)b).PerformClick(); return; }
+            };
+            t.Start();
+        }
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (var y in Controls(x)) yield return y; }
+        }
+
+        /// <summary>Ctrl+D, as the program opens the editor; a new shape is selected.</summary>
+        static z3D_editor Editor()
+        {
+            App.Key(Keys.D, ctrl: true);
+            var z = z3D_editor.z3D;
+            App.Run(() => { ((ListView)G(z, "list_Shapes")).Items.Clear(); ((ListView)G(z, "Undo_history")).Items.Clear(); });
+            return z;
+        }
+
+        [Fact]
+        public void J15_CtrlD_new_shape_with_coordinates_size_colour_is_drawn_and_undo_history_restores_the_size()
+        {
+            App.Reset();
+            var z = Editor();
+            App.Run(() =>
+            {
+                Click(z, "pmNewShape_Click");
+                ((TextBox)G(z, "tx_Y")).Text = "-20";                 // 20 ahead of the camera (-Z)
+                var cd = (ColorDialog)G(z, "colorDialog1");
+                cd.Color = Color.Red;
+                AnswerOk();
+                Click(z, "pan_Color_Click");
+            });
+            Assert.True(z.c_Show_scene.Checked);
+            int small = Count(Color.Red);
+            Assert.True(small > 100, "shape not drawn: " + small);
+            App.Run(() => { ((TextBox)G(z, "tx_szR1")).Text = "3"; ((TextBox)G(z, "tx_SzR2")).Text = "3"; });
+            Assert.True(Count(Color.Red) > 4 * small);
+            var hist = (ListView)G(z, "Undo_history");
+            Assert.Equal(new[] { "Размеры", "Координаты X,Y" }, App.Run(() => new[] { hist.Items[0].SubItems[1].Text, hist.Items[1].SubItems[1].Text }));
+            App.Run(() => hist.Items[1].Selected = true);                 // back to before "Размеры"
+            Assert.Equal(small, Count(Color.Red));
+            App.Run(() => z.c_Show_scene.Checked = false);
+            Assert.Equal(0, Count(Color.Red));
+            App.Run(() => { z.c_Show_scene.Checked = true; ((ListView)G(z, "list_Shapes")).Items.Clear(); });
+        }
+
+        [Fact]
+        public void J15_an_obj_file_loads_into_a_map_shape_as_a_3D_object()
+        {
+            App.Reset();
+            var obj = Path.Combine(App.Dir, "tri.obj");
+            File.WriteAllText(obj, "# triangle\no tri\nv -1 -1 0\nv 1 -1 0\nv 0 1 0\nvt 0 0\nvn 0 0 1\nf 1//1 2//1 3//1\n");
+            var z = Editor();
+            z3D_editor.Shape s = null;
+            App.Run(() =>
+            {
+                Click(z, "pmNewShape_Click");
+                ((ComboBox)G(z, "cb_Shape")).SelectedIndex = 2;               // "Карта": the kind that draws objects
+                ((TextBox)G(z, "tx_Y")).Text = "-10";
+                foreach (var n in new[] { "tx_szR1", "tx_SzR2" }) ((TextBox)G(z, n)).Text = "3";
+            });
+            App.Run(() =>
+            {
+                App.Answer(obj);
+                Click(z, "b_3dObject_Click");
+                s = (z3D_editor.Shape)((ListView)G(z, "list_Shapes")).Items[0].Tag;
+            });
+            Assert.Equal(3, s.Vertexes.Count - 1);
+            Assert.Equal(1.000001, s.Faces[0].X, 6);                       // vertex 1, normal 1
+            Assert.Equal(Math.Sqrt(0.5), s.Vertexes[3].Y, 6);                 // rescaled to the unit sphere
+            App.Run(() => ((ListView)G(z, "list_Shapes")).Items.Clear());
+        }
+
+        [Fact]
+        public void J15_Set_ray_opens_RayTrace_in_a_fresh_start_and_adds_a_ray_set()
+        {
+            var z = Editor();
+            RayTrace rt = null;
+            App.Run(() =>
+            {
+                RayTrace.RayTrace_Form = null;                               // a fresh start: no ray names yet
+                Click(z, "pmRay_Click");                                     // "Задать луч"
+                rt = RayTrace.RayTrace_Form;
+                Assert.True(rt.Visible);
+                Assert.Equal(0, rt.c_What_show.SelectedIndex);
+                Click(rt, "b_New_Click");                                    // "Добавить"
+                Assert.Equal(0, rt.Selected_ray);
+                rt.Hide();
+            });
+        }
+
+        [Fact]
+        public void J16_CtrlK_converter_gives_degrees_size_distance_and_map_scale()
+        {
+            App.Key(Keys.K, ctrl: true);
+            var c = Converter.Converter_form;
+            Func<string, TextBox> T = n => (TextBox)G(c, n);
+            App.Run(() =>
+            {
+                T("txDegMinSec").Text = "26°07'56\"";
+                Assert.Equal((26 + 7 / 60.0 + 56 / 3600.0).ToString(), T("txDegrees").Text);
+                T("txDegrees").Text = "-3.5";
+                Assert.Equal("-3°30'" + 0.0.ToString("0.00") + "\"", T("txDegMinSec").Text);
+                T("txSizeDegrees").Text = "1";
+                T("txSizeMeters").Text = "3";
+                Assert.Equal(10.ToString("0.00"), T("txSizeFeets").Text);      // the code's foot is 0.3 m
+                Assert.Equal(171.88.ToString("0.00"), T("txDistance").Text);   // 3/(2·tg 0.5°)
+                T("txSizeFeets").Text = "10 6";                                // feet and inches
+                Assert.Equal(3.15.ToString("0.00"), T("txSizeMeters").Text);
+                T("txScaleMperPix").Text = "0,5";
+                Assert.Equal("2", T("txScalePixPerM").Text);
+                T("txDistPix").Text = "100";
+                Assert.Equal(50.ToString("0.000"), T("txDistM").Text);
+                T("txScaleMperPix").Text = "";                                 // no scale
+                T("txDistPix").Text = "7";
+                Assert.Equal("Масштаб?", T("txDistM").Text);
+                c.Hide();
+            });
+        }
+
+        [Fact]
+        public void J17_F1_help_categories_with_back_and_forward()
+        {
+            App.Key(Keys.F1);
+            var h = (HelpDialog)App.Get("Help");
+            var cb = (ComboBox)G(h, "comboBox1");
+            Func<string> memo = () => ((TextBox)G(h, "memo")).Text;
+            App.Run(() =>
+            {
+                Assert.True(h.Visible);
+                cb.SelectedIndex = 0;
+                Assert.StartsWith("L - загрузка фотографии или панорамы\r\nS - сохранение панорамы\r\nCTRL+S", memo());
+                Click(h, "button1_Click");                                      // "Назад" at the first: stays
+                Assert.Equal(0, cb.SelectedIndex);
+                Click(h, "button2_Click");                                      // "Вперед"
+                Assert.StartsWith("стрелки влево/право/вверх/вниз", memo());
+                cb.SelectedIndex = 6;
+                Assert.Equal("CTRL+T - загрузка и отображение траекторий Солнца и Земли на небосводе Луны\r\n", memo());
+                Click(h, "button2_Click");                                      // wraps to the first
+                Assert.Equal(0, cb.SelectedIndex);
+                h.Hide();
+            });
+        }
+
+        [Theory]
+        [InlineData("b_Z", "Z - увеличить вдвое шаг перемещений (и снизить точность перемещений)")]
+        [InlineData("b_ENTER", "CTRL+ENTER - изменить разбиение экрана\r\nENTER - переход в следующую секцию экрана")]
+        [InlineData("b_F1", "F1 - справка по клавишам")]
+        [InlineData("c_Delete", "Delete - удаление одной фотографии")]
+        [InlineData("b_LEFT", "стрелки влево/право/вверх/вниз - повороты камеры вокруг осей Y и X")]
+        [InlineData("b_ESC", "ESCAPE - откат одного перемещения\r\nSHIFT+ESCAPE - отмена одного отката")]
+        public void J17_hovering_an_on_screen_button_shows_its_help(string button, string help)
+        {
+            App.Run(() =>
+            {
+                App.Set("LastTime_key_click", DateTime.MinValue);
+                var b = (Control)App.Get(button);
+                Form1.Last_message_text = "";
+                App.CallOn(b, "OnMouseHover", EventArgs.Empty);
+                Assert.StartsWith(help, Form1.Last_message_text);
+            });
+        }
+
+        [Fact]
+        public void J18_Language_txt_beside_the_exe_translates_messages_and_dialog_texts()
+        {
+            var fn = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Language.txt");
+            File.WriteAllText(fn, "# test\nПропуск скрытых=Skip hidden\nS - сохранение панорамы=S - save the panorama\n\n[Converter]\nКонвертер=Converter\nГрадусы минуты секунды=Degrees minutes seconds\n[Help dialog]\nВперед=Forward\nДвижение камеры=Camera motion\n", new System.Text.UTF8Encoding(true));
+            try
+            {
+                App.Key(Keys.Space);
+                var msg = Form1.Last_message_text;
+                App.Key(Keys.Space);
+                Assert.StartsWith("Skip hidden в", msg);                        // global lines: messages and key help
+                App.Run(() =>
+                {
+                    foreach (Form f in new Form[] { Converter.Converter_form, (Form)App.Get("Help") }) if (f != null) f.Dispose();
+                    Converter.Converter_form = null; App.Set("Help", null);
+                });
+                App.Key(Keys.K, ctrl: true);
+                App.Key(Keys.F1);
+                App.Run(() =>
+                {
+                    var c = Converter.Converter_form; var h = (HelpDialog)App.Get("Help");
+                    Assert.Equal("Converter", c.Text);
+                    Assert.Equal("Degrees minutes seconds", ((Label)G(c, "label1")).Text);
+                    Assert.Equal("Forward", ((Button)G(h, "button2")).Text);
+                    Assert.Equal("Camera motion", ((ComboBox)G(h, "comboBox1")).Items[1]);
+                    Assert.Contains("S - save the panorama", ((TextBox)G(h, "memo")).Text);
+                    c.Hide(); h.Hide();
+                });
+            }
+            finally
+            {
+                File.Delete(fn);
+                Translator.Dictionary.Clear();                                 // the program keeps what it read
+            }
+        }
+
+        /// <summary>Each form whose designer reads .resx resources, built as the program builds it.</summary>
+        [Theory]
+        [InlineData(typeof(Converter), "$this.Icon")]
+        [InlineData(typeof(SkyLines), "$this.Icon")]
+        [InlineData(typeof(CamMovement), "$this.Icon")]
+        [InlineData(typeof(CommonPts), "$this.Icon")]
+        [InlineData(typeof(PhotoList), "$this.Icon")]
+        [InlineData(typeof(z3D_editor), "$this.Icon")]
+        [InlineData(typeof(TravelMap), "$this.Icon")]
+        [InlineData(typeof(RayTrace), "$this.Icon")]
+        [InlineData(typeof(z3D_editor), "imageList1.ImageStream")]
+        [InlineData(typeof(LoadLOLADialog), "imageList1.ImageStream")]
+        [InlineData(typeof(TravelMap), "lHelp.Text")]
+        public void Every_dialog_is_built_with_its_resources(Type form, string key)
+        {
+            App.Run(() =>
+            {
+                var f = form == typeof(PhotoList) ? new PhotoList(App.F) : (Form)Activator.CreateInstance(form);
+                try
+                {
+                    var r = new ComponentResourceManager(form).GetObject(key);
+                    Assert.NotNull(r);
+                    if (key == "$this.Icon") Assert.IsType<Icon>(r);
+                    if (key == "imageList1.ImageStream") Assert.Equal(2, ((ImageList)G(f, "imageList1")).Images.Count);
+                    if (key == "lHelp.Text") Assert.Contains("Применить и закрыть", ((Label)G(f, "lHelp")).Text);
+                    if (form == typeof(PhotoList) || form == typeof(z3D_editor))
+                        foreach (var b in new[] { "button_MoveUp", "button_MoveDown" }) Assert.NotNull(((Button)G(f, b)).Image);
+                }
+                finally { f.Dispose(); }
+            });
+        }
+    }
+}
