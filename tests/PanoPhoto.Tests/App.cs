@@ -100,27 +100,35 @@ namespace PanoPhoto.Tests
         public static void Answer(string fileName)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            int seen = 0;
             timer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms)
                 {
                     if (d == form || !d.Modal || !d.Visible || d.AcceptButton == null) continue; // Mono keeps closed dialogs, hidden
-                    if (++seen < 3) return; // let Mono's file dialog finish reading its folder
-                    timer.Stop();
-                    if (fileName != null) FindFileBox(d).Text = fileName;
-                    d.AcceptButton.PerformClick();
+                    // Mono's file view makes thumbnails on a thread that Invokes into this one; closing the dialog
+                    // meanwhile deadlocks (it waits for the thumbnail lock), so answer when that lock is free.
+                    var view = Find(d, c => c.GetType().Name == "MWFFileView");
+                    var tc = view == null ? null : Get("thumbCreator", view);
+                    var lk = tc == null ? null : Get("lockobject", tc);
+                    if (lk != null && !Monitor.TryEnter(lk)) return;
+                    try
+                    {
+                        timer.Stop();
+                        if (fileName != null) Find(d, x => x.GetType() == typeof(ComboBox) && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                        d.AcceptButton.PerformClick();
+                    }
+                    finally { if (lk != null) Monitor.Exit(lk); }
                     return;
                 }
             };
             timer.Start();
         }
-        static Control FindFileBox(Control c)
+        static Control Find(Control c, Func<Control, bool> ok)
         {
             foreach (Control x in c.Controls)
             {
-                if (x.GetType() == typeof(ComboBox) && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown) return x;
-                var r = FindFileBox(x);
+                if (ok(x)) return x;
+                var r = Find(x, ok);
                 if (r != null) return r;
             }
             return null;
