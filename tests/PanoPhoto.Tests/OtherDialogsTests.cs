@@ -253,5 +253,84 @@ namespace PanoPhoto.Tests
                 finally { f.Dispose(); }
             });
         }
+
+        /// <summary>A photo file in this file's own folder; L loads it through the file dialog and the photo list's menu stores the camera in it.</summary>
+        static void LoadWithCamera(string name, Color c)
+        {
+            var fn = Path.Combine(Directory.CreateDirectory(Path.Combine(App.Dir, "rays")).FullName, name);
+            using (var b = new Bitmap(600, 400)) { using (var g = Graphics.FromImage(b)) g.Clear(c); b.Save(fn, System.Drawing.Imaging.ImageFormat.Png); }
+            var dlg = (OpenFileDialog)App.Get("openFileDialog1");
+            App.Run(() => { dlg.InitialDirectory = Path.GetDirectoryName(fn); App.Answer(fn); });
+            try { App.Key(Keys.L); } finally { App.Run(() => dlg.InitialDirectory = ""); }
+            App.Run(() => App.CallOn(App.Get("F2"), "pmStoreCamInPhoto_Click", null, EventArgs.Empty));
+        }
+        static int[] Quadrants() // yellowish pixels up-left, up-right, down-left, down-right of the view's centre (a ray fades to grey over the blue photo)
+        {
+            var f = App.Draw(); var n = new int[4];
+            for (int y = 40; y < f.H; y++) for (int x = 0; x < f.W; x++) { var c = f.At(x, y); if (c.R > 50 && c.G > 50) n[(y < f.H / 2 ? 0 : 2) + (x < f.W / 2 ? 0 : 1)]++; }
+            return n;
+        }
+
+        [Fact]
+        public void J15_a_ray_placed_on_a_photo_is_drawn_from_the_camera_stored_in_it()
+        {
+            App.Reset();
+            LoadWithCamera("ray1.png", Color.Blue);
+            var z = Editor();
+            App.Run(() =>
+            {
+                if (RayTrace.RayTrace_Form != null) RayTrace.RayTrace_Form.Dispose();
+                RayTrace.RayTrace_Form = null;
+                Click(z, "pmRay_Click");                                     // "Задать луч"
+                var rt = RayTrace.RayTrace_Form;
+                Click(rt, "b_New_Click");
+                var pb = (PictureBox)G(rt, "pictureBox1");                  // dragged to the right and up on the photo
+                App.CallOn(rt, "pictureBox1_MouseMove", pb, new MouseEventArgs(MouseButtons.Left, 1, pb.Width * 4 / 5, pb.Height / 5, 0));
+            });
+            LoadWithCamera("ray2.png", Color.Blue);                           // another photo is current
+            App.Run(() => App.F.Cam[0].Pos = new Form1.Point3D(0, 0, 3));     // the camera moved back from the stored one
+            var n = Quadrants();
+            App.Run(() => RayTrace.RayTrace_Form.c_Rays_show.Checked = false); // "Отображать"
+            var off = Quadrants();                                 // the photo's own marks, if any
+            int rest = n[0] + n[2] + n[3] - off[0] - off[2] - off[3];          // at most the ray's first pixel
+            Assert.True(n[1] - off[1] > 50 && rest <= 2, string.Join(",", n) + " / " + string.Join(",", off));
+            App.Run(() => { RayTrace.RayTrace_Form.c_Rays_show.Checked = true; RayTrace.RayTrace_Form.Hide(); });
+            App.Reset();
+        }
+
+        [Fact]
+        public void J15_Show_arrows_draws_labelled_photo_arrows_with_ArrowsCfg_settings_in_ortho_panes()
+        {
+            App.Reset();
+            LoadWithCamera("arrow.png", Color.Blue);
+            var label = (TextBox)App.Get("t_Arrow_text", App.Get("F2"));     // "надпись (под стрелкой)"
+            var z = Editor();
+            ArrowsCfg cfg = null;
+            App.Run(() =>
+            {
+                label.Text = "A";
+                z.pmArrows.Checked = true;                                   // "Показать стрелки..."
+                cfg = ArrowsCfg.ArrCfg;
+                Assert.True(cfg.Visible);
+                cfg.p_Cur.BackColor = Color.Lime;                            // colour of the current photo's arrow
+            });
+            Assert.Equal(0, Count(Color.Lime));                               // only in ortho panes: not in this one
+            App.Key(Keys.O, alt: true);
+            try
+            {
+                int small = Count(Color.Lime);
+                Assert.True(small > 0);
+                App.Run(() => cfg.t_Arrow_len.Text = "20");
+                Assert.True(Count(Color.Lime) > 10 * small);
+                App.Run(() => label.Text = "");                               // arrows without a label are hidden
+                Assert.Equal(0, Count(Color.Lime));
+            }
+            finally
+            {
+                App.Key(Keys.O, alt: true);
+                App.Run(() => { cfg.t_Arrow_len.Text = "2"; cfg.p_Cur.BackColor = Color.Yellow; z.pmArrows.Checked = false; cfg.Hide(); });
+                App.Reset();
+            }
+        }
     }
 }
