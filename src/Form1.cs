@@ -48,7 +48,6 @@ namespace PanoPhoto
             LoadLOLADialog.LOLA_Pt nearest_Pt = null;
             for ( int g = ShowHeightsShape == 0 ? 1 : 2; g <= 2; g++ ) {
                 var calcNearest = FilterLOLA != null && FilterLOLA.Visible && g == 2;
-                var useLists = LoadLOLADialog.Use_display_lists && !( FilterLOLA != null && FilterLOLA.Visible ); // при открытом фильтре - каждый кадр: полосы, ближайшая точка, Shown
                 var CurPos = new Point3D();
 
                 CurPos.X = Cam[pane].Pos.X * WireRot[0] + Cam[pane].Pos.Y * WireRot[1] + Cam[pane].Pos.Z * WireRot[2];
@@ -113,8 +112,8 @@ namespace PanoPhoto
                             continue;
                     }
                     var in_plane = sh2 && sh3 && sh4 && sh5 && sh6 && sh7 && sh8 && sh9;
-                    if ( iii.Display_list == 0 || useLists == false ) {
-                        if ( useLists ) {
+                    if ( iii.Display_list == 0 || LoadLOLADialog.Use_display_lists == false ) {
+                        if ( LoadLOLADialog.Use_display_lists ) {
                             iii.Display_list = Gl.glGenLists( 1 );
                             Gl.glNewList( iii.Display_list, Gl.GL_COMPILE );
                         }
@@ -182,10 +181,10 @@ namespace PanoPhoto
                             }
                         }
                         Gl.glEnd();
-                        if ( useLists )
+                        if ( LoadLOLADialog.Use_display_lists )
                             Gl.glEndList();
                     }
-                    if ( iii.Display_list != 0 && useLists )
+                    if ( iii.Display_list != 0 && LoadLOLADialog.Use_display_lists )
                         Gl.glCallList( iii.Display_list );
                 }
                 Gl.glDepthMask( Gl.GL_TRUE );

@@ -147,7 +147,9 @@ namespace PanoPhoto.Tests
         {
             App.Reset();
             var csv = Csv("lola.csv");
-            OpenDialog(d => Build(d, csv));
+            CheckBox lists = null;
+            OpenDialog(d => { Build(d, csv); lists = (CheckBox)App.Get("chk_Use_display_lists", d); });
+            App.Run(() => lists.Checked = false); // display lists off: the filter applies each frame, as the user chooses
             var f = App.Run(() => App.F.FilterLOLA);
             App.Run(() =>
             {
@@ -171,6 +173,7 @@ namespace PanoPhoto.Tests
             Assert.All(pts, p => Assert.Equal(20.01, p.Latitude, 4));
             Assert.All(pts, p => Assert.Equal(10, p.Pt.Y, 0)); // topography saved back as it was read
             Assert.Equal("12345", string.Concat(pts.Select(p => p.S).OrderBy(c => c)));
+            App.Run(() => lists.Checked = true);
         }
 
         [Fact]
