@@ -114,8 +114,9 @@ namespace PanoPhoto
             {
                 public bool PreFilterMessage(ref Message msg)
                 {
-                    if (Form.ActiveForm != null && Form.ActiveForm != Form1.F1 &&
-                        !Form.ActiveForm.Modal && Form.ActiveForm != Converter.Converter_form && Form.ActiveForm != z3D_editor.z3D)
+                    Form af = Form.ActiveForm;
+                    if (af != null && af != Form1.F1 &&
+                        !af.Modal && af != Converter.Converter_form && af != z3D_editor.z3D)
                      {
                          bool bl = F2 == null || ((F2 != null) && F2.checkBox_keys2F1.Checked);
                          if (bl)
@@ -125,9 +126,9 @@ namespace PanoPhoto
                                      msg.WParam == new IntPtr((int)Keys.Separator) || (int)(IntPtr)msg.WParam == 190 ||
                                      (int)(IntPtr)msg.WParam == 188 || (int)(IntPtr)msg.WParam == 8 || (int)(IntPtr)msg.WParam == 46)
                                  {
-                                    if (Form.ActiveForm != null)
-                                    if ((Form.ActiveForm.ActiveControl is TextBox && Form.ActiveForm.ActiveControl.Enabled) ||
-                                        (Form.ActiveForm.ActiveControl is ComboBox && Form.ActiveForm.ActiveControl.Enabled)) bl = false;
+                                    if (af != null)
+                                    if ((af.ActiveControl is TextBox && af.ActiveControl.Enabled) ||
+                                        (af.ActiveControl is ComboBox && af.ActiveControl.Enabled)) bl = false;
                                  }
                              }
                              else bl = false;

@@ -167,9 +167,10 @@ namespace PanoPhoto
             double StepWire = ((ShowWire || Shift) ? Step : 1);
 
             bool was = false;
-            bool Any_form_is_active = (Form.ActiveForm != null) &&
-                    (!Form.ActiveForm.Modal) && ((Converter.Converter_form == null) || (Form.ActiveForm != Converter.Converter_form)) &&
-                    ((z3D_editor.z3D == null) || (Form.ActiveForm != z3D_editor.z3D));
+            Form af = Form.ActiveForm;
+            bool Any_form_is_active = (af != null) &&
+                    (!af.Modal) && ((Converter.Converter_form == null) || (af != Converter.Converter_form)) &&
+                    ((z3D_editor.z3D == null) || (af != z3D_editor.z3D));
             if (Any_form_is_active && (IsKeyPressed(Keys.Q) || Pressed_Q))
             {
                 was = true;
