@@ -74,7 +74,7 @@ namespace PanoPhoto {
 			Changing_size=true;
 			try{
 				double val=Form1.ConvertToDouble(txSizeMeters.Text);
-				double valf=val/0.3;
+				double valf=val/0.3048;
 				txSizeFeets.Text=valf.ToString("0.00");
 				Calculate_distance(val);
 			}finally{
@@ -96,7 +96,7 @@ namespace PanoPhoto {
 			Changing_size=true;
 			try{
 				string[] ss=txSizeFeets.Text.Split(new char[]{' '},2);
-				double val=Form1.ConvertToDouble(ss[0].Trim())*0.3;
+				double val=Form1.ConvertToDouble(ss[0].Trim())*0.3048;
 				if (ss.Length>1) val+=Form1.ConvertToDouble(ss[1].Trim())*0.0254;
 				txSizeMeters.Text=val.ToString("0.00");
 				Calculate_distance(val);

@@ -505,7 +505,7 @@ namespace PanoPhoto
                                 break;
                         }
                         // Convert latitude and longitude to decimal degrees:
-                        double PlanZ = 2 * Math.PI * Form1.ConvertToDouble(Planet_Radius.Text) / 180;
+                        double PlanZ = 2 * Math.PI * Form1.ConvertToDouble(Planet_Radius.Text) / 360;
                         double lat = Form1.ConvertToDouble(fields[1]) + Correction_Lat / PlanZ;
                         double circ = Math.Cos(lat/180*Math.PI) * Form1.ConvertToDouble(Planet_Radius.Text);
                         double plan = 2 * Math.PI * circ / 360;

@@ -425,7 +425,7 @@ namespace PanoPhoto
                                             i_fn = i_fn.Substring(0, i_fn.Length - 3);
                                         }
                                     }
-                                    i_fn = (saveFileDialog2.FileName == "" ? "" : Path.GetDirectoryName(saveFileDialog2.FileName) + Path.DirectorySeparatorChar) + i_fn + 
+                                    i_fn = dir + Path.DirectorySeparatorChar + i_fn + 
                                         i_sshot.ToString("D3") + ".png";
                                 }
                                 if (!File.Exists(i_fn))

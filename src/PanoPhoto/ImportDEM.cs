@@ -94,7 +94,7 @@ namespace PanoPhoto
                                         for (int i = 0; i < Ncol; i += 5)
                                         {
                                             if (delta[i] == NODATA_VALUE) continue;
-                                            sw.WriteLine((X_LL_cent + i * Pixel_size).ToString().Replace(',', '.') + ", " + (Y_LL_cent + (Nrow - J) * Pixel_size).ToString().Replace(',', '.') + ", "
+                                            sw.WriteLine((X_LL_cent + i * Pixel_size).ToString().Replace(',', '.') + ", " + (Y_LL_cent + (Nrow - 1 - J) * Pixel_size).ToString().Replace(',', '.') + ", "
                                                 + delta[i].ToString().Replace(',', '.') + ",2099-01-01T23:59:59.99999999,0");
                                         }
                                     }

@@ -177,6 +177,22 @@ namespace PanoPhoto.Tests
         }
 
         [Fact]
+        public void Corrections_move_the_points_by_their_metres_north_and_east()
+        {
+            App.Reset();
+            var csv = Csv("lola.csv");
+            OpenDialog(d =>
+            {
+                Text(d, "textBox_Correction_Lat", "1000"); Text(d, "textBox_Correction_Lon", "500"); // applied as typed
+                try { Build(d, csv); }
+                finally { Text(d, "textBox_Correction_Lat", "0"); Text(d, "textBox_Correction_Lon", "0"); }
+            });
+            double lat = 20 + 1000 / M;
+            var o = At(Points(), lat, 10 + 500 / (M * Math.Cos(lat * Math.PI / 180))); // the point under the observer, moved
+            Assert.InRange(o.Pt.Z, -1001, -999); Assert.InRange(o.Pt.X, 499, 501);
+        }
+
+        [Fact]
         public void TravelMap_two_clicks_give_the_correction_in_metres_shown()
         {
             App.Reset();

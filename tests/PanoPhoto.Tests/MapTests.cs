@@ -101,7 +101,7 @@ namespace PanoPhoto.Tests
                 Assert.Equal(Color.FromArgb(81, 8, 100).ToArgb(), b.GetPixel(1, 1).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), b.GetPixel(3, 0).ToArgb()); // NODATA
             }
-            Assert.Equal("3.6, 26.103, -1900,2099-01-01T23:59:59.99999999,0", File.ReadAllLines(dem + ".LOLA-format.csv")[1]);
+            Assert.Equal("3.6, 26.102, -1900,2099-01-01T23:59:59.99999999,0", File.ReadAllLines(dem + ".LOLA-format.csv")[1]);
 
             var carcass = (List<LoadKarkasMap.Vertex>)App.Get("Carcass");
             Assert.Equal(11, carcass.Count); // the white pixel is left out

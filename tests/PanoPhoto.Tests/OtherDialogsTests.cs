@@ -128,10 +128,10 @@ namespace PanoPhoto.Tests
                 Assert.Equal("-3°30'" + 0.0.ToString("0.00") + "\"", T("txDegMinSec").Text);
                 T("txSizeDegrees").Text = "1";
                 T("txSizeMeters").Text = "3";
-                Assert.Equal(10.ToString("0.00"), T("txSizeFeets").Text);      // the code's foot is 0.3 m
+                Assert.Equal(9.84.ToString("0.00"), T("txSizeFeets").Text);    // a foot is 0.3048 m
                 Assert.Equal(171.88.ToString("0.00"), T("txDistance").Text);   // 3/(2·tg 0.5°)
                 T("txSizeFeets").Text = "10 6";                                // feet and inches
-                Assert.Equal(3.15.ToString("0.00"), T("txSizeMeters").Text);
+                Assert.Equal(3.20.ToString("0.00"), T("txSizeMeters").Text);
                 T("txScaleMperPix").Text = "0,5";
                 Assert.Equal("2", T("txScalePixPerM").Text);
                 T("txDistPix").Text = "100";

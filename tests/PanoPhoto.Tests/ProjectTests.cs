@@ -235,6 +235,9 @@ namespace PanoPhoto.Tests
             var was = App.Run(() => dlg.FileName);
             try
             {
+                App.Run(() => { dlg.FileName = ""; dlg.InitialDirectory = dir; }); // no shot yet
+                Assert.Empty(Press(Keys.C, null)); Assert.Empty(Press(Keys.C, null));
+                Assert.True(File.Exists(Path.Combine(dir, "001.png")) && File.Exists(Path.Combine(dir, "002.png")));
                 App.Run(() => dlg.FileName = Path.Combine(dir, "moon005.png"));
                 Assert.Empty(Press(Keys.C, null));
                 var view = App.Run(() => ((Control)App.Get("AnT")).Size);

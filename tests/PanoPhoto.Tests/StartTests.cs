@@ -99,6 +99,9 @@ namespace PanoPhoto.Tests
             Assert.Equal(new[] { "green.png", 0 + "" }, App.Run(() => new[] { System.IO.Path.GetFileName(F.photo[0].FileName), F.curPhoto + "" }));
             App.Key(Keys.H);
             Assert.True(App.Run(() => F.photo[0].Hidden));
+            App.Key(Keys.OemPeriod); App.Key(Keys.OemPeriod); // the hidden one is skipped, as the photo list's box shows
+            Assert.Equal(1, App.Run(() => F.curPhoto));
+            App.Run(() => F.curPhoto = 0);
             App.Key(Keys.H);
             App.Key(Keys.D0, ctrl: true); // группа 0 скрыта
             Assert.True(App.Run(() => F.photo[0].Hidden && F.photo[1].Hidden));

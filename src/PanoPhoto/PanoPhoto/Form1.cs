@@ -132,7 +132,7 @@ namespace PanoPhoto
         public bool LoadRotate180XY;
         public bool RotWireShift1;
         public bool ShowComment;
-        public bool SkipHidden;
+        public bool SkipHidden = true;
 
         private bool Use_Accum;
         private int AlreadyActive;
@@ -192,6 +192,7 @@ namespace PanoPhoto
             }
             Cur_panel = p_Camera;
             timer1.Enabled = true;
+            Translator.Translate_form(this, "Main window");
         }
 
         protected override void Dispose(bool disposing)
