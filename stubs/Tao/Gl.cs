@@ -133,28 +133,10 @@ namespace Tao.OpenGl
         [DllImport(Lib)] public static extern void glVertex3f(float x, float y, float z);
         [DllImport(Lib)] public static extern void glViewport(int x, int y, int width, int height);
 
-        // Перегрузка Tao с object: программа передаёт (object)null; массив закрепляется на время вызова.
+        // Перегрузка Tao с object: программа передаёт только (object)null — место под текстуру без данных.
         public static void glTexImage2D(int target, int level, int internalformat, int width, int height, int border, int format, int type, object pixels)
         {
-            if (pixels == null)
-            {
-                glTexImage2D(target, level, internalformat, width, height, border, format, type, IntPtr.Zero);
-                return;
-            }
-            if (pixels is IntPtr)
-            {
-                glTexImage2D(target, level, internalformat, width, height, border, format, type, (IntPtr)pixels);
-                return;
-            }
-            GCHandle pin = GCHandle.Alloc(pixels, GCHandleType.Pinned);
-            try
-            {
-                glTexImage2D(target, level, internalformat, width, height, border, format, type, pin.AddrOfPinnedObject());
-            }
-            finally
-            {
-                pin.Free();
-            }
+            glTexImage2D(target, level, internalformat, width, height, border, format, type, IntPtr.Zero);
         }
     }
 }

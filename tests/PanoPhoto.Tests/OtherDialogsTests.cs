@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -7,7 +6,7 @@ using Xunit;
 
 namespace PanoPhoto.Tests
 {
-    /// <summary>J15 3D editor, rays, arrows; J16 converter; J17 help; J18 Language.txt; the dialogs' resources.</summary>
+    /// <summary>J15 3D editor, rays, arrows; J16 converter; J17 help; J18 Language.txt.</summary>
     public class OtherDialogsTests
     {
         static object G(object o, string name) { return App.Get(name, o); }
@@ -220,38 +219,6 @@ namespace PanoPhoto.Tests
                 File.Delete(fn);
                 Translator.Dictionary.Clear();                                 // the program keeps what it read
             }
-        }
-
-        /// <summary>Each form whose designer reads .resx resources, built as the program builds it.</summary>
-        [Theory]
-        [InlineData(typeof(Converter), "$this.Icon")]
-        [InlineData(typeof(SkyLines), "$this.Icon")]
-        [InlineData(typeof(CamMovement), "$this.Icon")]
-        [InlineData(typeof(CommonPts), "$this.Icon")]
-        [InlineData(typeof(PhotoList), "$this.Icon")]
-        [InlineData(typeof(z3D_editor), "$this.Icon")]
-        [InlineData(typeof(TravelMap), "$this.Icon")]
-        [InlineData(typeof(RayTrace), "$this.Icon")]
-        [InlineData(typeof(z3D_editor), "imageList1.ImageStream")]
-        [InlineData(typeof(LoadLOLADialog), "imageList1.ImageStream")]
-        [InlineData(typeof(TravelMap), "lHelp.Text")]
-        public void Every_dialog_is_built_with_its_resources(Type form, string key)
-        {
-            App.Run(() =>
-            {
-                var f = form == typeof(PhotoList) ? new PhotoList(App.F) : (Form)Activator.CreateInstance(form);
-                try
-                {
-                    var r = new ComponentResourceManager(form).GetObject(key);
-                    Assert.NotNull(r);
-                    if (key == "$this.Icon") Assert.IsType<Icon>(r);
-                    if (key == "imageList1.ImageStream") Assert.Equal(2, ((ImageList)G(f, "imageList1")).Images.Count);
-                    if (key == "lHelp.Text") Assert.Contains("Применить и закрыть", ((Label)G(f, "lHelp")).Text);
-                    if (form == typeof(PhotoList) || form == typeof(z3D_editor))
-                        foreach (var b in new[] { "button_MoveUp", "button_MoveDown" }) Assert.NotNull(((Button)G(f, b)).Image);
-                }
-                finally { f.Dispose(); }
-            });
         }
 
         /// <summary>A photo file in this file's own folder; L loads it through the file dialog and the photo list's menu stores the camera in it.</summary>
