@@ -126,7 +126,6 @@ namespace PanoPhoto
                                      msg.WParam == new IntPtr((int)Keys.Separator) || (int)(IntPtr)msg.WParam == 190 ||
                                      (int)(IntPtr)msg.WParam == 188 || (int)(IntPtr)msg.WParam == 8 || (int)(IntPtr)msg.WParam == 46)
                                  {
-                                    if (af != null)
                                     if ((af.ActiveControl is TextBox && af.ActiveControl.Enabled) ||
                                         (af.ActiveControl is ComboBox && af.ActiveControl.Enabled)) bl = false;
                                  }
