@@ -467,12 +467,12 @@ namespace PanoPhoto
                         }
                         else if (Carcass == null || Carcass.Count == 0 || Is_SHIFT())
                         {
+                            LoadCarcass2();
                             if (Karkass_disp_list[0] != 0)
                             {
                                 Gl.glDeleteLists(Karkass_disp_list[0], 2);
                                 Karkass_disp_list = new int[2];
                             }
-                            LoadCarcass2();
                             ShowCarcass = true;
                         }
                         else

@@ -137,6 +137,13 @@ namespace PanoPhoto.Tests
             Clear();
         }
 
+        /// <summary>The north half 2000 m above the observer (bottom middle pixel), at 500 m per pixel: a plane 6..11 deg above the horizon.</summary>
+        static string Plane()
+        {
+            return Map("plane.png", 40, 40, (i, j) => j < 20 ? Color.FromArgb(119, 99, 100) : i == 20 && j == 39 ? Color.FromArgb(99, 99, 100) : Color.White);
+        }
+        static readonly Func<Color, bool> isGreen = c => c.G > 60 && c.R < 10 && c.B < 10, isOrange = c => c.R > 100 && c.G > 40 && c.G < c.R && c.B < 10;
+
         [Theory]
         [InlineData(0, "1", 1)]   // one colour: green
         [InlineData(1, "1", 2)]   // by height: 2000 m above is orange
@@ -145,12 +152,9 @@ namespace PanoPhoto.Tests
         public void Shift_K_reloads_the_wireframe_in_the_scheme_and_opacity_chosen_and_K_hides_it(int colors, string opacity, int seen)
         {
             App.Reset(); Clear();
-            // the north half 2000 m above the observer (bottom middle pixel), 500 m per pixel: a plane 6..11 deg above the horizon
-            var png = Map("plane.png", 40, 40, (i, j) => j < 20 ? Color.FromArgb(119, 99, 100) : i == 20 && j == 39 ? Color.FromArgb(99, 99, 100) : Color.White);
-            App.Run(() => Script(MapDialog(png, 20, 39, 500, colors, opacity)));
+            App.Run(() => Script(MapDialog(Plane(), 20, 39, 500, colors, opacity)));
             App.Key(Keys.K, shift: true);
             var f = App.Draw();
-            Func<Color, bool> isGreen = c => c.G > 60 && c.R < 10 && c.B < 10, isOrange = c => c.R > 100 && c.G > 40 && c.G < c.R && c.B < 10;
             int green = f.Count(isGreen), orange = f.Count(isOrange);
             Assert.Equal(seen == 1, green > 500);
             Assert.Equal(seen == 2, orange > 500);
@@ -158,6 +162,22 @@ namespace PanoPhoto.Tests
             App.Key(Keys.K);
             Assert.False((bool)App.Get("ShowCarcass"));
             Assert.Equal(0, App.Draw().Count(c => isGreen(c) || isOrange(c)));
+            Clear();
+        }
+
+        [Fact]
+        public void Shift_K_draws_the_new_scheme_even_if_the_view_was_redrawn_while_the_dialog_was_open()
+        {
+            App.Reset(); Clear();
+            App.Run(() => Script(MapDialog(Plane(), 20, 39, 500, 0, "1")));
+            App.Key(Keys.K, shift: true);
+            Assert.True(App.Draw().Count(isGreen) > 500);
+            // the comment's timer redraws the view while the dialog is up, with the old map
+            App.Run(() => Script(On<LoadKarkasMap>(d => App.F.Visualizy()), MapDialog(Plane(), 20, 39, 500, 1, "1")));
+            App.Key(Keys.K, shift: true);
+            var f = App.Draw();
+            Assert.Equal(0, f.Count(isGreen));
+            Assert.True(f.Count(isOrange) > 500);
             Clear();
         }
 
