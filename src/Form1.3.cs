@@ -162,6 +162,7 @@ namespace PanoPhoto
             } //private class UndoInfo
            //------------------------------------------------
            public static Form1 F1=null; // Моя форма для вызова класса Form1 из внешней
+           double[] CarcassRot0=new double[16]; // Положение каркаса при нажатии мыши (поворот считается от него, как у фото от RotMatrix0)
 		
 		void AnT_MouseMove(object sender, MouseEventArgs e)
 		    {
@@ -218,13 +219,13 @@ namespace PanoPhoto
 
                        P3 = new Point3D(P1.Y * P2.Z - P1.Z * P2.Y, P1.Z * P2.X - P1.X * P2.Z, P1.X * P2.Y - P1.Y * P2.X);
 
-                       double angleRadians = Math.Acos(P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z) * 180/Math.PI*prec*10;
+                       double angleRadians = Math.Acos(Math.Min(1, P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z)) * 180/Math.PI*prec*10;
 
                         if(angleRadians!=0) 
                             if( Is_CONTROL()) // Вращать всех
                             {  Gl.glLoadIdentity();
 		                       Gl.glRotated(angleRadians, P3.X, P3.Y, P3.Z);
-		                       Gl.glMultMatrixd(CarcassRot); 
+		                       Gl.glMultMatrixd(CarcassRot0); 
 		                       Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, CarcassRot);
                             }
                             else
@@ -294,7 +295,7 @@ namespace PanoPhoto
                             if( Is_CONTROL()) // Вращать всех
                             {  Gl.glLoadIdentity();
 		                       Gl.glRotated((e.Y-MouseDn.Y)*prec, P3.X, P3.Y, P3.Z);
-		                       Gl.glMultMatrixd(CarcassRot); 
+		                       Gl.glMultMatrixd(CarcassRot0); 
 		                       Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, CarcassRot);
                             }
                             else

@@ -797,6 +797,18 @@ namespace PanoPhoto
                                 U.photo = r.photo;
                                 for (int i = 0; i < U.Rot.Length; i++) U.Rot[i] = r.photo.RotMatrix[i];
                                 U.fov = r.photo.fov;
+                                if (r.Sub != null)
+                                {
+                                    U.Sub = new List<UndoInfo>();
+                                    for (int k = 0; k < r.Sub.Count; k++)
+                                    {
+                                        UndoInfo u = new UndoInfo();
+                                        u.photo = r.Sub[k].photo;
+                                        for (int i = 0; i < u.Rot.Length; i++) u.Rot[i] = u.photo.RotMatrix[i];
+                                        u.fov = u.photo.fov;
+                                        U.Sub.Add(u);
+                                    }
+                                }
                                 UndoStack.Add(U);
                                 RedoStack.RemoveAt(RedoStack.Count - 1);
                                 for (int i = 0; i < U.Rot.Length; i++) r.photo.RotMatrix[i] = r.Rot[i];

@@ -513,6 +513,7 @@ namespace PanoPhoto
                 for (int i = 0; i < photo.Count; i++)
         	        for (int j = 0; j < 16; j++)
 		    	        photo[i].RotMatrix0[j] = photo[i].RotMatrix[j];
+                CarcassRot.CopyTo(CarcassRot0, 0);
                 if ((CMForm != null) && (CMForm.Visible)) UpdateCamMovement();
             }
             if ((e.Button == MouseButtons.Right) && (!RightDown))
@@ -522,6 +523,7 @@ namespace PanoPhoto
                 for (int i = 0; i < photo.Count; i++)
         	        for (int j = 0; j < 16; j++)
 		    	        photo[i].RotMatrix0[j] = photo[i].RotMatrix[j];
+                CarcassRot.CopyTo(CarcassRot0, 0);
             }
         }
 

@@ -202,6 +202,45 @@ namespace PanoPhoto.Tests
             Assert.Equal(-2.0, p.CenterX, 6);
         }
 
+        // Перемещение группы (список фото): Esc, Shift+Esc, Esc двигают всю группу;
+        // с Ctrl поворачивается каркас — на угол от нажатия, сколько бы событий ни пришло.
+        [Fact]
+        public void Group_drag_Esc_ShiftEsc_Esc_move_the_whole_group_and_Ctrl_drag_turns_the_wireframe_by_the_drag()
+        {
+            Reset();
+            Load(Img("red.png", Color.Red)); Load(Img("green.png", Color.Lime));
+            var list = App.Run(() => (PhotoList)App.Get("F2"));
+            var carcass = (double[])App.Get("CarcassRot");
+            App.Run(() => list.comboBox_moveGrp.SelectedIndex = 1);
+            try
+            {
+                var p = App.Run(() => App.F.photo.ToArray());
+                double[] a0 = Copy(p[0].RotMatrix), b0 = Copy(p[1].RotMatrix);
+                Mouse("Down", MouseButtons.Left, 500, 300); Mouse("Move", MouseButtons.Left, 560, 330); Mouse("Up", MouseButtons.Left, 560, 330);
+                double[] a1 = Copy(p[0].RotMatrix), b1 = Copy(p[1].RotMatrix);
+                Assert.True(Math.Abs(a1[8] - a0[8]) > 0.01, "the group did not turn");
+                App.Key(Keys.Escape); App.Key(Keys.Escape, shift: true);
+                Assert.Equal(a1, p[0].RotMatrix); Assert.Equal(b1, p[1].RotMatrix);
+                App.Key(Keys.Escape);
+                Assert.Equal(a0, p[0].RotMatrix); Assert.Equal(b0, p[1].RotMatrix);
+
+                App.Run(() => ((CheckBox)App.Get("c_CONTROL")).Checked = true);
+                Mouse("Down", MouseButtons.Left, 500, 300); Mouse("Move", MouseButtons.Left, 560, 330); Mouse("Up", MouseButtons.Left, 560, 330);
+                var once = Copy(carcass);
+                App.Run(() => Array.Copy(new Form1.Camera().Rot, carcass, 16));
+                Mouse("Down", MouseButtons.Left, 500, 300);
+                Mouse("Move", MouseButtons.Left, 520, 310); Mouse("Move", MouseButtons.Left, 540, 320); Mouse("Move", MouseButtons.Left, 560, 330);
+                Mouse("Up", MouseButtons.Left, 560, 330);
+                Assert.True(Math.Abs(once[8]) > 0.01, "Ctrl did not turn the wireframe");
+                Assert.Equal(once, carcass);
+            }
+            finally
+            {
+                App.Run(() => { ((CheckBox)App.Get("c_CONTROL")).Checked = false; list.comboBox_moveGrp.SelectedIndex = 0; Array.Copy(new Form1.Camera().Rot, carcass, 16); });
+                Reset();
+            }
+        }
+
         [Fact]
         public void E_R_change_the_photo_fov_tilde_and_minus_plus_crop_the_chosen_side_backslash_draws_aids()
         {
