@@ -34,7 +34,7 @@ namespace PanoPhoto
                     return;
 
                 bool line_is_loaded = false;
-                while (!sr.EndOfStream && !IsClosed)
+                while ((!sr.EndOfStream || line_is_loaded) && !IsClosed)
                 {
                     Application.DoEvents();
                     if (!line_is_loaded)
@@ -283,6 +283,7 @@ namespace PanoPhoto
                             }
                             else
                             {
+                                line_is_loaded = true;
                                 break;
                             }
                         }
@@ -297,7 +298,6 @@ namespace PanoPhoto
                             p.UseRotMatrix = true;
                             Gl.glPopMatrix();
                         }
-                        line_is_loaded = true;
 
                         photo[photo.Count() - 1] = p;
 

@@ -128,13 +128,14 @@ namespace PanoPhoto
     { //***** пишем состояние в файл
       if(saveFileDialog1.ShowDialog()!=DialogResult.OK) return;
       StreamWriter SW=new StreamWriter(this.saveFileDialog1.FileName);
+      try {
       SW.WriteLine("FOV="+Cam[cur_cam].FOV.ToString());
       for(int k=0;k<photo.Count;k++)
       { string N=((Photography)photo[k]).FileName;
         if(N!="" && Path.GetDirectoryName(N)!=Path.GetDirectoryName(this.saveFileDialog1.FileName))
         { N=Path.GetDirectoryName(this.saveFileDialog1.FileName)+
             Path.DirectorySeparatorChar+Path.GetFileName(N);
-          if(!File.Exists(N)) File.Copy(((Photography)photo[k]).FileName,N);
+          if(!File.Exists(N)) try { File.Copy(((Photography)photo[k]).FileName,N); } catch { } // не скопировался - скажем ниже
           if(!File.Exists(N)) 
             MessageBox.Show(Translator.go("Не удалось скопировать в целевую папку файл")+" "+Path.GetFileName(N));
         }
@@ -303,7 +304,7 @@ namespace PanoPhoto
         
       }
       
-      SW.Close(); 
+      } finally { SW.Close(); }
     }
 
     private static string colorAsStr(Color c)

@@ -64,7 +64,7 @@ namespace PanoPhoto
                     {
                         photo.Insert(curPhoto + 1, ph);
                     }
-                    curPhoto++;
+                    curPhoto = AddToEnd ? photo.Count - 1 : curPhoto + 1;
                     for (int r = 0; r < ph.rows; r++)
                         for (int c = 0; c < ph.cols; c++)
                             for (int q = 0; q < 4; q++)

@@ -116,6 +116,47 @@ namespace PanoPhoto.Tests
             finally { App.Reset(); }
         }
 
+        // An image gone from its folder since it was loaded: S says which file it could not copy and writes the rest.
+        [Fact]
+        public void S_into_another_folder_names_an_image_it_cannot_copy_and_writes_the_whole_project()
+        {
+            App.Reset();
+            var a = Path.Combine(Fresh("gone"), "gone.png");
+            File.Move(App.Image("h2-gone.png", 300, 200, Color.Red), a);
+            var pan = Path.Combine(Fresh("gone-save"), "g.pan");
+            try
+            {
+                App.Run(() => App.F.LoadPhotography(a, true));
+                File.Delete(a);
+                Assert.Equal(new[] { "Не удалось скопировать в целевую папку файл gone.png" }, Press(Keys.S, pan));
+                Assert.Contains("Wire=0;0", File.ReadAllLines(pan));
+            }
+            finally { App.Reset(); }
+        }
+
+        // A project opened over loaded photos is added after them; its photo becomes the current one
+        // and its tiles are judged by its own thumbnail (a yellow photo has no gray tile).
+        [Fact]
+        public void L_adds_a_project_after_the_loaded_photos_and_makes_its_photo_current()
+        {
+            App.Reset();
+            var dir = Fresh("append");
+            File.Move(App.Image("h2-ap1.png", 600, 400, Color.Red), Path.Combine(dir, "a.png"));
+            File.Move(App.Image("h2-ap2.png", 1200, 1100, Color.Yellow), Path.Combine(dir, "big.png"));
+            File.WriteAllText(Path.Combine(dir, "big.pan"), "FOV=46\nPhoto=big.png\nfov=30\nWire=0;0\n");
+            try
+            {
+                App.Run(() => { App.F.LoadPhotography(Path.Combine(dir, "a.png"), true); App.F.LoadPhotography(Path.Combine(dir, "a.png"), true); App.F.curPhoto = 0; });
+                Assert.Equal(new[] { "Загрузка завершена!" }, Press(Keys.L, Path.Combine(dir, "big.pan")));
+                App.Run(() =>
+                {
+                    Assert.Equal(2, App.F.curPhoto);
+                    foreach (var t in App.F.photo[2].tex) Assert.False((bool)App.Get("is_grey", t));
+                });
+            }
+            finally { App.Reset(); }
+        }
+
         const string Minimal = "FOV=46\nPhoto=img1.jpg\nRot0=1 0 0 0\nRot1=0 1 0 0\nRot2=0 0 1 0\nRot3=0 0 0 1\nfov=30\n"
             + "Photo=img2.jpg\nRot0=0.866025 0 -0.5 0\nRot1=0 1 0 0\nRot2=0.5 0 0.866025 0\nRot3=0 0 0 1\nVisible=1 0 0 0 0\n"
             + "Group=0\nfov=30\nRGB=11100000\nbrightness=0.25\nCenters=0=0\nRatioV=1\nWR1=1 0 0\nWR2=0 1 0\nWR3=0 0 1\nWire=1;0\n";

@@ -155,7 +155,7 @@ namespace PanoPhoto
 				}
 				if (r.Right >= photo[i].thumb.Size_pixels().Width) r.Width = photo[i].thumb.Size_pixels().Width - r.Left;
 				if (r.Bottom >= photo[i].thumb.Size_pixels().Height) r.Height = photo[i].thumb.Size_pixels().Height - r.Top;
-				if (r.Width <= 0 || r.Height <= 0) photo[i].mapGray[y / 512, x / 512] = 1;
+				if (r.Width <= 0 || r.Height <= 0) photo[i].mapGray[Math.Min(photo[i].rows - 1, y / 512), Math.Min(photo[i].cols - 1, x / 512)] = 1;
 				else
 				{
                     System.Drawing.Imaging.BitmapData bmpd = photo[i].thumb.Bmp(true, false).LockBits(r, System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -176,7 +176,7 @@ namespace PanoPhoto
 						}
 						if (!gray_all) break;
 					}
-					photo[i].mapGray[y/512, x/512] = (byte)(gray_all ? 1 : 2);
+					photo[i].mapGray[Math.Min(photo[i].rows - 1, y / 512), Math.Min(photo[i].cols - 1, x / 512)] = (byte)(gray_all ? 1 : 2);
                     photo[i].thumb.Bmp(false, true).UnlockBits(bmpd);
 				}
 			}
