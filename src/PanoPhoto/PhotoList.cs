@@ -66,6 +66,8 @@ namespace PanoPhoto
     {
       if ((string)checkedListBox1.Tag == "activating") return;
       UpdatePhotoVisibility();
+      if (!ignore_UpdatePhotoVisibility && F1.photo.Count == checkedListBox1.Items.Count) // ItemCheck приходит до смены отметки: берём новую
+        F1.photo[e.Index].Hidden = e.NewValue != CheckState.Checked;
     }
 
     public void FillItems()
@@ -207,7 +209,7 @@ namespace PanoPhoto
     {
       if (e.Button == MouseButtons.Left && e.X > 13)
       {
-        if (checkedListBox1.Items.Count == 0)
+        if (checkedListBox1.Items.Count == 0 || checkedListBox1.SelectedIndex < 0)
           return;
         checkedListBox1.SetItemChecked(checkedListBox1.SelectedIndex, !checkedListBox1.GetItemChecked(checkedListBox1.SelectedIndex));
         UpdatePhotoVisibility();
@@ -236,7 +238,7 @@ namespace PanoPhoto
     {
       if (e.Button == MouseButtons.Left && e.X > 13)
       {
-        if (checkedListBox1.Items.Count == 0)
+        if (checkedListBox1.Items.Count == 0 || checkedListBox1.SelectedIndex < 0)
           return;
         checkedListBox1.SetItemChecked(checkedListBox1.SelectedIndex, !checkedListBox1.GetItemChecked(checkedListBox1.SelectedIndex));
         UpdatePhotoVisibility();

@@ -138,6 +138,33 @@ namespace PanoPhoto.Tests
             finally { App.Run(() => pl.Hide()); App.Reset(); }
         }
 
+        // A box ticked or unticked in the list shows or hides its photo (ItemCheck comes before the box changes);
+        // a click or double click on the list with no photo selected does nothing.
+        [Fact]
+        public void P_photo_list_box_sets_the_photo_visibility_and_clicks_without_a_selection_do_nothing()
+        {
+            TwoPhotos();
+            App.Key(Keys.P);
+            var pl = App.Run(() => (PhotoList)App.Get("F2"));
+            try
+            {
+                App.Run(() =>
+                {
+                    pl.FillItems();
+                    pl.checkedListBox1.SetItemChecked(1, false); // as a click on its box
+                    Assert.True(App.F.photo[1].Hidden);
+                    pl.checkedListBox1.SetItemChecked(1, true);
+                    Assert.False(App.F.photo[1].Hidden);
+                    pl.checkedListBox1.SelectedIndex = -1;
+                    var below = new MouseEventArgs(MouseButtons.Left, 1, 60, 150, 0);
+                    App.CallOn(pl, "checkedListBox1_MouseClick", pl.checkedListBox1, below);
+                    App.CallOn(pl, "checkedListBox1_MouseDoubleClick", pl.checkedListBox1, below);
+                    Assert.False(App.F.photo[0].Hidden || App.F.photo[1].Hidden);
+                });
+            }
+            finally { App.Run(() => pl.Hide()); App.Reset(); }
+        }
+
         [Fact]
         public void Common_points_create_draw_rebuild_the_panorama_and_jump_the_camera()
         {
