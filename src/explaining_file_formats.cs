@@ -36,6 +36,7 @@ public class CachedBitmap
 		if(Bmp_in_file!="")
 			try {
 				System.IO.File.Delete(Bmp_in_file);
+				System.IO.File.Delete(System.IO.Path.ChangeExtension(Bmp_in_file, null)); // и пустой файл, созданный GetTempFileName
 			} catch {
 			}
 		Bmp_in_file = "";
@@ -49,6 +50,7 @@ public class CachedBitmap
 		}
 		if(Bmp_in_mem!=null)	Bmp_in_mem.Dispose();
 		Bmp_in_mem=null;
+		All_bmps.Remove(this); // список держит только битмапы в памяти: ненужный больше никому объект соберётся, и финализатор удалит его файл
 	}
 	// Задать битмап, содержащийся в объекте
 	public void Set_bitmap(System.Drawing.Bitmap b) {
@@ -95,7 +97,8 @@ public class CachedBitmap
         if (Unlock) Locked = false;
 		if(Bmp_in_mem==null) {
 			System.IO.FileStream fs=new System.IO.FileStream( Bmp_in_file, System.IO.FileMode.Open);
-			Bmp_in_mem = new System.Drawing.Bitmap(fs);
+			System.IO.MemoryStream ms=new System.IO.MemoryStream(); fs.CopyTo(ms); // GDI+ читает поток, пока жив битмап: даём ему копию в памяти
+			Bmp_in_mem = new System.Drawing.Bitmap(ms);
 			fs.Close();
 		}
 		All_bmps.Remove(this);

@@ -92,6 +92,7 @@ namespace PanoPhoto.Tests
             Load(Img("red.png", Color.Red));
             Load(Img("green.png", Color.Lime));
             var F = App.F;
+            var tmp = App.Run(() => new[] { (string)App.Get("Bmp_in_file", F.photo[0].bmp), (string)App.Get("Bmp_in_file", F.photo[1].bmp) });
             App.Key(Keys.Oemcomma);
             Assert.Equal(0, App.Run(() => F.curPhoto));
             App.Key(Keys.OemPeriod);
@@ -113,6 +114,8 @@ namespace PanoPhoto.Tests
             Assert.Equal(1, App.Run(() => F.photo.Count));
             App.Run(() => App.Call("c_Delete_Click", del, EventArgs.Empty));
             Assert.Equal(0, App.Run(() => F.photo.Count));
+            GC.Collect(); GC.WaitForPendingFinalizers(); // кэш удалённых фото не держится: их временные файлы удаляются
+            Assert.False(System.IO.File.Exists(tmp[0]) || System.IO.File.Exists(tmp[1]), "temp files of deleted photos kept");
         }
 
         /// <summary>3000×2000: a gradient with a black square (check_zero keeps it black) and faint dots (marked not black).</summary>
