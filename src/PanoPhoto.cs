@@ -394,12 +394,12 @@ namespace PanoPhoto {
 
                     if (w >= h)
                     {
-                        Glu.gluOrtho2D(-50, 50, -50, 50);
+                        Glu.gluOrtho2D(-50 * w / h, 50 * w / h, -50, 50);
                         w = 50 * w / h; h = 50;
                     }
                     else
                     {
-                        Glu.gluOrtho2D(-50, 50, -50, 50);
+                        Glu.gluOrtho2D(-50 * w / h, 50 * w / h, -50, 50);
                         w = 50 * w / h; h = 50;
                     }
                     Gl.glMatrixMode(Gl.GL_MODELVIEW);

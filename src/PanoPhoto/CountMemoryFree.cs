@@ -8,12 +8,12 @@ namespace PanoPhoto
         {
             public uint dwLength;
             public uint dwMemoryLoad;
-            public uint dwTotalPhys;
-            public uint dwAvailPhys;
-            public uint dwTotalPageFile;
-            public uint dwAvailPageFile;
-            public uint dwTotalVirtual;
-            public uint dwAvailVirtual;
+            public System.UIntPtr dwTotalPhys;
+            public System.UIntPtr dwAvailPhys;
+            public System.UIntPtr dwTotalPageFile;
+            public System.UIntPtr dwAvailPageFile;
+            public System.UIntPtr dwTotalVirtual;
+            public System.UIntPtr dwAvailVirtual;
             public uint dwAvailExtendedVirtual;
         }
 

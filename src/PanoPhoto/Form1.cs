@@ -15,7 +15,7 @@ namespace PanoPhoto
         {
             double d1 = delta / 2.5;
 
-            if (i >= 10)
+            while (i >= 10)
             {
                 Draw_Marker_Number(i % 10, Azm, Alt, delta);
                 Azm -= d1 * 2.0;
@@ -232,7 +232,7 @@ namespace PanoPhoto
 
             // рисуем меридианы
             Gl.glPushMatrix();
-            Gl.glRotated(-90, 0, 1, 0);
+            Gl.glRotated(show_back_of_sphere ? -180 : -90, 0, 1, 0);
             t = 1;
             if (ShowWire_d)
                 t = 10;
@@ -396,7 +396,7 @@ namespace PanoPhoto
                 double R = 7400000.0;
                 Point3D SCsph = new Point3D(0, -R, 0);    // sphere center
 
-                double NS = Math.Sqrt(Sqr(SC.X) + Sqr(SC.Y) + Sqr(SC.Z));
+                double NS = Math.Sqrt(Sqr(SC.X - SCsph.X) + Sqr(SC.Y - SCsph.Y) + Sqr(SC.Z - SCsph.Z));
 
                 Point3D SCsph2 = new Point3D(SCsph.X + (SC.X - SCsph.X) / NS * UPhoto.UList[i].Target_center_distance * 1000.0, SCsph.Y + (SC.Y - SCsph.Y) / NS * UPhoto.UList[i].Target_center_distance * 1000.0, SCsph.Z + (SC.Z - SCsph.Z) / NS * UPhoto.UList[i].Target_center_distance * 1000.0);
 

@@ -96,12 +96,12 @@ namespace PanoPhoto
 				// Проверим, что координаты верны
 				if (r.X < 0)
 				{
-					r.Width -= r.X;
+					r.Width += r.X;
 					r.X = 0;
 				}
 				if (r.Y < 0)
 				{
-					r.Height -= r.Y;
+					r.Height += r.Y;
 					r.Y = 0;
 				}
 				if (r.Right >= photo[i].thumb.Size_pixels().Width) r.Width = photo[i].thumb.Size_pixels().Width - r.Left;
