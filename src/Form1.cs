@@ -46,6 +46,8 @@ namespace PanoPhoto
                 Gl.glColor4f( 0.5f, 0.5f, 0.0f, 0.5f );
             double nearest_Distance = -1;
             LoadLOLADialog.LOLA_Pt nearest_Pt = null;
+            // пока открыто окно фильтра, полосы, отметки и ближайшая точка считаются каждый кадр, без дисплейных списков
+            var use_lists = LoadLOLADialog.Use_display_lists && !( FilterLOLA != null && FilterLOLA.Visible );
             for ( int g = ShowHeightsShape == 0 ? 1 : 2; g <= 2; g++ ) {
                 var calcNearest = FilterLOLA != null && FilterLOLA.Visible && g == 2;
                 var CurPos = new Point3D();
@@ -112,11 +114,12 @@ namespace PanoPhoto
                             continue;
                     }
                     var in_plane = sh2 && sh3 && sh4 && sh5 && sh6 && sh7 && sh8 && sh9;
-                    if ( iii.Display_list == 0 || LoadLOLADialog.Use_display_lists == false ) {
-                        if ( LoadLOLADialog.Use_display_lists ) {
+                    if ( iii.Display_list == 0 || use_lists == false ) {
+                        if ( use_lists ) {
                             iii.Display_list = Gl.glGenLists( 1 );
                             Gl.glNewList( iii.Display_list, Gl.GL_COMPILE );
-                        }
+                        } else
+                            iii.Clear_display_list();
 
                         if ( ShowHeightsShape == 2 ) {
                             Gl.glBegin( Gl.GL_QUADS );
@@ -181,10 +184,10 @@ namespace PanoPhoto
                             }
                         }
                         Gl.glEnd();
-                        if ( LoadLOLADialog.Use_display_lists )
+                        if ( use_lists )
                             Gl.glEndList();
                     }
-                    if ( iii.Display_list != 0 && LoadLOLADialog.Use_display_lists )
+                    if ( iii.Display_list != 0 && use_lists )
                         Gl.glCallList( iii.Display_list );
                 }
                 Gl.glDepthMask( Gl.GL_TRUE );
@@ -201,7 +204,7 @@ namespace PanoPhoto
                 Gl.glEnd();
                 FilterLOLA.textBox_nearest_Lat.Text = LoadKarkasMap.ConvertToDegrees( nearest_Pt.Latitude );
                 FilterLOLA.textBox_nearest_Lon.Text = LoadKarkasMap.ConvertToDegrees( nearest_Pt.Longitude );
-                FilterLOLA.textBox_nearest_Lat.BackColor = FilterLOLA.textBox_nearest_Lon.Text == FilterLOLA.textBox_Longitude.Text ? Color.Lime : SystemColors.Window;
+                FilterLOLA.textBox_nearest_Lat.BackColor = FilterLOLA.textBox_nearest_Lat.Text == FilterLOLA.textBox_Latitude.Text ? Color.Lime : SystemColors.Window;
                 if ( HHypso != null && HHypso.GetLength( 0 ) > 0 ) {
                     Point3D pt3d = nearest_Pt.Pt;
                     var tempX = (int)( pt3d.X / ScaleX + ViewPt.X );
@@ -240,7 +243,7 @@ namespace PanoPhoto
                         }
                         var hs = HHypso[tempX / DivHypso, tempY / DivHypso] - HypsoH0;
                         hs = iii.Points( iii2 ).H_original - hs;
-                        pt3d1.X = pt3d1.X + hs;
+                        pt3d1.Y = pt3d1.Y + hs;
                         if ( hs > 0 )
                             Gl.glColor4f( 0, 0.5f, 0.5f, LOLA_opacity );
                         else

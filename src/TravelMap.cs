@@ -37,9 +37,12 @@ namespace PanoPhoto
             {
                 try
                 {
+                    Bitmap old = Map;
                     Map = new Bitmap(openMapDlg.FileName);
+                    if (old != null) old.Dispose();
                     Site_pt = new Point(-1, -1);
                     Travel_pt = new Point(-1, -1);
+                    Measure_pt = Measure_to = new Point(-1, -1);
                     lHelp.Visible = false;
                     pMap.Invalidate();
                     bOK.Enabled = false;
@@ -91,6 +94,7 @@ namespace PanoPhoto
         {
             Site_pt = new Point(-1, -1);
             Travel_pt = new Point(-1, -1);
+            Measure_pt = Measure_to = new Point(-1, -1);
             bOK.Enabled = false;
             pMap.Invalidate();
         }

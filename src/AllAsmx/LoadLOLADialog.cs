@@ -343,6 +343,7 @@ namespace PanoPhoto
         private void button2_Click(object sender, EventArgs e)
         {
             int I = 0;
+            StreamReader SR = null;
             try
             {
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
@@ -352,7 +353,7 @@ namespace PanoPhoto
                     double best_lon=1000,best_lat=1000;
                     double best_height = 0;
                     double best_dist = 1000;
-                    StreamReader SR = new StreamReader(openFileDialog1.FileName);
+                    SR = new StreamReader(openFileDialog1.FileName);
                     string curr_line = SR.ReadLine();
                     string head = "Pt_Longitude, Pt_Latitude,topography";
                     if (curr_line.Substring(0, head.Length) != head)
@@ -369,7 +370,7 @@ namespace PanoPhoto
                         double pt_lon = Form1.ConvertToDouble(fields[0]);
                         double pt_lat = Form1.ConvertToDouble(fields[1]);
                         double diff_lon = pt_lon - Lon;
-                        if (diff_lon >= 360) diff_lon -= 360;
+                        if (diff_lon >= 180) diff_lon -= 360;
                         if (diff_lon <= -180) diff_lon += 360;
                         double diff_lat = pt_lat - Lat;
                         double dist = sq(diff_lat) + sq(diff_lon);
@@ -409,6 +410,10 @@ namespace PanoPhoto
             {
                 MessageBox.Show("Ошибка: " + x.Message);
             }
+            finally
+            {
+                if (SR != null) SR.Close();
+            }
         }
         public double Dsin(double x)
         {
@@ -422,8 +427,9 @@ namespace PanoPhoto
         {
             return x*x;
         }
-        public void LoadHeightsMap(string filenames)
+        public bool LoadHeightsMap(string filenames)
         {
+            StreamReader SR = null;
             try
             {
                 LoadedListPoints = new List<LOLA_square>();
@@ -447,17 +453,17 @@ namespace PanoPhoto
                 bool random=ckRandomly.Checked;
                 LOLA_square[,] m_by100 = new LOLA_square[200, 200]; // 200 x 200 squares, one for any 10 x 10 km square on XY plane
                 LOLA_square square_m1 = null; // for >=100 or <-100 squares
+                min_H = 0;
                 for (int j = 0; j < filenames_arr.Length; j++)
                 {
-                    StreamReader SR = new StreamReader(filenames_arr[j]);
+                    SR = new StreamReader(filenames_arr[j]);
                     string curr_line = SR.ReadLine();
                     string head = "Pt_Longitude, Pt_Latitude,topography ,Coordinated_Universal_Time  ,S";
                     if (!curr_line.StartsWith(head))
                     {
                         MessageBox.Show(Translator.go("Формат csv-файла ")+ filenames_arr[j]+ " " + Translator.go("не соответствует ожидаемому"));
-                        return;
+                        return false;
                     }
-                    min_H = 0;
                     double left = AngleToDouble(Lon_Left.Text);
                     if (left < 0) left += 360;
                     double right = AngleToDouble(Lon_Right.Text);
@@ -513,12 +519,12 @@ namespace PanoPhoto
                         if (lat >= 90)
                         {
                             lat = 90 - (lat - 90);
-                            left += 180;
+                            lon += 180;
                         }
                         if (lat < -90)
                         {
                             lat = -90 - (lat + 90);
-                            left += 180;
+                            lon += 180;
                         }
                         for (; lon > 360; lon -= 360) ;
                         for (; lon < -180; lon += 360) ;
@@ -531,7 +537,7 @@ namespace PanoPhoto
                             }
                         }
                         double h = Form1.ConvertToDouble(fields[2]);
-                        double diff_lon = (lon - Lon) * hmm_lon; //sphere
+                        double diff_lon = (lon - Lon - 360 * Math.Round((lon - Lon) / 360)) * hmm_lon; //sphere
                         double diff_lat = (lat - Lat) * hmm;
                         h -= V_Height;
                         double Meters_Height = h;
@@ -660,10 +666,16 @@ namespace PanoPhoto
                     sq.Cores[7] = new Form1.Point3D(max_x, max_y, max_z);
                     sq.Cores[8] = new Form1.Point3D((min_x + max_x) / 2, (min_y + max_y) / 2, (min_z + max_z) / 2);
                 }
+                return true;
             }
             catch (Exception x)
             {
                 MessageBox.Show("Ошибка: " + x.Message);
+                return false;
+            }
+            finally
+            {
+                if (SR != null) SR.Close();
             }
         }
         private void remove_duplicated_points()
@@ -820,9 +832,8 @@ namespace PanoPhoto
                 sel_files +=";"+chkFiles.CheckedItems[i];
             }
             if (sel_files != "" && sel_files[0] == ';') sel_files = sel_files.Substring(1);
-            if (sel_files != "")
+            if (sel_files != "" && LoadHeightsMap(sel_files))
             {
-                LoadHeightsMap(sel_files);
                 int cnt = 0;
                 foreach (LOLA_square Square in LoadedListPoints)
                 {
@@ -842,6 +853,7 @@ namespace PanoPhoto
                 if (cnt2 < cnt) MessageBox.Show(Translator.go("Загружено точек: ") + cnt.ToString() + Translator.go(", после чистки дубликатов осталось: ") + cnt2.ToString());
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
+            else if (sel_files != "") LoadedListPoints = Form1.F1.HeightsMap; // при ошибке остаются прежние точки, диалог не закрывается
             else MessageBox.Show(Translator.go("Нет отмеченных файлов для загрузки"));
             progress_line.Visible = false;
         }
@@ -882,13 +894,13 @@ namespace PanoPhoto
         }
         private bool read_bool(StreamReader sr)
         {
-            string sl=sr.ReadLine();
+            string sl=sr.ReadLine() ?? "";
             if (sl != "" && sl[0] == '1') return true;
             else return false;
         }
         private string read_text(StreamReader sr)
         {
-            string sl = sr.ReadLine();
+            string sl = sr.ReadLine() ?? "";
             string[] parts = sl.Split('(');
             return parts[0];
         }

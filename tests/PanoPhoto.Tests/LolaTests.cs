@@ -147,9 +147,7 @@ namespace PanoPhoto.Tests
         {
             App.Reset();
             var csv = Csv("lola.csv");
-            CheckBox lists = null;
-            OpenDialog(d => { Build(d, csv); lists = (CheckBox)App.Get("chk_Use_display_lists", d); });
-            App.Run(() => lists.Checked = false); // display lists off: the filter applies each frame, as the user chooses
+            OpenDialog(d => Build(d, csv)); // display lists on, as the dialog starts: the filter still applies each frame
             var f = App.Run(() => App.F.FilterLOLA);
             App.Run(() =>
             {
@@ -163,6 +161,9 @@ namespace PanoPhoto.Tests
             Assert.Equal(new[] { 20.01, 20.01, 20.01, 20.01, 20.01 }, pts.Where(p => p.Shown).Select(p => Math.Round(p.Latitude, 4)));
             Assert.Equal("20°0'36.00\"", App.Run(() => f.textBox_nearest_Lat.Text)); // the nearest shown point, straight ahead
             Assert.Equal("10°0'0.00\"", App.Run(() => f.textBox_nearest_Lon.Text));
+            App.Run(() => App.F.Cam[0].Pos = new Form1.Point3D(0.02 * M * Math.Cos(20 * Math.PI / 180), 0, 0)); // 0.02° east
+            App.Draw();
+            Assert.Equal("10°1'12.00\"", App.Run(() => f.textBox_nearest_Lon.Text)); // found again in the next frame
             var marks = Path.Combine(App.Dir, "marks.csv");
             File.Delete(marks);
             App.Run(() => { Message(); Click(f, "MarkShown_Click"); App.Answer(marks); Click(f, "SaveMarked_Click"); f.chkFilterLLOLA_ON.Checked = false; });
@@ -173,7 +174,6 @@ namespace PanoPhoto.Tests
             Assert.All(pts, p => Assert.Equal(20.01, p.Latitude, 4));
             Assert.All(pts, p => Assert.Equal(10, p.Pt.Y, 0)); // topography saved back as it was read
             Assert.Equal("12345", string.Concat(pts.Select(p => p.S).OrderBy(c => c)));
-            App.Run(() => lists.Checked = true);
         }
 
         [Fact]
@@ -190,6 +190,41 @@ namespace PanoPhoto.Tests
             double lat = 20 + 1000 / M;
             var o = At(Points(), lat, 10 + 500 / (M * Math.Cos(lat * Math.PI / 180))); // the point under the observer, moved
             Assert.InRange(o.Pt.Z, -1001, -999); Assert.InRange(o.Pt.X, 499, 501);
+        }
+
+        [Fact]
+        public void Several_checked_files_keep_the_minimum_of_the_earlier_ones()
+        {
+            var csv = Csv("lola.csv");
+            var one = Path.Combine(App.Dir, "lola-one.csv");
+            File.WriteAllLines(one, new[] { Head, "10.0000000, 20.0000000, -1000.00, 2010-01-01T00:00:00, 1" }); // under the observer: 0
+            double[] min = null;
+            OpenDialog(d => { d.LoadHeightsMap(csv); var a = d.min_H; d.LoadHeightsMap(csv + ";" + one); min = new[] { a, d.min_H }; });
+            Assert.True(min[0] < 0);
+            Assert.Equal(min[0], min[1]);
+        }
+
+        /// <summary>An observer west of 0° (as the dialog starts) and a file with 0..360° longitudes.</summary>
+        [Fact]
+        public void Longitudes_over_180_are_near_an_observer_at_a_negative_longitude()
+        {
+            var csv = Path.Combine(App.Dir, "lola360.csv");
+            File.WriteAllLines(csv, new[] { Head, "352.0000000, 20.0000000, -1500.00, 2010-01-01T00:00:00, 1", "349.9900000, 20.0000000, -1200.00, 2010-01-01T00:00:01, 1" });
+            OpenDialog(d => { });
+            string height = null; double x = 0;
+            App.Run(() =>
+            {
+                var d = App.F.LHD; var exact = (CheckBox)App.Get("checkBox_Exact_Projection_Function", d);
+                Text(d, "Lon_View", "-10");
+                Message(); App.Answer(csv); Click(d, "button2_Click"); // "Выбрать массив и найти высоту в ближайшей точке"
+                height = ((TextBox)App.Get("Height_View", d)).Text;
+                exact.Checked = false;
+                d.LoadHeightsMap(csv);
+                x = d.LoadedListPoints.SelectMany(q => Enumerable.Range(0, q.Points_count).Select(q.Points)).Single(p => p.Longitude < 351).Pt.X;
+                exact.Checked = true; Text(d, "Lon_View", "10");
+            });
+            Assert.Equal("-1200", height); // 0.01° west, not 352° = 2° east
+            Assert.InRange(x, -290, -280); // 0.01° west, in metres
         }
 
         [Fact]
@@ -283,7 +318,7 @@ namespace PanoPhoto.Tests
         [InlineData("params", "LOLA dialog", null, "Это не файл параметров этого диалога!")]
         public void Wrong_inputs_are_refused_with_the_dialogs_message(string kind, string head, string s, string message)
         {
-            var fn = Csv("wrong" + s + "." + kind, head, s); // one file per case: the refused reader stays open
+            var fn = Csv("wrong" + s + "." + kind, head, s); // one file per case
             if (App.Run(() => App.F.LHD) == null) OpenDialog(d => { }); // the dialog as O creates it (a box shown from inside its timer tick stalls Mono's timers)
             var box = App.Run(() =>
             {
