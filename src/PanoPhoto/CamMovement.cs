@@ -29,6 +29,7 @@ namespace PanoPhoto
         Bitmap iMap = null;
         Point MapOffset = new Point(0, 0);
         bool Force_show_help = false;
+        Font helpFont = new Font("Arial", 12);
         private Button bLoadMap;
         private OpenFileDialog openMapDlg;
         private Panel panel1;
@@ -47,6 +48,7 @@ namespace PanoPhoto
 
         private void CamMovement_FormClosing(object sender, FormClosingEventArgs e)
         {            
+            if (e.CloseReason != CloseReason.UserClosing) return; // выход из программы или завершение работы системы не отменяем
             e.Cancel = true;
             Hide();
         }
@@ -107,7 +109,7 @@ namespace PanoPhoto
                            + Translator.go("Перемещение мышью - движение наблюдателя по карте.\r\n")  
                            + Translator.go("SHIFT + перемещение - смещение карты в окне.\r\n")  
                            + Translator.go("Перемещение правой кнопкой - плавное смещение наблюдателя по вертикали.\r\n"),
-                            new Font("Arial", 12), Brushes.Black, new Point(10, 10 + panel1.Height));
+                            helpFont, Brushes.Black, new Point(10, 10 + panel1.Height));
             }
         }
         Point MouseDnPos = new Point(0, 0);
@@ -128,7 +130,7 @@ namespace PanoPhoto
                 {
                     string[] S = cb_Scale.Text.Split(':');
                     double dScale = Form1.ConvertToDouble(S[1]);
-                    Form1.F1.Cam[Form1.F1.cur_cam].Pos = (new Form1.Point3D((MouseDnPos.X - e.X) * dScale + CamPosMouseDn.X,  CamPosMouseDn.Y, (MouseDnPos.Y - e.Y) * dScale + CamPosMouseDn.Z));
+                    Form1.F1.Cam[Form1.F1.cur_cam].Pos = (new Form1.Point3D((e.X - MouseDnPos.X) * dScale + CamPosMouseDn.X,  CamPosMouseDn.Y, (e.Y - MouseDnPos.Y) * dScale + CamPosMouseDn.Z));
                     protected_Cam = Form1.F1.cur_cam;
                     Update_Cam_position();
                     protected_Cam = -1;

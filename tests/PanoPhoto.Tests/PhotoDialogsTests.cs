@@ -78,13 +78,13 @@ namespace PanoPhoto.Tests
                     App.CallOn(cm, "pMoves_MouseDown", cm.pMoves, new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
                     App.CallOn(cm, "pMoves_MouseMove", cm.pMoves, new MouseEventArgs(MouseButtons.Left, 0, 60, 130, 0));
                     p = App.F.Cam[0].Pos;
-                    Assert.Equal(new[] { 52.5, 30, -37 }, new[] { p.X, p.Y, p.Z });
-                    Assert.Equal("52.500", cm.text_X.Text);
+                    Assert.Equal(new[] { -27.5, 30, 23 }, new[] { p.X, p.Y, p.Z }); // the camera follows the cursor: 40 px west, 30 px south
+                    Assert.Equal("-27.500", cm.text_X.Text);
 
                     cm.hMoves.Value = 250;
                     Assert.Equal(250, App.F.Cam[0].Pos.Y);
                     Assert.True(App.F.AnT_Invalid);
-                    Assert.Contains("X=52.50 Y=250.00 Z=-37.00", App.Run(() => { App.F.Visualizy(); return App.F.Text; }));
+                    Assert.Contains("X=-27.50 Y=250.00 Z=23.00", App.Run(() => { App.F.Visualizy(); return App.F.Text; }));
                 });
             }
             finally { App.Run(() => { cm.Hide(); cm.cb_Scale.SelectedIndex = 0; }); App.Reset(); }
