@@ -35,6 +35,7 @@ namespace PanoPhoto
             {
                 StreamReader sr = new StreamReader(openFileDialog1.FileName);
                 Bitmap BM = null;
+                StreamWriter sw = null;
                 try
                 {
                     int Ncol = 1;
@@ -74,7 +75,7 @@ namespace PanoPhoto
                                 break;
                             case 6: if ((mnr[0] != "NODATA_VALUE") || (mnr.Length < 2)) throw new Exception("NODATA_VALUE must be the 6th in a header");
                                 NODATA_VALUE = Form1.ConvertToDouble(mnr[1]);
-                                StreamWriter sw = new StreamWriter(openFileDialog1.FileName + ".LOLA-format.csv");
+                                sw = new StreamWriter(openFileDialog1.FileName + ".LOLA-format.csv");
                                 sw.WriteLine("Pt_Longitude, Pt_Latitude,topography ,Coordinated_Universal_Time  ,S");
                                 int J = -1;
                                 double[] delta = new double[Ncol];
@@ -167,6 +168,8 @@ namespace PanoPhoto
                 finally
                 {
                     sr.Close();
+                    if (sw != null) sw.Close();
+                    if (BM != null) BM.Dispose();
                 }
             }
         }
