@@ -129,14 +129,16 @@ namespace PanoPhoto.Tests
             // Moon and Sun series of the Astronomical Almanac (Moon: 6 terms in longitude, 4 in latitude and in
             // parallax; Sun: L, g, equation of centre) and Meeus, "Astronomical Algorithms", ch. 53 for the
             // optical librations and the selenographic Sun (I = 1.54242°, no nutation):
-            // libration lat 6.8146°, lon -5.0293°, Earth–Moon 397855 km, sub-solar lon 72.5447°, lat 0.2073°.
+            // libration lat 6.8146°, lon -5.0293°, Earth–Moon 397855 km, sub-solar lon 72.5447°, lat 0.2073°,
+            // Sun 1.01506 AU = 151851000 km (the Almanac's R = 1.00014 - 0.01671 cos g - 0.00014 cos 2g).
             double bLat, lLon, dist, sLon, sLat, sunKm;
             MoonEphemeris.Ephemeris_on_UTC(1971, 7, 31, 13, 34, out bLat, out lLon, out dist, out sLon, out sLat, out sunKm);
             Assert.InRange(bLat, 6.8146 - 0.05, 6.8146 + 0.05);
-            Assert.InRange(Math.IEEERemainder(lLon + 5.0293, 360), -0.3, 0.3); // the method leaves it as -364.9°
+            Assert.InRange(lLon, -5.0293 - 0.3, -5.0293 + 0.3);              // here F > 180°: was -364.9°
             Assert.InRange(dist, 397855 - 1000, 397855 + 1000);
             Assert.InRange(sLon, 72.5447 - 0.1, 72.5447 + 0.1);
             Assert.InRange(sLat, 0.2073 - 0.05, 0.2073 + 0.05);
+            Assert.InRange(sunKm, 151851000 - 100000, 151851000 + 100000);   // was 2.4% short: 1 AU taken as 145.98e6 km
         }
 
         [Theory]

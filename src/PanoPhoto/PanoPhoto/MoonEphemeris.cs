@@ -328,6 +328,8 @@ namespace PanoPhoto
         {
             // 180121: ИЗ VBA -> В VB2013 Function B95
             double функцияVBAret = B94() - B72();
+            if (функцияVBAret < -180)
+                функцияVBAret += 360;
 
             return функцияVBAret;
 
@@ -480,7 +482,7 @@ namespace PanoPhoto
         private static double B63()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B63
-            double функцияVBAret = 0.99972 / (1 + B62() * COS(C61())) * 145980000 / 385000;
+            double функцияVBAret = 0.99972 / (1 + B62() * COS(C61())) * 149598000 / 385000;
             return функцияVBAret;
         }
         private static double B62()
