@@ -61,7 +61,9 @@ namespace PanoPhoto
             lvMarkers.Items.Clear();
             AllNodes = null;
             StreamReader sr = new StreamReader(openFileDialog1.FileName, Encoding.GetEncoding(1251));
-            Load_from_stream(sr);
+            try { Load_from_stream(sr); }
+            catch (Exception ex) { MessageBox.Show(Translator.go("Произошло исключение") + ": " + ex.Message + "\n" + Translator.go("Загрузка не выполнена")); }
+            finally { sr.Close(); }
             Form1.F1.AnT_Invalid = true;
         }
 
@@ -292,9 +294,9 @@ namespace PanoPhoto
                     else if (strs[0][0] == 'M')
                     {
                         ListViewItem lvi = new ListViewItem(strs[0]);         //MN
-                        strs = strs[1].Split(' ');
+                        strs = strs[1].Split(new char[] { ' ' }, 2);
                         lvi.SubItems.Add(strs[0]);                              //time
-                        lvi.SubItems.Add(strs[1]);                              //comment
+                        lvi.SubItems.Add(strs.Length > 1 ? strs[1] : "");       //comment
                         string v = calc_pos(strs[0]);
                         lvi.SubItems.Add(v);                                    //sun&earth
                         lvMarkers.Items.Add(lvi);
@@ -361,6 +363,7 @@ namespace PanoPhoto
 
         private void SkyLines_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             Hide();
         }

@@ -30,7 +30,7 @@ namespace PanoPhoto
 
         private static Form1.Point3D Vector_mult_vector(Form1.Point3D A, Form1.Point3D B)
         {
-            return new Form1.Point3D(A.Y * B.Z - A.Z * B.Y, B.Z * A.X - B.X * A.Z, A.X * B.Y - A.Y * B.X);
+            return new Form1.Point3D(A.Y * B.Z - A.Z * B.Y, A.Z * B.X - A.X * B.Z, A.X * B.Y - A.Y * B.X);
         }
         private static double Vector_len(Form1.Point3D V)
         {

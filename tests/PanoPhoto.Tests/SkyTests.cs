@@ -53,7 +53,7 @@ namespace PanoPhoto.Tests
         {
             LoadThroughDialog("Аполлон15 26°07'56\"Ю 3°38'02\"З",
                 "T=4:00:00\\Sun Azm=95\\Sun Alt=11\n\nDate=07/30/1971\nT=22:16:29\\Sun Azm=96.2\\Sun Alt=12.1\\Earth Azm=200\\Earth Alt=66\\Earth Dim=1.9\n" +
-                "T=34:16:29\\Sun Azm=96°48'\\Sun Alt=18\\Earth Azm=201\\Earth Alt=65.5\nM1=105:00:00 Посадка на Луну\nM2=150:00:00 Выход\n");
+                "T=34:16:29\\Sun Azm=96°48'\\Sun Alt=18\\Earth Azm=201\\Earth Alt=65.5\nM1=105:00:00 Посадка на Луну\nM2=150:00:00 Выход\nM3=160:00:00\n");
             App.Run(() =>
             {
                 Assert.Equal(-(26 + 7 / 60.0 + 56 / 3600.0), Sky.Landing_site_Lat, 6); // Ю/З read from Windows-1251 negate
@@ -65,8 +65,9 @@ namespace PanoPhoto.Tests
                 Assert.Equal(100, Sky.AllNodes[0].EarthAlt);                             // no Earth data
                 Assert.Equal(new DateTime(1971, 7, 31, 10, 16, 29), Sky.AllNodes[2].dt);  // Date= + 34 h
                 Assert.Equal(96.8, Sky.AllNodes[2].SunAzm, 6);
-                Assert.Equal(2, Sky.lvMarkers.Items.Count);
-                Assert.Equal("Посадка", Sky.lvMarkers.Items[0].SubItems[2].Text);       // only the first word
+                Assert.Equal(3, Sky.lvMarkers.Items.Count);                             // no comment: the load went on
+                Assert.Equal("Посадка на Луну", Sky.lvMarkers.Items[0].SubItems[2].Text); // the whole comment
+                Assert.Equal("", Sky.lvMarkers.Items[2].SubItems[2].Text);
                 Assert.StartsWith("Солнце 96°", Sky.lvMarkers.Items[0].SubItems[3].Text);
             });
         }
