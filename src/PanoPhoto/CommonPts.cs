@@ -117,6 +117,7 @@ namespace PanoPhoto
                 int shift = (lvPoints.SelectedIndices[0] == lvPoints.Items.Count - 1) ? 1 : 0;      // When the last point is selected, insert after it
                 int where = lvPoints.SelectedIndices[0] + shift;
                 if (where >= lvPoints.Items.Count) lvPoints.Items.Add(lvi); else lvPoints.Items.Insert(where, lvi);          // Insert after selected line
+                renumber_points();
                 lvi.Selected = true;
             }
             else
@@ -143,7 +144,8 @@ namespace PanoPhoto
             axis = new Form1.Point3D(k * (M[6] - M[9]), k * (M[8] - M[2]), k * (M[1] - M[4]));
             angle = 45 * angle / Form1.F1.photo[photo_idx].fov;
             double l = Math.Sqrt(axis.X * axis.X + axis.Y * axis.Y + axis.Z * axis.Z);
-            axis = new Form1.Point3D(axis.X / l, axis.Y / l, axis.Z / l);
+            if (l > 0) axis = new Form1.Point3D(axis.X / l, axis.Y / l, axis.Z / l);
+            else { axis = new Form1.Point3D(0, 0, 1); angle = 0; }          // ось нулевой длины - поворота нет
         }
         void fix_rotation(int photo_idx)
         {
@@ -377,9 +379,9 @@ namespace PanoPhoto
                     Not_restored.Remove(cp.Photo2);
                     if (Restored.IndexOf(cp.Photo1) < 0) Restored.Add(cp.Photo1);
                     if (Restored.IndexOf(cp.Photo2) < 0) Restored.Add(cp.Photo2);
-                    if (photo_list.IndexOf(Path.GetFileName(cp.Photo1.FileName)) < 0)
+                    if (("\r\n" + photo_list).IndexOf("\r\n" + Path.GetFileName(cp.Photo1.FileName) + "\r\n") < 0)
                                     photo_list = photo_list + Path.GetFileName(cp.Photo1.FileName) + "\r\n";
-                                if (photo_list.IndexOf(Path.GetFileName(cp.Photo2.FileName)) < 0)
+                                if (("\r\n" + photo_list).IndexOf("\r\n" + Path.GetFileName(cp.Photo2.FileName) + "\r\n") < 0)
                                     photo_list = photo_list + Path.GetFileName(cp.Photo2.FileName) + "\r\n";
                     if (cbox_How_to.SelectedIndex >= 4) break;     // If you do One-by-one
                 }
@@ -439,6 +441,7 @@ namespace PanoPhoto
             int up_idx = idx-1;
             lvPoints.Items.Remove(lvi);
             lvPoints.Items.Insert(up_idx, lvi);
+            renumber_points();
             lvi.Selected = true;
         }
 
@@ -451,6 +454,7 @@ namespace PanoPhoto
             int dn_idx = idx+1;
             lvPoints.Items.Remove(lvi);
                 lvPoints.Items.Insert(dn_idx, lvi);
+            renumber_points();
             lvi.Selected = true;
         }
 
@@ -463,6 +467,7 @@ namespace PanoPhoto
 
         private void CommonPts_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             this.Hide();
         }

@@ -209,6 +209,41 @@ namespace PanoPhoto.Tests
         }
 
         [Fact]
+        public void Common_points_stay_numbered_in_list_order_and_a_point_on_the_photo_centre_rebuilds()
+        {
+            TwoPhotos();
+            App.Key(Keys.P);
+            var pl = App.Run(() => (PhotoList)App.Get("F2"));
+            App.Run(() => Ctl<Button>(pl, "b_Common_points").PerformClick());
+            var cp = CommonPts.CPts;
+            Func<string> numbers = () => App.Run(() => { var s = ""; foreach (ListViewItem i in cp.lvPoints.Items) s += " " + i.Text; return s.Trim(); });
+            try
+            {
+                App.Run(() => App.F.curPhoto = 1);
+                App.Key(Keys.J);                                                // the camera looks along photo 2: no turn from it
+                App.Run(() =>
+                {
+                    var create = Ctl<Button>(cp, "b_Create");
+                    create.PerformClick(); create.PerformClick();
+                    cp.lvPoints.Items[0].Selected = true; create.PerformClick();  // goes in before the first
+                });
+                Assert.Equal("1 2 3", numbers());                               // was "3 1 2"
+                App.Run(() => Ctl<Button>(cp, "b_dn").PerformClick());
+                Assert.Equal("1 2 3", numbers());                               // was "2 1 3"
+
+                var was = App.Run(() => (double[])App.F.photo[1].RotMatrix.Clone());
+                App.Run(() =>
+                {
+                    App.F.photo[1].RotMatrix = new Form1.Camera().Rot;
+                    App.F.curPhoto = 0;
+                    Ctl<Button>(cp, "b_Make_pano").PerformClick();
+                });
+                for (int i = 0; i < 16; i++) Assert.Equal(was[i], App.F.photo[1].RotMatrix[i], 5); // was NaN
+            }
+            finally { App.Run(() => { cp.lvPoints.Items.Clear(); cp.Hide(); pl.Hide(); }); App.Reset(); }
+        }
+
+        [Fact]
         public void Common_points_refuse_without_a_current_photo_a_second_visible_photo_or_any_point()
         {
             TwoPhotos();
