@@ -43,7 +43,7 @@ namespace PanoPhoto {
             Get_help_no_modifiers("A") +
             Get_help_on_key_with_modifer("SHIFT+", "Q") +
             Get_help_on_key_with_modifer("ALT+", "стрелки") +
-            Get_help_on_key("0") +
+            Get_help_no_modifiers("0") +
             Get_help_on_key_with_modifer("SHIFT+", "0") +
             Get_help_on_key_with_modifer("SHIFT+", "1") +
             Get_help_no_modifiers("1");
@@ -113,7 +113,7 @@ namespace PanoPhoto {
         case 4:
           memo.Text =
             Get_help_no_modifiers("K") +
-            Get_help_on_key_with_modifer("CTRL+", "стрелки") +
+            Get_help_on_key_with_modifer("CTRL+стрелки - ", "стрелки") +
             Get_help_on_key_with_modifer("CTRL+", "]") +
             Get_help_on_key_with_modifer("SHIFT+CTRL+", "стрелки") +
             Get_help_on_key_with_modifer("CTRL+ALT+", "0");
@@ -134,6 +134,7 @@ namespace PanoPhoto {
     }
 
     private void HelpDialog_FormClosing(object sender, FormClosingEventArgs e) {
+      if (e.CloseReason != CloseReason.UserClosing) return;
       e.Cancel = true;
       this.Hide();
     }
