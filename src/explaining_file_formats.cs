@@ -169,10 +169,10 @@ public class RayTrace : System.Windows.Forms.Form
         g.DrawImage(p.bmp.Bmp(),pictureBox1.ClientRectangle,new System.Drawing.Rectangle(0,0,p.bmp_Width,p.bmp_Height),System.Drawing.GraphicsUnit.Pixel);
 		int num0=c_Ray_name.SelectedIndex;
 		if(num0>=0 && num0<p.Rays.Count)
-			if(p.Rays[num0].Z!=0) {
-                g.DrawEllipse(new System.Drawing.Pen(p_Color.BackColor),
+			if(p.Rays[num0].Z!=0) using(System.Drawing.Pen pen=new System.Drawing.Pen(p_Color.BackColor)) {
+                g.DrawEllipse(pen,
                     new System.Drawing.RectangleF((float)p.Rays[num0].X * pictureBox1.Width - 5, (float)p.Rays[num0].Y * pictureBox1.Height - 5, 10, 10));
-                g.DrawEllipse(new System.Drawing.Pen(p_Color.BackColor),
+                g.DrawEllipse(pen,
                     new System.Drawing.RectangleF((float)p.Rays[num0].X * pictureBox1.Width - 0.5f, (float)p.Rays[num0].Y * pictureBox1.Height - 0.5f, 1, 1));
 			}
 			
@@ -377,6 +377,7 @@ public class RayTrace : System.Windows.Forms.Form
 		if(number<0 || num0<0)	return;
 		for(int i=num0-1;i!=num0;i--) {
 			if(i<0) i=Form1.F1.photo.Count-1;
+			if(i==num0) break;
 			Form1.Photography p=Form1.F1.photo[i];
 			if(p.Rays.Count>number && p.Rays[number].Z>0) {
 				Form1.F1.curPhoto=i;
@@ -393,6 +394,7 @@ public class RayTrace : System.Windows.Forms.Form
 		if(number<0 || num0<0)	return;
 		for(int i=num0+1;i!=num0;i++) {
 			if(i>=Form1.F1.photo.Count)	i=0;
+			if(i==num0) break;
 			Form1.Photography p=Form1.F1.photo[i];
 			if(p.Rays.Count>number && p.Rays[number].Z>0) {
 				Form1.F1.curPhoto=i;

@@ -266,6 +266,34 @@ namespace PanoPhoto.Tests
         }
 
         [Fact]
+        public void J15_previous_and_next_photo_of_a_ray_set_without_data_return_and_keep_the_photo()
+        {
+            App.Reset();
+            LoadWithCamera("ray1.png", Color.Blue);
+            LoadWithCamera("ray2.png", Color.Blue);
+            var z = Editor();
+            RayTrace rt = null;
+            App.Run(() =>
+            {
+                if (RayTrace.RayTrace_Form != null) RayTrace.RayTrace_Form.Dispose();
+                RayTrace.RayTrace_Form = null;
+                Click(z, "pmRay_Click");
+                rt = RayTrace.RayTrace_Form;
+                Click(rt, "b_New_Click");                                    // a ray set placed on no photo
+            });
+            foreach (var step in new[] { new { first = false, button = "b_Prev_photo_Click" }, new { first = true, button = "b_Next_photo_Click" } })
+            {
+                App.Key(step.first ? Keys.Home : Keys.End, shift: true);
+                int cur = App.F.curPhoto;
+                var done = App.F.BeginInvoke(new Action(() => Click(rt, step.button))).AsyncWaitHandle.WaitOne(10000);
+                Assert.True(done, step.button + " does not return");
+                Assert.Equal(cur, App.F.curPhoto);
+            }
+            App.Run(() => rt.Hide());
+            App.Reset();
+        }
+
+        [Fact]
         public void J15_Show_arrows_draws_labelled_photo_arrows_with_ArrowsCfg_settings_in_ortho_panes()
         {
             App.Reset();
