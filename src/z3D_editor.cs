@@ -223,7 +223,7 @@ namespace PanoPhoto
 			if (include_here >= list_Shapes.Items.Count) include_here = list_Shapes.Items.Count-1;
 
 			if (S1.Group > 0)
-			for (int i = include_here-1; i >= 0; --i)
+			for (int i = include_here+1; i < list_Shapes.Items.Count; ++i)
 				{ Shape S = (Shape)list_Shapes.Items[i].Tag;
 					if (S.Group == S1.Group)
 						include_here = i;
@@ -355,7 +355,8 @@ namespace PanoPhoto
 		int next_group()
 		{
 			int ng = 1;
-			foreach (ListViewItem LI in list_Shapes.Items)
+			provide_list_All();
+			foreach (ListViewItem LI in list_All)
 			{ Shape S2 = (Shape)LI.Tag;
 				if (S2.Group < 1000000 && S2.Group >= ng)
 					ng = S2.Group + 1;
@@ -388,7 +389,7 @@ namespace PanoPhoto
 						if (S.Group >= 1000000)
 					{ int From = S.Group;
 						int To = next_group();
-						foreach (ListViewItem LI2 in list_Shapes.Items)
+						foreach (ListViewItem LI2 in list_All)
 						{	Shape S2 = (Shape)LI2.Tag;
 							if (S2.Group == From)
 							{	S2.Group = To;
@@ -801,7 +802,7 @@ namespace PanoPhoto
 							Gl.glTexParameteri(Gl.GL_TEXTURE_2D, Gl.GL_TEXTURE_MIN_FILTER, Gl.GL_LINEAR);
 							Bitmap bitmap2 = S.Texture_photo.bmp.Bmp(true, false);
 							System.Drawing.Imaging.BitmapData bitmapdata2 = bitmap2.LockBits(new Rectangle(0, 0, bitmap2.Width, bitmap2.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-							Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, 3, bitmap2.Width, bitmap2.Height, 0, Gl.GL_RGB, Gl.GL_UNSIGNED_BYTE, bitmapdata2.Scan0);
+							Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, 3, bitmap2.Width, bitmap2.Height, 0, Gl.GL_BGR_EXT, Gl.GL_UNSIGNED_BYTE, bitmapdata2.Scan0);
 							bitmap2.UnlockBits(bitmapdata2);
 							S.Texture_photo.bmp.Bmp(false, true); //перезагрузка из файла в память
 						}
@@ -923,8 +924,7 @@ namespace PanoPhoto
 				Gl.glEnd();
 				Gl.glEndList();
 			}
-			else
-				Gl.glCallList(S.Disp_list);
+			Gl.glCallList(S.Disp_list);
 		}
 
 		void provide_default_normal(Form1.Point3D f, Shape S)
@@ -1022,7 +1022,7 @@ namespace PanoPhoto
 		private void save_Shape(StreamWriter sw, ListViewItem LI)
 		{
 			Shape S = (Shape)LI.Tag;
-			if (S.Faces != null && S.Faces.Count > 1)
+			if (S.Faces != null && S.Faces.Count > 0)
 			{	sw.WriteLine("{obj}"); 
 				for (int i = 1; i < S.Vertexes.Count; ++i)
 				{	Form1.Point3D v = S.Vertexes[i];
@@ -1044,7 +1044,7 @@ namespace PanoPhoto
 				";Z=" + S.Coords.Z + ";Grp=" + S.Group + ";h=" + S.h + ";Kind=" + (int)S.Kind + ";N=" + S.N +
 				";r1=" + S.r1 + ";r2=" + S.r2 + ";rotX=" + S.Rotations.X + ";rotY=" + S.Rotations.Y + ";rotZ=" + S.Rotations.Z +
 				";Visible=" + (S.Visible ? "1" : "0") + ";Hide_in_1=" + (S.Hide_in_1 ? "1" : "0");
-			if (S.Kind == Shape_kind.Quad && S.Texture_photo != null)
+			if (S.Kind != Shape_kind.Light && S.Texture_photo != null)
 				s += ";tex=" + Path.GetFileName(S.Texture_photo.FileName);
 			sw.WriteLine(s);
 			sw.WriteLine(LI.Text); 
@@ -1055,7 +1055,7 @@ namespace PanoPhoto
 		}
 
 		private int normal_index(double Normal_vertex)
-		{	 return (int)(1000000 * (Normal_vertex - (int)Normal_vertex));
+		{	 return (int)Math.Round(1000000 * (Normal_vertex - (int)Normal_vertex));
 		}
 
 		public void LoadState(StreamReader sr, bool Clear_first)
@@ -1067,7 +1067,8 @@ namespace PanoPhoto
 			{	list_Shapes.Items.Clear();
 				list_All.Clear();
 			}
-			foreach (ListViewItem LI in list_Shapes.Items)
+			provide_list_All();
+			foreach (ListViewItem LI in list_All)
 			{	Shape S = (Shape)LI.Tag;
 				if (S.Group != 0)
 					S.Group += 2000000;
@@ -1283,6 +1284,9 @@ namespace PanoPhoto
 			if (S.tex_obj != 0)
 				Gl.glDeleteTextures(1, ref S.tex_obj);
 			S.tex_obj = 0;
+			if (S.Disp_list != 0)
+				Gl.glDeleteLists(S.Disp_list, 1);
+			S.Disp_list = 0;
 			if (openObjDialog.ShowDialog() == DialogResult.OK)
 			{	
 				if(Path.GetExtension(openObjDialog.FileName).ToLower() == ".3ds")
@@ -1359,10 +1363,10 @@ namespace PanoPhoto
 
 		private static double rescale_loaded_vertices(Shape Sh, bool centering)
 		{	double Largest = 0;
-			if (Sh.Vertexes.Count > 0)
-			{	Form1.Point3D Min = Sh.Vertexes[0];
-				Form1.Point3D Max = Sh.Vertexes[0];
-				for (int i = 0; i < Sh.Vertexes.Count; ++i)
+			if (Sh.Vertexes.Count > 1)
+			{	Form1.Point3D Min = Sh.Vertexes[1];
+				Form1.Point3D Max = Sh.Vertexes[1];
+				for (int i = 1; i < Sh.Vertexes.Count; ++i)
 				{	Form1.Point3D p = Sh.Vertexes[i];
 					if (p.X < Min.X) Min.X = p.X;
 					if (p.Y < Min.Y) Min.Y = p.Y;
@@ -1372,7 +1376,7 @@ namespace PanoPhoto
 					if (p.Z > Max.Z) Max.Z = p.Z;
 				}
 				Form1.Point3D Center = new Form1.Point3D((Min.X + Max.X)/2.0, (Min.Y + Max.Y)/2.0, (Min.Z + Max.Z)/2.0);
-				for (int i = 0; i < Sh.Vertexes.Count; ++i)
+				for (int i = 1; i < Sh.Vertexes.Count; ++i)
 				{	Form1.Point3D p = Sh.Vertexes[i];
 					if (centering)
 						Sh.Vertexes[i] = new Form1.Point3D(p.X - Center.X, p.Y - Center.Y, p.Z - Center.Z);
@@ -1392,11 +1396,10 @@ namespace PanoPhoto
 
 		private void load_3ds(Stream from_stream, Shape Sh)
 		{	clear_vertces_normals_faces(Sh);
-			Sh.Vertexes.Clear();
 			Sh.Normals.Clear();
 			BinaryReader br = new BinaryReader(from_stream);
 			int startPoint = 0;
-			while (br.PeekChar() != -1)
+			while (br.BaseStream.Position < br.BaseStream.Length)
 			{
 				UInt16 id = br.ReadUInt16();
 				UInt32 l = br.ReadUInt32();
@@ -1413,7 +1416,7 @@ namespace PanoPhoto
 							char c = '\0';
 							do
 							{ 
-								c = br.ReadChar();
+								c = (char)br.ReadByte();
 								++i;
 							} while (c != 0 && i < 20);
 							break;

@@ -36,9 +36,36 @@ namespace PanoPhoto.Tests
         {
             App.Key(Keys.D, ctrl: true);
             var z = z3D_editor.z3D;
-            App.Run(() => { ((ListView)G(z, "list_Shapes")).Items.Clear(); ((ListView)G(z, "Undo_history")).Items.Clear(); });
+            App.Run(() => { ((ListView)G(z, "list_Shapes")).Items.Clear(); ((ListView)G(z, "Undo_history")).Items.Clear(); ((System.Collections.Generic.List<ListViewItem>)G(z, "list_All")).Clear(); });
             return z;
         }
+
+        /// <summary>A new shape of the kind given (0 prism, 1 sphere, 2 map), 10 ahead of the camera, sized 3.</summary>
+        static z3D_editor.Shape NewShape(z3D_editor z, int kind)
+        {
+            return App.Run(() =>
+            {
+                Click(z, "pmNewShape_Click");
+                var cb = (ComboBox)G(z, "cb_Shape");
+                cb.SelectedIndex = kind;
+                App.CallOn(z, "tx_X_TextChanged", cb, EventArgs.Empty);          // as picking it does (Mono raises no TextChanged here)
+                ((TextBox)G(z, "tx_Y")).Text = "-10";
+                foreach (var n in new[] { "tx_szR1", "tx_SzR2" }) ((TextBox)G(z, n)).Text = "3";
+                return (z3D_editor.Shape)((ListView)G(z, "list_Shapes")).SelectedItems[0].Tag;
+            });
+        }
+        /// <summary>The scene saved as the project saves it, and loaded back in place of the shapes.</summary>
+        static string SaveAndReload(z3D_editor z)
+        {
+            var fn = Path.Combine(App.Dir, "scene.txt");
+            App.Run(() =>
+            {
+                using (var sw = new StreamWriter(fn)) z.SaveState(sw);
+                using (var sr = new StreamReader(fn)) { sr.ReadLine(); z.LoadState(sr, true); } // "{3D scene}" is read by the caller
+            });
+            return File.ReadAllText(fn);
+        }
+        static void LoadObject(z3D_editor z, string fn) { App.Run(() => { App.Answer(fn); Click(z, "b_3dObject_Click"); }); }
 
         [Fact]
         public void J15_CtrlD_new_shape_with_coordinates_size_colour_is_drawn_and_undo_history_restores_the_size()
@@ -93,6 +120,103 @@ namespace PanoPhoto.Tests
             Assert.Equal(1.000001, s.Faces[0].X, 6);                       // vertex 1, normal 1
             Assert.Equal(Math.Sqrt(0.5), s.Vertexes[3].Y, 6);                 // rescaled to the unit sphere
             App.Run(() => ((ListView)G(z, "list_Shapes")).Items.Clear());
+        }
+
+        [Fact]
+        public void J15_a_second_obj_file_replaces_the_first_centred_and_is_saved_with_its_normals()
+        {
+            App.Reset();
+            var big = Path.Combine(App.Dir, "big.obj"); var thin = Path.Combine(App.Dir, "thin.obj");
+            File.WriteAllText(big, "v -1 -1 0\nv 1 -1 0\nv 0 1 0\nvn 0 0 1\nf 1//1 2//1 3//1\n");
+            File.WriteAllText(thin, "v 9 10 0\nv 11 10 0\nv 10 10.2 0\nvn 0 0 1\nf 1//1 2//1 3//1\n"); // away from the origin
+            var z = Editor();
+            var s = NewShape(z, 2);
+            App.Run(() => ((CheckBox)G(z, "c_Center")).Checked = true);
+            LoadObject(z, big);
+            int n1 = Count(Color.White);
+            LoadObject(z, thin);
+            int n2 = Count(Color.White);
+            Assert.True(n1 > 1000 && n2 < n1 / 2, n1 + " / " + n2);
+            Assert.Equal(-1 / Math.Sqrt(1.01), s.Vertexes[1].X, 6);              // centred on its own bounds
+            Assert.Contains("f 1//1 2//1 3//1", SaveAndReload(z));
+            App.Run(() => ((ListView)G(z, "list_Shapes")).Items.Clear());
+        }
+
+        [Fact]
+        public void J15_a_3ds_file_with_a_large_unknown_chunk_loads_and_keeps_every_vertex_through_a_save()
+        {
+            App.Reset();
+            var fn = Path.Combine(App.Dir, "tri.3ds");
+            using (var w = new BinaryWriter(File.Create(fn)))
+            {
+                const int unknown = 0x8080, mesh = 6 + 6 + 2 + 36 + 6 + 2 + 8, obj = 6 + 2 + mesh;
+                foreach (var c in new[] { new[] { 0x4D4D, 12 + unknown + obj }, new[] { 0x3D3D, 6 + unknown + obj }, new[] { 0xA0F0, unknown } })
+                { w.Write((ushort)c[0]); w.Write((uint)c[1]); }
+                w.Write(new byte[unknown - 6]);                                   // a chunk the loader skips
+                w.Write((ushort)0x4000); w.Write((uint)obj); w.Write(new byte[] { (byte)'t', 0 });
+                w.Write((ushort)0x4100); w.Write((uint)mesh);
+                w.Write((ushort)0x4110); w.Write((uint)44); w.Write((ushort)3);
+                foreach (var v in new float[] { -1, 0, -1, 1, 0, -1, 0, 0, 1 }) w.Write(v);
+                w.Write((ushort)0x4120); w.Write((uint)16); w.Write((ushort)1);
+                foreach (var i in new ushort[] { 0, 1, 2, 0 }) w.Write(i);
+            }
+            var z = Editor();
+            var s = NewShape(z, 2);
+            LoadObject(z, fn);
+            Func<z3D_editor.Shape, string> face = x =>
+            {
+                var r = "";
+                foreach (var d in new[] { x.Faces[0].X, x.Faces[0].Y, x.Faces[0].Z }) { var p = x.Vertexes[(int)d]; r += p.X + " " + p.Y + " " + p.Z + "; "; }
+                return r;
+            };
+            var loaded = face(s);
+            SaveAndReload(z);
+            Assert.Equal(loaded, face(App.Run(() => (z3D_editor.Shape)((ListView)G(z, "list_Shapes")).Items[0].Tag)));
+            App.Run(() => ((ListView)G(z, "list_Shapes")).Items.Clear());
+        }
+
+        [Fact]
+        public void J15_a_photo_texture_on_a_sphere_keeps_its_colours_and_is_saved()
+        {
+            App.Reset();
+            var c = Color.FromArgb(200, 0, 50);
+            LoadWithCamera("tex.png", c);
+            var z = Editor();
+            NewShape(z, 1);
+            App.Run(() => { ((TextBox)G(z, "tx_Sections")).Text = "12"; Click(z, "b_Texture_Click"); });
+            Assert.Equal(0, Count(Color.FromArgb(c.B, c.G, c.R)));
+            Assert.True(Count(c) > 100);
+            SaveAndReload(z);
+            Assert.True(Count(c) > 100);
+            App.Run(() => ((ListView)G(z, "list_Shapes")).Items.Clear());
+            App.Reset();
+        }
+
+        [Fact]
+        public void J15_moving_past_a_group_and_grouping_beside_hidden_shapes_keep_each_group_whole()
+        {
+            var z = Editor();
+            var list = (ListView)G(z, "list_Shapes");
+            Action<int[]> select = ix => { list.SelectedItems.Clear(); foreach (var i in ix) list.Items[i].Selected = true; };
+            var s = new z3D_editor.Shape[4];
+            App.Run(() =>
+            {
+                for (int i = 0; i < 4; i++) { Click(z, "pmNewShape_Click"); s[i] = (z3D_editor.Shape)list.SelectedItems[0].Tag; }
+                select(new[] { 1, 2 }); Click(z, "pmGroup_Click");
+                select(new[] { 0 }); Click(z, "button_MoveDown_Click");      // Fig 1 goes below the group
+                var names = "";
+                foreach (ListViewItem li in list.Items) names += li.Text + ";";
+                Assert.Equal("Fig 2;Fig 3;Fig 1;Fig 4;", names);
+                var r = list.Items[0].Bounds;                                    // the eye of the group: hide it
+                App.CallOn(z, "list_Shapes_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 1, 5, r.Y + r.Height / 2, 0));
+                Click(z, "pmHideHidden_Click");
+                select(new[] { 0, 1 }); Click(z, "pmGroup_Click");              // Fig 1 and Fig 4
+                Click(z, "pmShowAll_Click");
+            });
+            Assert.False(s[1].Visible);
+            Assert.True(s[1].Group == s[2].Group && s[0].Group == s[3].Group && s[0].Group != s[1].Group, string.Join(",", s[0].Group, s[1].Group, s[2].Group, s[3].Group));
+            Assert.True(s[1].Group < 1000000 && s[0].Group > 0);
+            App.Run(() => list.Items.Clear());
         }
 
         [Fact]
