@@ -92,6 +92,10 @@ namespace PanoPhoto
 					s = "Высота";
 				else if (Sh.r1 != Pr.r1 || Sh.r2 != Pr.r2)
 					s = "Размеры";
+				else if (Sh.Kind != Pr.Kind)
+					s = "Форма";
+				else if (Sh.N != Pr.N)
+					s = "Число секторов";
 				else if (Sh.Color != Pr.Color)
 					s = "Цвет";
 				else if (Sh.Texture_photo != Pr.Texture_photo)
@@ -950,6 +954,8 @@ namespace PanoPhoto
 			{	Form1.Point3D p11 = S.Vertexes[n1];
 				if (ni1 < S.Normals.Count && ni1 >= 1)
 					Gl.glNormal3d(S.Normals[ni1].X, S.Normals[ni1].Y, S.Normals[ni1].Z);
+				else if (S.Normals.Count == 0)
+					Gl.glNormal3d(default_normal.X, default_normal.Y, default_normal.Z);
 				else
 					Gl.glNormal3d(p11.X, p11.Y, p11.Z);
 				Gl.glVertex3d(p11.X, p11.Y, p11.Z);
@@ -1225,6 +1231,7 @@ namespace PanoPhoto
 			Graphics G = e.Graphics;
 			G.FillRectangle(Brushes.DarkGray,
 				pic_Box.ClientRectangle);
+			using (Font Fnt = new Font("Arial", 12))
 			G.DrawString(Translator.go("Перемещение мышью перемещает текущий объект или группу.\r\n") +
 				Translator.go("SHIFT - для более плавного перемещения.\r\n") +
 				Translator.go("ALT - для изменения высоты объекта (координата Z).\r\n") + "\r\n" +
@@ -1233,7 +1240,7 @@ namespace PanoPhoto
 				Translator.go("SHIFT - для вращения вокруг оси Z.\r\n") +
 				Translator.go("Двойной клик - для перемещения объекта в точку камеры.\r\n") + "\r\n" +
 				Translator.go("Яркость карты берётся из фотографии.\r\n"),
-					  	new Font("Arial", 12), Brushes.Black,
+					  	Fnt, Brushes.Black,
 				new PointF(20, 20));
 		}
 
@@ -1608,6 +1615,7 @@ namespace PanoPhoto
 				US1.Sh = S;
 				US1.Pr = new Shape();
 				copy_shape_Parameters(US1.Pr, US1.Sh);
+				US1.Pr.Group = S.Group;
 				US.Add(US1);
 			}
 			return US;
@@ -1620,6 +1628,8 @@ namespace PanoPhoto
 			To.h = Q.h;
 			To.r1 = Q.r1;
 			To.r2 = Q.r2;
+			To.Kind = Q.Kind;
+			To.N = Q.N;
 			To.Color = Q.Color;
 			To.Texture_photo = Q.Texture_photo;
 		}

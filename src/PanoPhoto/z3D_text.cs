@@ -25,7 +25,7 @@ namespace PanoPhoto {
             Gl.glPolygonMode( Gl.GL_FRONT_AND_BACK, Gl.GL_FILL );
             Gl.glBegin( Gl.GL_QUADS );
             float x = 0f;
-            for ( int i = 0 ; i < Text.Length ; i++, x += 0.65f ) {
+            for ( int i = 0 ; i < Bytes.Length ; i++, x += 0.65f ) {
                 int ix = Bytes[i];
                 int x1 = (ix % 16) * 32;
                 int y1 = (ix / 16) * 32;
@@ -62,7 +62,8 @@ namespace PanoPhoto {
 
                 //Текстуры делают размерами 128, 256, 512, 1024...
                 //размер одной буквы=(512/16)x(512/16)
-                g.FillRectangle( new SolidBrush( Color.FromArgb( 0, Color.White ) ), new Rectangle( 0, 0, 512, 512 ) );
+                using ( SolidBrush Br = new SolidBrush( Color.FromArgb( 0, Color.White ) ) )
+                    g.FillRectangle( Br, new Rectangle( 0, 0, 512, 512 ) );
                 //особенность OpenGL - целые размеры текстур по размерам кратны степеням 2
                 int x = 0;
                 int y = 0;
@@ -82,6 +83,8 @@ namespace PanoPhoto {
                         y += 32;
                     }
                 }
+                fnt.Dispose();
+                g.Dispose();
 
                 Gl.glGenTextures( 1, out Font_texture );
                 Gl.glBindTexture( Gl.GL_TEXTURE_2D, Font_texture );
