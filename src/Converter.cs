@@ -39,6 +39,7 @@ namespace PanoPhoto {
 		}
 
 		private void Converter_FormClosing(object sender, FormClosingEventArgs e) {
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel=true;
 			Hide();
 		}

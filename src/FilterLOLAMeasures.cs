@@ -26,6 +26,7 @@ namespace PanoPhoto
 
 		private void FilterLOLAMeasures_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel=true;
 			Hide();
 		}

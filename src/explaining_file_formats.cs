@@ -154,6 +154,7 @@ public class RayTrace : System.Windows.Forms.Form
 	}
 	void RayTrace_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 	{
+		if(e.CloseReason!=System.Windows.Forms.CloseReason.UserClosing) return;
 		e.Cancel=true;
 		this.Hide();
 	}

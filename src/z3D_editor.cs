@@ -1483,6 +1483,7 @@ namespace PanoPhoto
 
 		private void z3D_editor_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing) return;
 			e.Cancel = true;
 			Hide();
 		}

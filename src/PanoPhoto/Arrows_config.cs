@@ -15,6 +15,7 @@ namespace PanoPhoto
 
         private void ArrowsCfg_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             this.Hide();
         }

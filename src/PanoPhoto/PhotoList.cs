@@ -28,6 +28,7 @@ namespace PanoPhoto
 
     private void Form2_FormClosing(object sender, FormClosingEventArgs e)
     {
+      if (e.CloseReason != CloseReason.UserClosing) return;
       e.Cancel = true;
       Hide();
       Form1.F1.AnT_Invalid = true;
