@@ -220,7 +220,6 @@ namespace PanoPhoto
                                     if (!(photo[i].fov >= 90 || isPointInFrustum(p00o) || isPointInFrustum(p10o) || isPointInFrustum(p11o) || isPointInFrustum(p01o)))
                                         continue;
 
-                                    float R = AnT.Width * 1.0f / AnT.Height;
                                     if (ready == false)
                                     {
                                         if (drawing) { Gl.glEnd(); drawing = false; }
@@ -406,7 +405,6 @@ namespace PanoPhoto
             Gl.glEnable(Gl.GL_POLYGON_SMOOTH);
 
             Gl.glDisable(Gl.GL_DEPTH_TEST);
-            Gl.glDisable(Gl.GL_DEPTH_TEST);
 
             // Проекция
             Point3D ss = photo[i].Stored_cam_pos;
@@ -425,10 +423,9 @@ namespace PanoPhoto
 
             // якорная точка
             Point3D vec = Projection3D(new PointF(0.5f * photo[i].bmp_Width - (float)photo[i].CenterX, 0.5f * photo[i].bmp_Height + (float)photo[i].CenterY), i);
-            int pn = 1;
-            vec = new Point3D(vec.X + pn * ss.X,
-                vec.Y + pn * ss.Y,
-                vec.Z + pn * ss.Z);
+            vec = new Point3D(vec.X + ss.X,
+                vec.Y + ss.Y,
+                vec.Z + ss.Z);
 
             // новлен точки
 
@@ -438,11 +435,11 @@ namespace PanoPhoto
 
             // выравнивание длины до 1
 
-            double vmm = Math.Sqrt(vec2.X * vec2.X + vec2.Y * vec2.Y + vec2.Z * vec2.Z);
+            double length = Math.Sqrt(vec2.X * vec2.X + vec2.Y * vec2.Y + vec2.Z * vec2.Z);
 
-            vec2 = new Point3D(vec2.X / vmm,
-                vec2.Y / vmm,
-                vec2.Z / vmm);
+            vec2 = new Point3D(vec2.X / length,
+                vec2.Y / length,
+                vec2.Z / length);
 
             //--- расчёт вектора будет кончаться здесь, а следующая точка = данной +
 
@@ -451,17 +448,17 @@ namespace PanoPhoto
             Gl.glTranslated(ss.X, ss.Y, ss.Z);
 
             // Расчёт углов
-            double atan11;
-            double atan121;
-            double atan12;
+            double azimuth;
+            double horizontal_length;
+            double elevation;
 
-            atan11 = Math.Atan2((vec2.Z), (vec2.X));
-            atan121 = Math.Sqrt((vec2.X) * (vec2.X) + (vec2.Z) * (vec2.Z));
-            atan12 = Math.Acos(atan121);
+            azimuth = Math.Atan2((vec2.Z), (vec2.X));
+            horizontal_length = Math.Sqrt((vec2.X) * (vec2.X) + (vec2.Z) * (vec2.Z));
+            elevation = Math.Acos(horizontal_length);
 
             // поворот по оси y - использует координату Z
-            Gl.glRotated(180 - (atan12) * (180 / Math.PI), 1, 0, 0);
-            Gl.glRotated((atan11) * (180 / Math.PI), 0, 0, 1);
+            Gl.glRotated(180 - (elevation) * (180 / Math.PI), 1, 0, 0);
+            Gl.glRotated((azimuth) * (180 / Math.PI), 0, 0, 1);
 
             // Рисование цилиндра
             Gl.glPolygonMode(Gl.GL_FRONT_AND_BACK, Gl.GL_FILL);
@@ -480,10 +477,10 @@ namespace PanoPhoto
             Gl.glColor3f(0, 0, 0);
 
             // Длина стрелки
-            double vsl = ConvertToDouble(ArrowsCfg.ArrCfg.t_Arrow_len.Text);
-            if (vsl < 0.01) vsl = 1;
+            double arrow_length = ConvertToDouble(ArrowsCfg.ArrCfg.t_Arrow_len.Text);
+            if (arrow_length < 0.01) arrow_length = 1;
 
-            Gl.glScaled(vsl / 2, vsl / 2, vsl / 2);
+            Gl.glScaled(arrow_length / 2, arrow_length / 2, arrow_length / 2);
 
             Glu.gluCylinder(q_Cyl, 0.05, 0.05, 2, 6, 1);
             Glu.gluSphere(q_Sph, 0.18, 24, 12);
@@ -503,7 +500,7 @@ namespace PanoPhoto
                 col = ArrowsCfg.ArrCfg.p_Hid.BackColor;
 
             Gl.glColor3f(col.R / 255f, col.G / 255f, col.B / 255f);
-            Gl.glScaled(vsl / 2, vsl / 2, vsl / 2);
+            Gl.glScaled(arrow_length / 2, arrow_length / 2, arrow_length / 2);
 
             Glu.gluCylinder(q_Cyl, 0.025, 0.025, 2, 6, 1);
             Glu.gluSphere(q_Sph, 0.15, 24, 12);
@@ -518,7 +515,7 @@ namespace PanoPhoto
                 Gl.glRotated(-90, 0, 1, 0);
 
                 // Высота букв
-                float curH = (float)vsl / 2 * 0.75f;
+                float curH = (float)arrow_length / 2 * 0.75f;
                 Gl.glScaled(curH, curH, curH);
 
                 // Определяем количество пробелов на конце
@@ -606,10 +603,9 @@ namespace PanoPhoto
                             //  Кончик луча, сдвинутого тоже на 1
                             Point3D end = Projection3D(new PointF((float)(photo[i].Rays[ray].X - 0.5) * photo[i].bmp_Width - (float)photo[i].CenterX,
                                 (float)(-photo[i].Rays[ray].Y + 0.5) * photo[i].bmp_Height + (float)photo[i].CenterY), i);
-                            int ck = 1;
-                            end = new Point3D(end.X + ck * pos.X,
-                                end.Y + ck * pos.Y,
-                                end.Z + ck * pos.Z);
+                            end = new Point3D(end.X + pos.X,
+                                end.Y + pos.Y,
+                                end.Z + pos.Z);
 
                             Gl.glColor3f((float)photo[i].RayColors[ray].R / 255, (float)photo[i].RayColors[ray].G / 255, (float)photo[i].RayColors[ray].B / 255);
 
@@ -624,22 +620,22 @@ namespace PanoPhoto
                             try
                             {
                                 Gl.glTranslated(pos.X, pos.Y, pos.Z); // перемещение
-                                Point3D trc = new Point3D(end.X - pos.X, end.Y - pos.Y, end.Z - pos.Z); // новлен точки
+                                Point3D ray_vector = new Point3D(end.X - pos.X, end.Y - pos.Y, end.Z - pos.Z); // новлен точки
 
                                 // поворот и вращение
 
-                                Point3D trc2 = new Point3D(0, trc.Z, -trc.Y);
-                                double t4 = Math.Sqrt(trc2.X * trc2.X + trc2.Y * trc2.Y + trc2.Z * trc2.Z);
-                                double tmm = Math.Sqrt(trc.X * trc.X + trc.Y * trc.Y + trc.Z * trc.Z);
+                                Point3D axis = new Point3D(0, ray_vector.Z, -ray_vector.Y);
+                                double axis_length = Math.Sqrt(axis.X * axis.X + axis.Y * axis.Y + axis.Z * axis.Z);
+                                double ray_length = Math.Sqrt(ray_vector.X * ray_vector.X + ray_vector.Y * ray_vector.Y + ray_vector.Z * ray_vector.Z);
 
-                                if (Math.Abs(t4) > 0.00000001)
+                                if (Math.Abs(axis_length) > 0.00000001)
                                 {
-                                    double atn1 = Math.Acos(trc.X / tmm) * 180 / Math.PI;
+                                    double angle = Math.Acos(ray_vector.X / ray_length) * 180 / Math.PI;
 
-                                    Gl.glRotated(-atn1, trc2.X / t4, trc2.Y / t4, trc2.Z / t4);
+                                    Gl.glRotated(-angle, axis.X / axis_length, axis.Y / axis_length, axis.Z / axis_length);
                                 }
 
-                                Gl.glScaled(tmm, tmm, tmm);
+                                Gl.glScaled(ray_length, ray_length, ray_length);
 
                                 Gl.glPolygonMode(Gl.GL_FRONT_AND_BACK, Gl.GL_FILL);
 
@@ -691,7 +687,6 @@ namespace PanoPhoto
                                                 line_as_prizm = Glu.gluNewQuadric();
                                             }
 
-                                            double z1 = x2;
                                             Gl.glVertex3d(x2 / 100, 0, 0);
 
                                             Glu.gluProject((x2 / 100) + 0, 0, 0, M, P, vp, out solid_x, out solid_y, out solid_z);
@@ -701,7 +696,7 @@ namespace PanoPhoto
                                             if (pt0) visible = true;
 
 
-                                            x2 = (float)l + Freq - 0.2;
+                                            x2 = l + Freq - 0.2;
                                             Gl.glColor3f((float)photo[i].RayColors[ray].R / 255, (float)photo[i].RayColors[ray].G / 255, (float)photo[i].RayColors[ray].B / 255);
                                             Gl.glVertex3d(x2 / 100, 0, 0);
 
