@@ -120,11 +120,11 @@ namespace PanoPhoto
                      {
                          bool bl = F2 == null || ((F2 != null) && F2.checkBox_keys2F1.Checked);
                          if (bl)
-                             if ((msg.Msg == 256 || msg.Msg == 260) && (int)(IntPtr)msg.WParam > 0 && (int)(IntPtr)msg.WParam < 255)
+                             if ((msg.Msg == 256 || msg.Msg == 260) && (int)msg.WParam > 0 && (int)msg.WParam < 255)
                              {
-                                 if (((int)(IntPtr)msg.WParam >= 48 && (int)(IntPtr)msg.WParam <= 57) ||
-                                     msg.WParam == new IntPtr((int)Keys.Separator) || (int)(IntPtr)msg.WParam == 190 ||
-                                     (int)(IntPtr)msg.WParam == 188 || (int)(IntPtr)msg.WParam == 8 || (int)(IntPtr)msg.WParam == 46)
+                                 if (((int)msg.WParam >= (int)Keys.D0 && (int)msg.WParam <= (int)Keys.D9) ||
+                                     msg.WParam == new IntPtr((int)Keys.Separator) || (int)msg.WParam == (int)Keys.OemPeriod ||
+                                     (int)msg.WParam == (int)Keys.Oemcomma || (int)msg.WParam == (int)Keys.Back || (int)msg.WParam == (int)Keys.Delete)
                                  {
                                     if ((af.ActiveControl is TextBox && af.ActiveControl.Enabled) ||
                                         (af.ActiveControl is ComboBox && af.ActiveControl.Enabled)) bl = false;
@@ -134,7 +134,7 @@ namespace PanoPhoto
                          if (!bl) return false;
                          
                          Form1.F1.Activate();
-                         KeyEventArgs e;e = new KeyEventArgs((Keys)(int)(IntPtr)msg.WParam);
+                         KeyEventArgs e = new KeyEventArgs((Keys)(int)msg.WParam);
                          Form1.F1.Form1_KeyDown(Form1.F1, e);
                      }
 
@@ -142,11 +142,11 @@ namespace PanoPhoto
 
                     if (msg.Msg == 256 || msg.Msg == 260)
                     {
-                        keyTable[(Keys)(int)(IntPtr)msg.WParam] = true;
+                        keyTable[(Keys)(int)msg.WParam] = true;
                     }
                     else
                     if (msg.Msg == 257 || msg.Msg == 261)
-                        keyTable[(Keys)(int)(IntPtr)msg.WParam] = false;
+                        keyTable[(Keys)(int)msg.WParam] = false;
 
                     return false;
                 }
@@ -166,7 +166,7 @@ namespace PanoPhoto
 		
 		void AnT_MouseMove(object sender, MouseEventArgs e)
 		    {
-             double prec=Precision*0.1;PhotoList F2=Form1.F2;
+             double prec=Precision*0.1;
              if(Is_SHIFT()) prec*=0.1;
              
              if(LeftDown)
@@ -219,12 +219,12 @@ namespace PanoPhoto
 
                        P3 = new Point3D(P1.Y * P2.Z - P1.Z * P2.Y, P1.Z * P2.X - P1.X * P2.Z, P1.X * P2.Y - P1.Y * P2.X);
 
-                       double angleRadians = Math.Acos(Math.Min(1, P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z)) * 180/Math.PI*prec*10;
+                       double angleDegrees = Math.Acos(Math.Min(1, P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z)) * 180/Math.PI*prec*10;
 
-                        if(angleRadians!=0) 
+                        if(angleDegrees!=0) 
                             if( Is_CONTROL()) // Вращать всех
                             {  Gl.glLoadIdentity();
-		                       Gl.glRotated(angleRadians, P3.X, P3.Y, P3.Z);
+		                       Gl.glRotated(angleDegrees, P3.X, P3.Y, P3.Z);
 		                       Gl.glMultMatrixd(CarcassRot0); 
 		                       Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, CarcassRot);
                             }
@@ -239,7 +239,7 @@ namespace PanoPhoto
                                    ) continue;
                                Gl.glPushMatrix();  
                                Gl.glLoadIdentity();
-                               Gl.glRotated(angleRadians, P3.X, P3.Y, P3.Z);
+                               Gl.glRotated(angleDegrees, P3.X, P3.Y, P3.Z);
                                Gl.glMultMatrixd(p1.RotMatrix0); 
                                Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, p1.RotMatrix); 
                                p1.UseRotMatrix=true; 
@@ -289,9 +289,9 @@ namespace PanoPhoto
                        P2 = new Point3D(P2.X / length2, P2.Y / length2, P2.Z / length2);
                        P3 = new Point3D(P3.X / length3, P3.Y / length3, P3.Z / length3); // Ось вращения - направление взгляда
 
-                       double angleRadians = Math.Acos(P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z) * 180/Math.PI*prec;
+                       double angleDegrees = Math.Acos(P1.X * P2.X + P1.Y * P2.Y + P1.Z * P2.Z) * 180/Math.PI*prec;
 
-                        if(angleRadians!=0) 
+                        if(angleDegrees!=0) 
                             if( Is_CONTROL()) // Вращать всех
                             {  Gl.glLoadIdentity();
 		                       Gl.glRotated((e.Y-MouseDn.Y)*prec, P3.X, P3.Y, P3.Z);
@@ -436,9 +436,7 @@ namespace PanoPhoto
             string key = ((Button)sender).Text;
             if (key.Length > 0)
             {
-                Keys key1 = (Keys)key[0];
-                KeyEventArgs e1 = new KeyEventArgs(key1);
-                Form1_KeyDown(null, e1);
+                Form1_KeyDown(null, new KeyEventArgs((Keys)key[0]));
             }
 
         }
@@ -446,45 +444,35 @@ namespace PanoPhoto
         {
             LastTime_key_click = DateTime.Now;
 
-            Keys key1 = (Keys.Space);
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs(Keys.Space));
 
         }
        void b_PLUS_Click(object sender, EventArgs e)
         {
             LastTime_key_click = DateTime.Now;
 
-            Keys key1 = (Keys)Convert.ToInt32(((Button)sender).Tag);
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs((Keys)Convert.ToInt32(((Button)sender).Tag)));
 
         }
        void b_PgUp_Click(object sender, EventArgs e)
         {
             LastTime_key_click = DateTime.Now;
 
-            Keys key1 = Keys.PageUp;
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs(Keys.PageUp));
 
         }
        void b_PgDn_Click(object sender, EventArgs e)
         {
             LastTime_key_click = DateTime.Now;
 
-            Keys key1 = Keys.PageDown;
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs(Keys.PageDown));
 
         }
        void b_F1_Click(object sender, EventArgs e)
         {
             LastTime_key_click = DateTime.Now;
 
-            Keys key1 = Keys.F1;
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs(Keys.F1));
 
         }
        void b_LEFT_Click(object sender, EventArgs e)
@@ -557,9 +545,7 @@ namespace PanoPhoto
             DoComment(Translator.go("Используйте двойной клик по кнопке для удаления!"),true);
             else
             {
-            Keys key1 = Keys.Delete;
-            KeyEventArgs e1 = new KeyEventArgs(key1);
-            Form1_KeyDown(null, e1);
+            Form1_KeyDown(null, new KeyEventArgs(Keys.Delete));
 
             }
             dt_c_Del_click_last=DateTime.Now;
