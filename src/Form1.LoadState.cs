@@ -428,8 +428,7 @@ namespace PanoPhoto
                     else
                     if (s.Count() >= 2 && s[0] == "CPt")
                     {
-                        string l3 = l2;
-                        string[] ss = l3.Split(new char[] { '=' }, 2);
+                        string[] ss = l2.Split(new char[] { '=' }, 2);
                         if (CommonPts.CPts == null)
                             CommonPts.CPts = new CommonPts();
                         CommonPts.CPts.Load_point(ss[1]);
@@ -668,13 +667,13 @@ namespace PanoPhoto
                 {
                     for (int i1 = 0; i1 < 3; i1++)
                     {
-                        int d3 = (int)(i0 - sum[i1]);
-                        int d4 = (int)(sum[i1] + (i0 % 2 == 0 ? k1 : k2) * d3);
-                        if (d4 < 0)
-                            d4 = 0;
-                        if (!(d4 < 255))
-                            d4 = 255;
-                        pr[i0, i1] = (byte)d4;
+                        int delta = (int)(i0 - sum[i1]);
+                        int level = (int)(sum[i1] + (i0 % 2 == 0 ? k1 : k2) * delta);
+                        if (level < 0)
+                            level = 0;
+                        if (!(level < 255))
+                            level = 255;
+                        pr[i0, i1] = (byte)level;
                         if (!(i0 < 200))
                             pr[i0, i1] = (byte)i0;
                     }
