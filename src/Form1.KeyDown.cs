@@ -173,7 +173,7 @@ namespace PanoPhoto
                         {
                             for (int i = 0; i < photo.Count; i++)
                             {
-                                Photography P = (Photography)photo[i];
+                                Photography P = photo[i];
                                 if (!P.Hidden)
                                 {
                                     F2.checkedListBox1.SetItemChecked(i, false);
@@ -217,7 +217,7 @@ namespace PanoPhoto
                         {
                             for (int i = 0; i < photo.Count; i++)
                             {
-                                Photography P = (Photography)photo[i];
+                                Photography P = photo[i];
                                 if (!P.Hidden)
                                 {
                                     F2.checkedListBox1.SetItemChecked(i, false);

@@ -27,8 +27,8 @@ namespace PanoPhoto
     { // сдвинем снимок вправо
       if(curPhoto<0) return;
       if(curPhoto>=photo.Count-1) return;
-      Photography P0=(Photography)photo[curPhoto];
-      Photography P1=(Photography)photo[curPhoto+1];
+      Photography P0=photo[curPhoto];
+      Photography P1=photo[curPhoto+1];
       photo[curPhoto]=P1;
       photo[++curPhoto]=P0;
       this.AnT_Invalid=true;
@@ -38,8 +38,8 @@ namespace PanoPhoto
     { // сдвинем снимок влево
       if(curPhoto<=0) return;
       if(curPhoto>=photo.Count) return;
-      Photography P0=(Photography)photo[curPhoto];
-      Photography P1=(Photography)photo[curPhoto-1];
+      Photography P0=photo[curPhoto];
+      Photography P1=photo[curPhoto-1];
       photo[curPhoto]=P1;
       photo[--curPhoto]=P0;
       this.AnT_Invalid=true;
@@ -49,16 +49,16 @@ namespace PanoPhoto
     { int p1=0;
       int p2=0;
       for(int i=0;i<photo.Count;i++)
-      { if(((Photography)photo[i]).Group==g)
+      { if(photo[i].Group==g)
         { p1++;
-          if(((Photography)photo[i]).Hidden) p2++;
+          if(photo[i].Hidden) p2++;
         }
       }
       bool Show=p2==p1;
       for(int i=0;i<photo.Count;i++)
-      { if(((Photography)photo[i]).Group==g)
-        { if(Show) ((Photography)photo[i]).Hidden=false;
-          else ((Photography)photo[i]).Hidden=true;
+      { if(photo[i].Group==g)
+        { if(Show) photo[i].Hidden=false;
+          else photo[i].Hidden=true;
           this.AnT_Invalid=true;
           this.Accum_valid=-1;
         }
@@ -90,8 +90,8 @@ namespace PanoPhoto
     { // повертаем глобальную камеру в направлении нужного нам снимка
       if(curPhoto<0) return;
       if(curPhoto>=photo.Count) return;
-      Cam[cur_cam].Rot=Transpose(((Photography)photo[curPhoto]).RotMatrix);
-      Photography Pc=(Photography)photo[curPhoto];
+      Cam[cur_cam].Rot=Transpose(photo[curPhoto].RotMatrix);
+      Photography Pc=photo[curPhoto];
       if(ShowSidesCutted && (Pc.SidesCutted[0]+Pc.SidesCutted[1]
                              +Pc.SidesCutted[2]+Pc.SidesCutted[3])>0)
       { double DH1=Pc.SidesCutted[2]/(double)Pc.bmp_Height;
@@ -131,88 +131,88 @@ namespace PanoPhoto
       try {
       SW.WriteLine("FOV="+Cam[cur_cam].FOV.ToString());
       for(int k=0;k<photo.Count;k++)
-      { string N=((Photography)photo[k]).FileName;
+      { string N=photo[k].FileName;
         if(N!="" && Path.GetDirectoryName(N)!=Path.GetDirectoryName(this.saveFileDialog1.FileName))
         { N=Path.GetDirectoryName(this.saveFileDialog1.FileName)+
             Path.DirectorySeparatorChar+Path.GetFileName(N);
-          if(!File.Exists(N)) try { File.Copy(((Photography)photo[k]).FileName,N); } catch { } // не скопировался - скажем ниже
+          if(!File.Exists(N)) try { File.Copy(photo[k].FileName,N); } catch { } // не скопировался - скажем ниже
           if(!File.Exists(N)) 
             MessageBox.Show(Translator.go("Не удалось скопировать в целевую папку файл")+" "+Path.GetFileName(N));
         }
         if(N!="" && Path.GetDirectoryName(N)==Path.GetDirectoryName(this.saveFileDialog1.FileName))
           N=Path.GetFileName(N);
-        SW.WriteLine("Photo="+N+(((Photography)photo[k]).Load_HighContrast ? ";"+"High":""));
-        SW.WriteLine("Rot0="+((Photography)photo[k]).RotMatrix[0].ToString()+" "+
-                             ((Photography)photo[k]).RotMatrix[1]+" "+
-                             ((Photography)photo[k]).RotMatrix[2]+" "+
-                             ((Photography)photo[k]).RotMatrix[3]);
-        SW.WriteLine("Rot1="+((Photography)photo[k]).RotMatrix[4].ToString()+" "+
-                             ((Photography)photo[k]).RotMatrix[5]+" "+
-                             ((Photography)photo[k]).RotMatrix[6]+" "+
-                             ((Photography)photo[k]).RotMatrix[7]);
-        SW.WriteLine("Rot2="+((Photography)photo[k]).RotMatrix[8].ToString()+" "+
-                             ((Photography)photo[k]).RotMatrix[9]+" "+
-                             ((Photography)photo[k]).RotMatrix[10]+" "+
-                             ((Photography)photo[k]).RotMatrix[11]);
-        SW.WriteLine("Rot3="+((Photography)photo[k]).RotMatrix[12].ToString()+" "+
-                             ((Photography)photo[k]).RotMatrix[13]+" "+
-                             ((Photography)photo[k]).RotMatrix[14]+" "+
-                             ((Photography)photo[k]).RotMatrix[15]);
-        SW.WriteLine("Visible="+(((Photography)photo[k]).Hidden ? "0":"1")
-                    +" %"+((Photography)photo[k]).SidesCutted[0]/(float)((Photography)photo[k]).bmp_Height
-                    +" %"+((Photography)photo[k]).SidesCutted[1]/(float)((Photography)photo[k]).bmp_Height
-                    +" %"+((Photography)photo[k]).SidesCutted[2]/(float)((Photography)photo[k]).bmp_Height
-                    +" %"+((Photography)photo[k]).SidesCutted[3]/(float)((Photography)photo[k]).bmp_Height);
-        SW.WriteLine("Group="+((Photography)photo[k]).Group.ToString());
-        SW.WriteLine("fov="+((Photography)photo[k]).fov.ToString());
-        SW.WriteLine("RGB="+(((Photography)photo[k]).R ? "1":"0")
-                        +(((Photography)photo[k]).G ? "1":"0")
-                        +(((Photography)photo[k]).B ? "1":"0")
-                        +(((Photography)photo[k]).VLine ? "1":"0")
-                        +(((Photography)photo[k]).HLine ? "1":"0")
-                        +(((Photography)photo[k]).Circle ? "1":"0")
-                        +(((Photography)photo[k]).DCross ? "1":"0")
-                        +(((Photography)photo[k]).SunLines ? "1":"0"));
-        SW.WriteLine("brightness="+((Photography)photo[k]).brightness.ToString());
-        SW.WriteLine("Centers="+(((Photography)photo[k]).CenterX/((Photography)photo[k]).bmp_Width).ToString()+
-                               "="+(((Photography)photo[k]).CenterY/((Photography)photo[k]).bmp_Height).ToString());
-        SW.WriteLine("RatioV="+((Photography)photo[k]).RatioV.ToString());
-        if(((Photography)photo[k]).Comment!="") 
-          SW.WriteLine("Comment="+((Photography)photo[k]).Comment);
-        if(((Photography)photo[k]).Locked_moves)  SW.WriteLine("Locked=1");
-        if(((Photography)photo[k]).Stored_cam_rot!=null)
-        SW.WriteLine("StoredCam="+((Photography)photo[k]).
+        SW.WriteLine("Photo="+N+(photo[k].Load_HighContrast ? ";"+"High":""));
+        SW.WriteLine("Rot0="+photo[k].RotMatrix[0].ToString()+" "+
+                             photo[k].RotMatrix[1]+" "+
+                             photo[k].RotMatrix[2]+" "+
+                             photo[k].RotMatrix[3]);
+        SW.WriteLine("Rot1="+photo[k].RotMatrix[4].ToString()+" "+
+                             photo[k].RotMatrix[5]+" "+
+                             photo[k].RotMatrix[6]+" "+
+                             photo[k].RotMatrix[7]);
+        SW.WriteLine("Rot2="+photo[k].RotMatrix[8].ToString()+" "+
+                             photo[k].RotMatrix[9]+" "+
+                             photo[k].RotMatrix[10]+" "+
+                             photo[k].RotMatrix[11]);
+        SW.WriteLine("Rot3="+photo[k].RotMatrix[12].ToString()+" "+
+                             photo[k].RotMatrix[13]+" "+
+                             photo[k].RotMatrix[14]+" "+
+                             photo[k].RotMatrix[15]);
+        SW.WriteLine("Visible="+(photo[k].Hidden ? "0":"1")
+                    +" %"+photo[k].SidesCutted[0]/(float)photo[k].bmp_Height
+                    +" %"+photo[k].SidesCutted[1]/(float)photo[k].bmp_Height
+                    +" %"+photo[k].SidesCutted[2]/(float)photo[k].bmp_Height
+                    +" %"+photo[k].SidesCutted[3]/(float)photo[k].bmp_Height);
+        SW.WriteLine("Group="+photo[k].Group.ToString());
+        SW.WriteLine("fov="+photo[k].fov.ToString());
+        SW.WriteLine("RGB="+(photo[k].R ? "1":"0")
+                        +(photo[k].G ? "1":"0")
+                        +(photo[k].B ? "1":"0")
+                        +(photo[k].VLine ? "1":"0")
+                        +(photo[k].HLine ? "1":"0")
+                        +(photo[k].Circle ? "1":"0")
+                        +(photo[k].DCross ? "1":"0")
+                        +(photo[k].SunLines ? "1":"0"));
+        SW.WriteLine("brightness="+photo[k].brightness.ToString());
+        SW.WriteLine("Centers="+(photo[k].CenterX/photo[k].bmp_Width).ToString()+
+                               "="+(photo[k].CenterY/photo[k].bmp_Height).ToString());
+        SW.WriteLine("RatioV="+photo[k].RatioV.ToString());
+        if(photo[k].Comment!="") 
+          SW.WriteLine("Comment="+photo[k].Comment);
+        if(photo[k].Locked_moves)  SW.WriteLine("Locked=1");
+        if(photo[k].Stored_cam_rot!=null)
+        SW.WriteLine("StoredCam="+photo[k].
                   Stored_cam_pos.X.ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_pos.Y.ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_pos.Z.ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[0].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[1].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[2].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[3].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[4].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[5].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[6].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[7].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[8].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[9].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[10].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[11].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[12].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[13].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[14].ToString()+";"+
-                        ((Photography)photo[k]).Stored_cam_rot[15].ToString()
+                        photo[k].Stored_cam_pos.Y.ToString()+";"+
+                        photo[k].Stored_cam_pos.Z.ToString()+";"+
+                        photo[k].Stored_cam_rot[0].ToString()+";"+
+                        photo[k].Stored_cam_rot[1].ToString()+";"+
+                        photo[k].Stored_cam_rot[2].ToString()+";"+
+                        photo[k].Stored_cam_rot[3].ToString()+";"+
+                        photo[k].Stored_cam_rot[4].ToString()+";"+
+                        photo[k].Stored_cam_rot[5].ToString()+";"+
+                        photo[k].Stored_cam_rot[6].ToString()+";"+
+                        photo[k].Stored_cam_rot[7].ToString()+";"+
+                        photo[k].Stored_cam_rot[8].ToString()+";"+
+                        photo[k].Stored_cam_rot[9].ToString()+";"+
+                        photo[k].Stored_cam_rot[10].ToString()+";"+
+                        photo[k].Stored_cam_rot[11].ToString()+";"+
+                        photo[k].Stored_cam_rot[12].ToString()+";"+
+                        photo[k].Stored_cam_rot[13].ToString()+";"+
+                        photo[k].Stored_cam_rot[14].ToString()+";"+
+                        photo[k].Stored_cam_rot[15].ToString()
          );
-        for(int i=0;i<((Photography)photo[k]).Rays.Count;i++)
-        { Point3D P=((Photography)photo[k]).Rays[i];
+        for(int i=0;i<photo[k].Rays.Count;i++)
+        { Point3D P=photo[k].Rays[i];
           if(P.Z>0) SW.WriteLine("Ray="+i.ToString()
                     +";"+P.X.ToString()+";"+P.Y.ToString()
-                    +";"+((Photography)photo[k]).RayColors[i].R.ToString()
-                    +";"+((Photography)photo[k]).RayColors[i].G.ToString()
-                    +";"+((Photography)photo[k]).RayColors[i].B.ToString()
+                    +";"+photo[k].RayColors[i].R.ToString()
+                    +";"+photo[k].RayColors[i].G.ToString()
+                    +";"+photo[k].RayColors[i].B.ToString()
                     +";"+P.Z.ToString());
         }
-        if(((Photography)photo[k]).ArrowText!="")
-          SW.WriteLine("ArrowText="+((Photography)photo[k]).ArrowText);
+        if(photo[k].ArrowText!="")
+          SW.WriteLine("ArrowText="+photo[k].ArrowText);
       }
       SW.WriteLine("WR1="+WireRot[0].ToString()+" "+
                                  WireRot[1].ToString()+" "+
@@ -318,8 +318,7 @@ namespace PanoPhoto
       byte G=(byte)(l%256); l=l/256;
       byte B=(byte)(l%256); l=l/256;
       byte A=(byte)l;
-      Color C=Color.FromArgb(A,R,G,B);
-      return C;
+      return Color.FromArgb(A,R,G,B);
     }
   }
 }
