@@ -45,7 +45,7 @@ namespace PanoPhoto {
                 //Используем оси как Декартову систему координат
                 if (ShowDecartAxes)
                 {
-                    Gl.glLineWidth((float)2);
+                    Gl.glLineWidth(2);
                     Gl.glBegin(Gl.GL_LINES);
                     Gl.glColor4f(1, 0, 0, 1);
                     Gl.glVertex3f(100, 0, 0); Gl.glVertex3f(0, 0, 0);
@@ -69,7 +69,7 @@ namespace PanoPhoto {
 
 
                 Gl.glDisable(Gl.GL_DEPTH_TEST);
-                Gl.glColor4f((float)1, (float)1, (float)1, (float)0.5);
+                Gl.glColor4f(1, 1, 1, 0.5f);
                 Gl.glPolygonMode(Gl.GL_FRONT_AND_BACK, Gl.GL_FILL);
 
                 //=================
@@ -86,7 +86,7 @@ namespace PanoPhoto {
                 {
                     //Копируем фотографии с аккумуляционного буфера
                     Gl.glDrawBuffer(Gl.GL_BACK);
-                    Gl.glAccum(Gl.GL_RETURN, (float)1);
+                    Gl.glAccum(Gl.GL_RETURN, 1);
                 }
                 else
                 {
@@ -103,7 +103,7 @@ namespace PanoPhoto {
                     {
                         //Сохраняем фотографии в аккумуляционный буфер
                         Gl.glReadBuffer(Gl.GL_BACK);
-                        Gl.glAccum(Gl.GL_LOAD, (float)1);
+                        Gl.glAccum(Gl.GL_LOAD, 1);
                         Accum_valid = 1;
                     }
                     else if (Use_Accum) Accum_valid++;
@@ -117,13 +117,11 @@ namespace PanoPhoto {
                 }
 
                 ShowErrors();
-                int SunLinesCount = 0;
                 //Рисуем если надо в последнюю очередь солнечные направления
                 for (int i = 0; i < photo.Count; i++)
                 {
                     if (!photo[i].Hidden && photo[i].SunLines)
                     {
-                        SunLinesCount++;
                         RenderPhoto(i, false, true); //солнечные лучи
                     }
                 }
@@ -256,7 +254,7 @@ namespace PanoPhoto {
 
                     DoShowWireSphere(true, true, false, false);
 
-                    Gl.glColor3f((float)1, (float)1, (float)1);
+                    Gl.glColor3f(1, 1, 1);
                     if (pane == cur_cam)
                         Text = "PanoPhoto " + curPhoto + (curPhoto >= 0 && curPhoto < photo.Count ? "[" + photo[curPhoto].Group + "]:" + Path.GetFileNameWithoutExtension(photo[curPhoto].FileName) : "") +
                             " FOV=" + (curPhoto >= 0 && curPhoto < photo.Count ? photo[curPhoto].fov.ToString("0.000") : "") + " CamA=" + Alpha.ToString("0.00") + "=" + AngleDegrees(Alpha) + " CamB=" + Betha.ToString("0.00") + "=" + AngleDegrees(Betha) +
@@ -371,7 +369,7 @@ namespace PanoPhoto {
                 Gl.glDisable(Gl.GL_TEXTURE_2D);
                 Gl.glDisable(Gl.GL_BLEND);
                 Gl.glDisable(Gl.GL_DEPTH_TEST);
-                Gl.glLineWidth((float)1);
+                Gl.glLineWidth(1);
                 Gl.glDisable(Gl.GL_LINE_SMOOTH);
                 //Comment            
 
@@ -447,7 +445,7 @@ namespace PanoPhoto {
                             Gl.glTranslated(1.5, h - 1.5, 0);
                             Gl.glScaled(16, 16, 16);
                             Gl.glRotated(180, 1, 0, 0);
-                            Gl.glColor3f((float)1, (float)1, (float)1);
+                            Gl.glColor3f(1, 1, 1);
                             z3D_text.TextOut(Last_message_text != "" ? Last_message_text :
                                 curPhoto >= 0 && curPhoto < photo.Count && photo[curPhoto].Comment != null ? photo[curPhoto].Comment : "");
                         }
@@ -466,9 +464,9 @@ namespace PanoPhoto {
             buf[0] = Pt.X;
             buf[4] = Pt.Y;
             buf[8] = Pt.Z;
-            buf[5] = (float)1;
-            buf[10] = (float)1;
-            buf[15] = (float)1;
+            buf[5] = 1;
+            buf[10] = 1;
+            buf[15] = 1;
             Gl.glLoadMatrixd(buf);
             Gl.glMultMatrixd(Matrix_rotation);
             Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, buf);
@@ -481,8 +479,7 @@ namespace PanoPhoto {
             {
                 double Azm_E, Alt_E;
                 double AzmSE; double AltSE; double distSE;
-                string s = mt_string;
-                string[] ss = s.Split(new char[] { ':' });
+                string[] ss = mt_string.Split(new char[] { ':' });
                 if (ss.Length >= 3)
                 {
                     try
