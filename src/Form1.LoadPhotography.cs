@@ -414,10 +414,6 @@ namespace PanoPhoto
                 if (update_text_box(CMForm.textBox_CamH, CamH.ToString("0.00"))) some_written = true;
                 CMForm.hMoves.Value = (CamH < CMForm.hMoves.Minimum) ? CMForm.hMoves.Minimum : (CamH > CMForm.hMoves.Maximum) ? CMForm.hMoves.Maximum : (int)CamH;
                 CMForm.textBox_DistCenterMoon.Text = CamR.ToString("0.00");
-                double R00 = 7.4E6;
-                double v = Math.Sqrt(q(V2.X) + q(V2.Y) + q(V2.Z));
-                Point3D V22 = new Point3D((V2.X / v) * R00, (V2.Y / v) * R00, (V2.Z / v) * R00);
-                Point3D V23 = Project2Surface(CamLat, CamLon, 0);
                 if (!CMForm.Visible)
                 {
                     CMForm.Visible = true;
