@@ -211,8 +211,8 @@ namespace PanoPhoto
 
                        double length1,length2;
 
-                       length1 = Math.Sqrt(q(P1.X)+ q(P1.Y)+ q(P1.Z));
-                       length2 = Math.Sqrt(q(P2.X)+ q(P2.Y)+ q(P2.Z));
+                       length1 = Math.Sqrt(Sqr(P1.X)+ Sqr(P1.Y)+ Sqr(P1.Z));
+                       length2 = Math.Sqrt(Sqr(P2.X)+ Sqr(P2.Y)+ Sqr(P2.Z));
 
                        P1 = new Point3D(P1.X / length1, P1.Y / length1, P1.Z / length1);
                        P2 = new Point3D(P2.X / length2, P2.Y / length2, P2.Z / length2);
@@ -281,9 +281,9 @@ namespace PanoPhoto
 
                        double length1,length2,length3;
 
-                       length1 = Math.Sqrt(q(P1.X)+ q(P1.Y)+ q(P1.Z));
-                       length2 = Math.Sqrt(q(P2.X)+ q(P2.Y)+ q(P2.Z));
-                       length3 = Math.Sqrt(q(P3.X)+ q(P3.Y)+ q(P3.Z));
+                       length1 = Math.Sqrt(Sqr(P1.X)+ Sqr(P1.Y)+ Sqr(P1.Z));
+                       length2 = Math.Sqrt(Sqr(P2.X)+ Sqr(P2.Y)+ Sqr(P2.Z));
+                       length3 = Math.Sqrt(Sqr(P3.X)+ Sqr(P3.Y)+ Sqr(P3.Z));
 
                        P1 = new Point3D(P1.X / length1, P1.Y / length1, P1.Z / length1);
                        P2 = new Point3D(P2.X / length2, P2.Y / length2, P2.Z / length2);

@@ -141,7 +141,7 @@ namespace PanoPhoto
                             if ( ( showLon && Math.Abs( (int)( ( iii.Points(ppp).Longitude - longitude ) * 10000 ) % 3600000 ) < longitude_width * 10000 &&
                                    ( showLat == false || Math.Abs( (int)( ( iii.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ) ||
                                 ( showLat && ( showLon == false ) && Math.Abs( (int)( ( iii.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ||
-                                ( showDist && Math.Abs( ( Math.Sqrt( q( pt.X ) + q( pt.Y ) + q( pt.Z ) ) - Distance ) ) <= Distance_width ) ) {
+                                ( showDist && Math.Abs( ( Math.Sqrt( Sqr( pt.X ) + Sqr( pt.Y ) + Sqr( pt.Z ) ) - Distance ) ) <= Distance_width ) ) {
                                 if ( typeFilter == 2 ) continue;
                                 if ( iii.Points( ppp ).Mark )
                                     Gl.glColor4f( 0.0f, 0.75f, 0.0f, 0.75f );
@@ -429,7 +429,7 @@ namespace PanoPhoto
                 int r = k / 2, s = k % 2 == 0 ? 1 : -1;
                 for ( int j = 0; j < 4; j++ )
                     frustum[k, j] = c[j * 4 + 3] + s * c[j * 4 + r];
-                double n = Math.Sqrt( q( frustum[k, 0] ) + q( frustum[k, 1] ) + q( frustum[k, 2] ) );
+                double n = Math.Sqrt( Sqr( frustum[k, 0] ) + Sqr( frustum[k, 1] ) + Sqr( frustum[k, 2] ) );
                 for ( int j = 0; j < 4; j++ )
                     frustum[k, j] /= n;
             }
@@ -447,7 +447,7 @@ namespace PanoPhoto
             return Math.Cos( deg * Math.PI / 180 );
         }
         private static double Sqr( double x ) {
-            return q( x );
+            return x * x;
         }
         public bool ShowColorHeights=false;
         public int ShowHeightsShape = 0;

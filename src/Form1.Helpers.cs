@@ -55,11 +55,6 @@ namespace PanoPhoto
 		}
 
 
-		private static double q(double x)
-		{
-			return x * x;
-		}
-
 		private unsafe bool SquareIsBlack(int i, int x, int mapy, int y)
 		{
 			if (blackTexture == 0)
@@ -234,14 +229,9 @@ namespace PanoPhoto
 			// Перед отрисовкой пересчитаем координаты символов в трехмерные
 			Point3D e = new Point3D(p.X, p.Y, -fVP);
 			// Нормируем эту вектор-точку с центром в 0,0
-			double d = Math.Sqrt(QQ(e.X) + QQ(e.Y) + QQ(e.Z));
+			double d = Math.Sqrt(Sqr(e.X) + Sqr(e.Y) + Sqr(e.Z));
 			// Выведем результат
 			return new Point3D(e.X / d * 100, e.Y / d * 100, e.Z / d * 100);
-		}
-
-		private double QQ(double X)
-		{
-			return X * X;
 		}
 
         private void AnT_Resize(object sender, EventArgs e)

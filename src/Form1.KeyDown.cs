@@ -115,7 +115,7 @@ namespace PanoPhoto
                             Glu.gluUnProject(Width_AnT * 0.5, Height_AnT * 0.5, 1d, modelMatrix,
                                 projMatrix, viewport, out Axis.X, out Axis.Y, out Axis.Z);
 
-                            double len = Math.Sqrt(QQ(Axis.X) + QQ(Axis.Y) + QQ(Axis.Z));
+                            double len = Math.Sqrt(Sqr(Axis.X) + Sqr(Axis.Y) + Sqr(Axis.Z));
                             if (Math.Abs(len) > 1e-7)
                                 Axis = new Point3D(Axis.X / len, Axis.Y / len, Axis.Z / len);
 

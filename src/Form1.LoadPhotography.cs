@@ -369,9 +369,9 @@ namespace PanoPhoto
             Point3D CamBase = new Point3D(CamCenter.X + CamPt.Y * Math.Cos(ViewPt_Lat * Math.PI / 180) + CamPt.Z * Math.Sin(ViewPt_Lat * Math.PI / 180),
                 CamCenter.Y + CamPt.X,
                 CamCenter.Z + CamPt.Y * Math.Sin(ViewPt_Lat * Math.PI / 180) - CamPt.Z * Math.Cos(ViewPt_Lat * Math.PI / 180));
-            double v = Math.Sqrt(q(CamBase.X) + q(CamBase.Y) + q(CamBase.Z));
+            double v = Math.Sqrt(Sqr(CamBase.X) + Sqr(CamBase.Y) + Sqr(CamBase.Z));
             Point3D CamPt2 = new Point3D(CamBase.X / v, CamBase.Y / v, CamBase.Z / v);
-            CamLat = (Math.Atan2(CamPt2.Z, Math.Sqrt(q(CamPt2.X) + q(CamPt2.Y))) * 180 / Math.PI);
+            CamLat = (Math.Atan2(CamPt2.Z, Math.Sqrt(Sqr(CamPt2.X) + Sqr(CamPt2.Y))) * 180 / Math.PI);
             CamLon = (Math.Atan2(CamPt2.Y, CamPt2.X) * 180 / Math.PI + ViewPt_Lon);
             CamH = v - R0;
             lat = CamLat; lon = CamLon; h = CamH; r = v;

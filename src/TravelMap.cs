@@ -150,7 +150,7 @@ namespace PanoPhoto
                 }
             }
         }
-        private double q(double x) { return x * x; }
+        private double Sqr(double x) { return x * x; }
         private void pMap_MouseMove(object sender, MouseEventArgs e)
         {
 
@@ -172,7 +172,7 @@ namespace PanoPhoto
                             int H = Measure_to.Y - Measure_pt.Y;
                             double scale = Form1.ConvertToDouble(textScale.Text);
                             
-                            lResult.Text = Translator.go("Измерено: ") + "W=" + W.ToString() + " " + Translator.go("пикс.") + "=" + (W * scale).ToString() + " " + Translator.go("м") + ", H=" + H.ToString() + " " + Translator.go("пикс.") + "=" + (H * scale).ToString() + "м, L=" + (Math.Sqrt(q(W) + q(H)) * scale).ToString() + " " + Translator.go("м");
+                            lResult.Text = Translator.go("Измерено: ") + "W=" + W.ToString() + " " + Translator.go("пикс.") + "=" + (W * scale).ToString() + " " + Translator.go("м") + ", H=" + H.ToString() + " " + Translator.go("пикс.") + "=" + (H * scale).ToString() + "м, L=" + (Math.Sqrt(Sqr(W) + Sqr(H)) * scale).ToString() + " " + Translator.go("м");
                             pMap.Invalidate();
                         }
                     }
