@@ -197,7 +197,7 @@ namespace PanoPhoto
 
 		private double Distance(PointF p1, PointF p2)
 		{
-			return Math.Sqrt((double)((p1.X - p2.X) * (p1.X - p2.X) + (p1.Y - p2.Y) * (p1.Y - p2.Y)));
+			return Math.Sqrt((p1.X - p2.X) * (p1.X - p2.X) + (p1.Y - p2.Y) * (p1.Y - p2.Y));
 		}
 
 		private double Maximum(double[] Vals)

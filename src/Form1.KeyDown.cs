@@ -119,12 +119,6 @@ namespace PanoPhoto
                             if (Math.Abs(len) > 1e-7)
                                 Axis = new Point3D(Axis.X / len, Axis.Y / len, Axis.Z / len);
 
-                            double[] CamDirection__ = new double[16];
-                            Gl.glGetDoublev(Gl.GL_MODELVIEW_MATRIX, CamDirection__);
-                            Point3D CamDir__ = new Point3D(CamDirection__[2],
-                                                          CamDirection__[6],
-                                                          CamDirection__[10]);
-
                             Gl.glLoadIdentity();
                             Gl.glMultMatrixd(WireRot);
                             Gl.glRotated(sign_A, Axis.X, Axis.Y, Axis.Z);
@@ -720,13 +714,13 @@ namespace PanoPhoto
                     case Keys.D9:
                         if (Is_CONTROL())
                         {
-                            ShowHideGroup((int)e.KeyCode - 0x30);
+                            ShowHideGroup((int)e.KeyCode - (int)Keys.D0);
                             AnT_Invalid = true;
                             Accum_valid = -1;
                         }
                         else
-                            if (Is_SHIFT()) StoreCamPos((int)e.KeyCode - 0x31);
-                            else RestoreCam((int)e.KeyCode - 0x31);
+                            if (Is_SHIFT()) StoreCamPos((int)e.KeyCode - (int)Keys.D1);
+                            else RestoreCam((int)e.KeyCode - (int)Keys.D1);
                         UpdateCamMovement();
                         break;
 
