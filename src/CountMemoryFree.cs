@@ -34,7 +34,7 @@ namespace PanoPhoto
             }
             CountMemoryFree.MEMORYSTATUS lpBuffer = new CountMemoryFree.MEMORYSTATUS();
             CountMemoryFree.GlobalMemoryStatus(ref lpBuffer);
-            return (long) (100L - lpBuffer.dwMemoryLoad);
+            return 100L - lpBuffer.dwMemoryLoad;
         }
     }
 }

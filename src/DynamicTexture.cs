@@ -48,17 +48,17 @@ namespace PanoPhoto {
           new Rectangle(0, 0, bmp.Width, bmp.Height),
           x * 512 - (bmp.Width == 512 ? 0 : 1), y * 512 - (bmp.Height == 512 ? 0 : 1), bmp.Width, bmp.Height, GraphicsUnit.Pixel);
         g.Dispose();
-        Bitmap XX = bmp;
+        Bitmap mip_bmp = bmp;
         if (m > 0) {
-          XX = new Bitmap(bmp.Width / (1 << m), bmp.Height / (1 << m), PixelFormat.Format24bppRgb);
-          Graphics gg = Graphics.FromImage(XX);
+          mip_bmp = new Bitmap(bmp.Width / (1 << m), bmp.Height / (1 << m), PixelFormat.Format24bppRgb);
+          Graphics gg = Graphics.FromImage(mip_bmp);
           gg.DrawImage(bmp,
-            new Rectangle(0, 0, XX.Width, XX.Height),
+            new Rectangle(0, 0, mip_bmp.Width, mip_bmp.Height),
             new Rectangle(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel);
           gg.Dispose();
         }
-        Form1.MakeTextureFromBitmap(ref _tex, XX, is_grey);
-        if(XX != bmp) XX.Dispose();
+        Form1.MakeTextureFromBitmap(ref _tex, mip_bmp, is_grey);
+        if(mip_bmp != bmp) mip_bmp.Dispose();
         bmp.Dispose();
 
         return _tex;

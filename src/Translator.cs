@@ -173,10 +173,8 @@ namespace PanoPhoto {
                 return go( from.Substring( 0, from.Length - 1 ) ) + " ";
             else if ( from.Length > 1 && from.Substring( from.Length - 2, 2 ) == "\r\n" )
                 return go( from.Substring( 0, from.Length - 2 ) ) + "\r\n";
-            else {
-                string r = go2( from );
-                return r;
-            }
+            else
+                return go2( from );
         }
 
         static void Collect_all_form_controls( Control C, List<Control> Clist ) {
