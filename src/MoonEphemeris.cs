@@ -219,7 +219,7 @@ namespace PanoPhoto
         private static double B53()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B53
-            double функцияVBAret = 367 * YEA - ЦЕЛОЕ((double)7 * (YEA + ЦЕЛОЕ(((double)MON + 9) / 12)) / 4)
+            double функцияVBAret = 367 * YEA - ЦЕЛОЕ(7 * (YEA + ЦЕЛОЕ(((double)MON + 9) / 12)) / 4)
                 + ЦЕЛОЕ(275 * MON / (double)9) + DA + ((HOU) + (double)MI / 60) / 24 - 730531.5;
             return функцияVBAret;
         }
@@ -240,7 +240,7 @@ namespace PanoPhoto
         private static double B75()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B75
-            double функцияVBAret = ОСТАТ(134.963 + 477199 * B55() + 0.008997 * C55() + D55() / (double)69700, 360);
+            double функцияVBAret = ОСТАТ(134.963 + 477199 * B55() + 0.008997 * C55() + D55() / 69700, 360);
             return функцияVBAret;
         }
         private static double C77()
@@ -258,7 +258,7 @@ namespace PanoPhoto
         private static double B76()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B76
-            double функцияVBAret = ОСТАТ(297.85 + 445267 * B55() - 0.00163 * C55() + D55() / (double)545900, 360);
+            double функцияVBAret = ОСТАТ(297.85 + 445267 * B55() - 0.00163 * C55() + D55() / 545900, 360);
             return функцияVBAret;
         }
         private static double C59()
@@ -270,7 +270,7 @@ namespace PanoPhoto
         private static double B59()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B59
-            double функцияVBAret = ОСТАТ(357.529 + 35999 * B55() - 0.0001536 * C55() + D55() / (double)24490000.0, 360);
+            double функцияVBAret = ОСТАТ(357.529 + 35999 * B55() - 0.0001536 * C55() + D55() / 24490000.0, 360);
             return функцияVBAret;
         }
         private static double C72()
@@ -282,7 +282,7 @@ namespace PanoPhoto
         private static double B72()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B72
-            double функцияVBAret = ОСТАТ(93.2721 + 483202 * B55() - 0.003403 * C55() - D55() / (double)3526000, 360);
+            double функцияVBAret = ОСТАТ(93.2721 + 483202 * B55() - 0.003403 * C55() - D55() / 3526000, 360);
             if (функцияVBAret < 0)
                 функцияVBAret += 360;
 
@@ -293,7 +293,7 @@ namespace PanoPhoto
         private static double B74()
         {
             // 180121: ИЗ VBA -> В VB2013 Function B74
-            double функцияVBAret = ОСТАТ(125.045 - 1934.14 * B55() + 0.002071 * C55() + D55() / (double)450000, 360);
+            double функцияVBAret = ОСТАТ(125.045 - 1934.14 * B55() + 0.002071 * C55() + D55() / 450000, 360);
             return функцияVBAret;
         }
         private static double C80()
