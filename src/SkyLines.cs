@@ -343,7 +343,7 @@ namespace PanoPhoto
                     Node n0 = AllNodes[i - 1];
                     if (n0.dt < MissionTimeToDateTimeUTC(mt))
                     {
-                        double dk = (double)MissionTimeToDateTimeUTC(mt).Subtract(n0.dt).TotalSeconds / n.dt.Subtract(n0.dt).TotalSeconds;
+                        double dk = MissionTimeToDateTimeUTC(mt).Subtract(n0.dt).TotalSeconds / n.dt.Subtract(n0.dt).TotalSeconds;
                         SAzm = n0.SunAzm + (n.SunAzm - n0.SunAzm) * dk;
                         SAlt = n0.SunAlt + (n.SunAlt - n0.SunAlt) * dk;
                         EAzm = n0.EarthAzm + (n.EarthAzm - n0.EarthAzm) * dk;
