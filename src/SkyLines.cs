@@ -280,12 +280,12 @@ namespace PanoPhoto
                         n.EarthAlt = EarthAlt;
                         n.EarthDim = EarthDim;
 
-                        double EcliDecDeg, EcliRaHr, Au, MoonKM, MoonDeg, MoonDegXY;
-                        MoonEphemeris.Ephemeris_on_UTC(t.Year, t.Month, t.Day, t.Hour, t.Minute, out EcliDecDeg, out EcliRaHr, out Au, out MoonKM, out MoonDeg, out MoonDegXY);
+                        double LibrationLat, LibrationLon, EarthKM, SubSolarLon, SubSolarLat, SunKM;
+                        MoonEphemeris.Ephemeris_on_UTC(t.Year, t.Month, t.Day, t.Hour, t.Minute, out LibrationLat, out LibrationLon, out EarthKM, out SubSolarLon, out SubSolarLat, out SunKM);
 
-                        SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, MoonDeg, MoonKM, MoonDegXY, ref n.Eth_SunAzm, ref n.Eth_SunAlt);
-                        SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, EcliDecDeg, EcliRaHr, Au, ref n.Eth_EAzm, ref n.Eth_EAlt);
-                        n.Eth_EDim = 2 * Math.Atan2(6400, Au) * 180 / Math.PI;
+                        SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, SubSolarLat, SubSolarLon, SunKM, ref n.Eth_SunAzm, ref n.Eth_SunAlt);
+                        SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, LibrationLat, LibrationLon, EarthKM, ref n.Eth_EAzm, ref n.Eth_EAlt);
+                        n.Eth_EDim = 2 * Math.Atan2(6400, EarthKM) * 180 / Math.PI;
 
 
                         if (AllNodes == null) AllNodes = new List<Node>(); 
@@ -391,14 +391,14 @@ namespace PanoPhoto
                 trackBar1.Value = mt;
                 Form1.F1.AnT_Invalid = true;
 
-                double EcliDecDeg, EcliRaHr, Au, MoonKM, MoonDeg, MoonDegXY;
-                MoonEphemeris.Ephemeris_on_UTC(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, out EcliDecDeg, out EcliRaHr, out Au, out MoonKM, out MoonDeg, out MoonDegXY);
-                l_Ephemerids.Text = EcliDecDeg + " " + EcliRaHr + " " + MoonKM + " " + MoonDeg;
+                double LibrationLat, LibrationLon, EarthKM, SubSolarLon, SubSolarLat, SunKM;
+                MoonEphemeris.Ephemeris_on_UTC(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, out LibrationLat, out LibrationLon, out EarthKM, out SubSolarLon, out SubSolarLat, out SunKM);
+                l_Ephemerids.Text = LibrationLat + " " + LibrationLon + " " + SubSolarLon + " " + SubSolarLat;
 
                 double MoonSunAzm = 0, MoonSunAlt = 0, EarthAzm = 0, EarthAlt = 0, EarthAU = 0;
-                SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, MoonDeg, MoonKM, MoonDegXY, ref MoonSunAzm, ref MoonSunAlt);
-                SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, EcliDecDeg, EcliRaHr, Au, ref EarthAzm, ref EarthAlt);
-                EarthAU = 2 * Math.Atan2(6400, Au) * 180 / Math.PI;
+                SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, SubSolarLat, SubSolarLon, SunKM, ref MoonSunAzm, ref MoonSunAlt);
+                SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, LibrationLat, LibrationLon, EarthKM, ref EarthAzm, ref EarthAlt);
+                EarthAU = 2 * Math.Atan2(6400, EarthKM) * 180 / Math.PI;
 
                 l_SunEarch_by_Ephemerides.Text = "С: " + LoadKarkasMap.ConvertToDegrees(MoonSunAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(MoonSunAlt) + "\\    З: " + LoadKarkasMap.ConvertToDegrees(EarthAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(EarthAlt) + " " + EarthAU.ToString("0.000");
             }
