@@ -395,12 +395,12 @@ namespace PanoPhoto
                 MoonEphemeris.Ephemeris_on_UTC(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, out LibrationLat, out LibrationLon, out EarthKM, out SubSolarLon, out SubSolarLat, out SunKM);
                 l_Ephemerids.Text = LibrationLat + " " + LibrationLon + " " + SubSolarLon + " " + SubSolarLat;
 
-                double MoonSunAzm = 0, MoonSunAlt = 0, EarthAzm = 0, EarthAlt = 0, EarthAU = 0;
+                double MoonSunAzm = 0, MoonSunAlt = 0, EarthAzm = 0, EarthAlt = 0, EarthDim = 0;
                 SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, SubSolarLat, SubSolarLon, SunKM, ref MoonSunAzm, ref MoonSunAlt);
                 SkyPosition.Get_position(1737.4, Landing_site_Lat, Landing_site_Lon, LibrationLat, LibrationLon, EarthKM, ref EarthAzm, ref EarthAlt);
-                EarthAU = 2 * Math.Atan2(6400, EarthKM) * 180 / Math.PI;
+                EarthDim = 2 * Math.Atan2(6400, EarthKM) * 180 / Math.PI;
 
-                l_SunEarch_by_Ephemerides.Text = "С: " + LoadKarkasMap.ConvertToDegrees(MoonSunAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(MoonSunAlt) + "\\    З: " + LoadKarkasMap.ConvertToDegrees(EarthAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(EarthAlt) + " " + EarthAU.ToString("0.000");
+                l_SunEarch_by_Ephemerides.Text = "С: " + LoadKarkasMap.ConvertToDegrees(MoonSunAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(MoonSunAlt) + "\\    З: " + LoadKarkasMap.ConvertToDegrees(EarthAzm) + "\\ " + LoadKarkasMap.ConvertToDegrees(EarthAlt) + " " + EarthDim.ToString("0.000");
             }
             catch 
             {
