@@ -350,8 +350,8 @@ namespace PanoPhoto
             string photo_list = "";
             //-------------------------------------------------------------------------
             int counter = 1;
-            bool use_215 = !( (cbox_How_to.SelectedIndex == 2) || (cbox_How_to.SelectedIndex == 5));
-            bool use_220 = !( (cbox_How_to.SelectedIndex == 1) || (cbox_How_to.SelectedIndex == 4));
+            bool use_right = !( (cbox_How_to.SelectedIndex == 2) || (cbox_How_to.SelectedIndex == 5));
+            bool use_left = !( (cbox_How_to.SelectedIndex == 1) || (cbox_How_to.SelectedIndex == 4));
             while ((All_cps.Count > 0) && (Not_restored.Count>0) && (counter>0))
             {
                 counter = 0;
@@ -364,8 +364,8 @@ namespace PanoPhoto
                         if (((cp==null)
                             || (Restored.IndexOf(cp2.Photo1) >= 0) 
                             || ( (cbox_How_to.SelectedIndex == 0) && (Restored.IndexOf(cp2.Photo2) >= 0) ))
-                            && (use_215 && (Restored.IndexOf(cp2.Photo1) >= 0))
-                            || (use_220 && (Restored.IndexOf(cp2.Photo2) >= 0)))
+                            && (use_right && (Restored.IndexOf(cp2.Photo1) >= 0))
+                            || (use_left && (Restored.IndexOf(cp2.Photo2) >= 0)))
                             cp = cp2;
                 }
                 if (cp == null) break;
