@@ -357,9 +357,8 @@ namespace PanoPhoto
                 counter = 0;
                 Common_point cp=null;
                 // Выбираем такую точку, которая может быть самой левой по схеме
-                foreach ( Common_point cp1 in All_cps )
+                foreach ( Common_point cp2 in All_cps )
                 {
-                    Common_point cp2 = cp1;
                     if (Restored.IndexOf(cp2.Photo1) >= 0 == Restored.IndexOf(cp2.Photo2) < 0)
                         if (((cp==null)
                             || (Restored.IndexOf(cp2.Photo1) >= 0) 
