@@ -587,7 +587,7 @@ namespace PanoPhoto
 				}
 				panel1.Enabled = true;
 
-				ListViewItem LI = (ListViewItem)list_Shapes.SelectedItems[0];
+				ListViewItem LI = list_Shapes.SelectedItems[0];
 				Shape S = (Shape)LI.Tag;
 				l_Shape_name.Text = LI.Text;
 				tx_X.Text = S.Coords.X.ToString("0.000");
@@ -1175,7 +1175,7 @@ namespace PanoPhoto
 			}
 			if (list_Shapes.SelectedItems.Count == 0)
 				return;
-			ListViewItem LI = (ListViewItem)list_Shapes.SelectedItems[0];
+			ListViewItem LI = list_Shapes.SelectedItems[0];
 			Shape S = (Shape)LI.Tag;
 			if (S.tex_obj != 0)
 				Gl.glDeleteTextures(1, ref S.tex_obj);
