@@ -532,8 +532,7 @@ namespace PanoPhoto
 			List<ListViewItem> L1 = new List<ListViewItem>();
 			foreach (ListViewItem li in list_Shapes.SelectedItems)
 			{
-				ListViewItem LI = li;
-				L1.Add(LI);
+				L1.Add(li);
 			}
 			List<Undo_shape> prep = prepare_to_Undo(L1);
 			bool EnableDelta = false;
@@ -623,15 +622,13 @@ namespace PanoPhoto
 			List<ListViewItem> L1 = new List<ListViewItem>();
 			foreach (ListViewItem li in list_Shapes.SelectedItems)
 			{
-				ListViewItem LI = li;
-				L1.Add(LI);
+				L1.Add(li);
 			}
 			List<Undo_shape> prep = prepare_to_Undo(L1);
 
 			foreach (ListViewItem li in list_Shapes.SelectedItems)
 			{
-				ListViewItem LI = li;
-				Shape S = (Shape)LI.Tag;
+				Shape S = (Shape)li.Tag;
 				if (sender == tx_X) S.Coords.X = Form1.ConvertToDouble(tx_X.Text);
 				if (sender == tx_Y) S.Coords.Y = Form1.ConvertToDouble(tx_Y.Text);
 				if (sender == tx_Z) S.Coords.Z = Form1.ConvertToDouble(tx_Z.Text);
@@ -690,8 +687,7 @@ namespace PanoPhoto
 
 				foreach (ListViewItem li in list_Shapes.SelectedItems)
 				{
-					ListViewItem LI = (ListViewItem)li;
-					Shape S = (Shape)LI.Tag;
+					Shape S = (Shape)li.Tag;
 					S.Color = colorDialog1.Color;
 				}
 				Form1.F1.AnT_Invalid = true;
