@@ -1619,16 +1619,15 @@ namespace PanoPhoto
 		}
 
 		private static void copy_shape_Parameters(Shape To, Shape From)
-		{	Shape Q = From;
-			To.Coords = Q.Coords;
-			To.Rotations = Q.Rotations;
-			To.h = Q.h;
-			To.r1 = Q.r1;
-			To.r2 = Q.r2;
-			To.Kind = Q.Kind;
-			To.N = Q.N;
-			To.Color = Q.Color;
-			To.Texture_photo = Q.Texture_photo;
+		{	To.Coords = From.Coords;
+			To.Rotations = From.Rotations;
+			To.h = From.h;
+			To.r1 = From.r1;
+			To.r2 = From.r2;
+			To.Kind = From.Kind;
+			To.N = From.N;
+			To.Color = From.Color;
+			To.Texture_photo = From.Texture_photo;
 		}
 
 		private void save_Undo(List<Undo_shape> U)
