@@ -997,8 +997,7 @@ namespace PanoPhoto
 		double inner_radius_to_outer_radius(double r, int N)
 		{
 			double angle = 360.0 / N / 2;
-			double L = r / Math.Cos(angle * Math.PI / 180.0);
-			return L;
+			return r / Math.Cos(angle * Math.PI / 180.0);
 		}
 
 		public void SaveState(StreamWriter sw)
