@@ -497,9 +497,9 @@ namespace PanoPhoto
 			try
 			{
 				foreach (ListViewItem LI2 in LI)
-				{ LI1 = LI2;
-					list_Shapes.Items.Remove(LI1);
-					list_All.Remove(LI1);
+				{
+					list_Shapes.Items.Remove(LI2);
+					list_All.Remove(LI2);
 				}
 			}
 			finally
