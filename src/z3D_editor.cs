@@ -823,7 +823,7 @@ namespace PanoPhoto
 								Gl.glTranslated(0, 0, -S.h);
 								if(S.tex_obj != 0)
 								{ Gl.glEnable(Gl.GL_TEXTURE_2D);
-									Glu.gluQuadricTexture(S.Quadric2.quad, 1);
+									Glu.gluQuadricTexture(S.Quadric2.quad, Gl.GL_TRUE);
 								}
 								Glu.gluCylinder(S.Quadric2.quad, innerRadius, outerRadius, S.h, S.N, 1);
 								Gl.glDisable(Gl.GL_TEXTURE_2D);
@@ -835,7 +835,7 @@ namespace PanoPhoto
 							if (S.r1 > 1e-4) Gl.glScaled(1, 1, S.r2/S.r1);
 							if(S.tex_obj != 0)
 							{ Gl.glEnable(Gl.GL_TEXTURE_2D);
-								Glu.gluQuadricTexture(S.Quadric1.quad, 1);
+								Glu.gluQuadricTexture(S.Quadric1.quad, Gl.GL_TRUE);
 							}
 							Glu.gluSphere(S.Quadric1.quad, S.r1, S.N, (int)(S.h*10)); 
 							break;
@@ -900,7 +900,7 @@ namespace PanoPhoto
 			Gl.glDisable(Gl.GL_LIGHTING);
 			Gl.glDisable(Gl.GL_LIGHT0);
 			Gl.glEnable(Gl.GL_BLEND);
-			Gl.glDepthMask(1);
+			Gl.glDepthMask(Gl.GL_TRUE);
 			Gl.glDisable(Gl.GL_ALPHA_TEST);
 		}
 
