@@ -90,16 +90,14 @@ namespace PanoPhoto
                 int ci = rnd.Next( n1 );
                 Gl.glColor4f( 1.0f, 0.25f, 0, LOLA_opacity );
                 if ( showDist || showLat || showLon ) {
-                    foreach ( var item in HeightsMap ) {
-                        var iii = item;
+                    foreach ( var iii in HeightsMap ) {
                         foreach ( var ppp in Enumerable.Range(0, iii.Points_count) ) {
                             var pt = iii.Points( ppp );
                             pt.Shown = false;
                         }
                     }
                 }
-                foreach ( var item in HeightsMap ) {
-                    var iii = item;
+                foreach ( var iii in HeightsMap ) {
                     var sh1 = isPointInFrustum( iii.Cores[0] );
                     var sh2 = isPointInFrustum( iii.Cores[1] );
                     var sh3 = isPointInFrustum( iii.Cores[2] );
@@ -228,8 +226,7 @@ namespace PanoPhoto
             }
             if ( HHypso != null && HHypso.GetLength( 0 ) > 0 && ShowErrorHeights ) {
                 Gl.glBegin( Gl.GL_LINES );
-                foreach ( var item in HeightsMap ) {
-                    var iii = item;
+                foreach ( var iii in HeightsMap ) {
                     foreach ( var iii2 in Enumerable.Range(0, iii.Points_count) ) {
                         var pt3d = iii.Points(iii2).Pt;
                         var pt3d1 = pt3d;
