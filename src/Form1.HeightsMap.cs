@@ -90,34 +90,34 @@ namespace PanoPhoto
                 int ci = rnd.Next( n1 );
                 Gl.glColor4f( 1.0f, 0.25f, 0, LOLA_opacity );
                 if ( showDist || showLat || showLon ) {
-                    foreach ( var iii in HeightsMap ) {
-                        foreach ( var ppp in Enumerable.Range(0, iii.Points_count) ) {
-                            var pt = iii.Points( ppp );
+                    foreach ( var square in HeightsMap ) {
+                        foreach ( var ppp in Enumerable.Range(0, square.Points_count) ) {
+                            var pt = square.Points( ppp );
                             pt.Shown = false;
                         }
                     }
                 }
-                foreach ( var iii in HeightsMap ) {
-                    var sh1 = isPointInFrustum( iii.Cores[0] );
-                    var sh2 = isPointInFrustum( iii.Cores[1] );
-                    var sh3 = isPointInFrustum( iii.Cores[2] );
-                    var sh4 = isPointInFrustum( iii.Cores[3] );
-                    var sh5 = isPointInFrustum( iii.Cores[4] );
-                    var sh6 = isPointInFrustum( iii.Cores[5] );
-                    var sh7 = isPointInFrustum( iii.Cores[6] );
-                    var sh8 = isPointInFrustum( iii.Cores[7] );
-                    var sh9 = isPointInFrustum( iii.Cores[8] );
+                foreach ( var square in HeightsMap ) {
+                    var sh1 = isPointInFrustum( square.Cores[0] );
+                    var sh2 = isPointInFrustum( square.Cores[1] );
+                    var sh3 = isPointInFrustum( square.Cores[2] );
+                    var sh4 = isPointInFrustum( square.Cores[3] );
+                    var sh5 = isPointInFrustum( square.Cores[4] );
+                    var sh6 = isPointInFrustum( square.Cores[5] );
+                    var sh7 = isPointInFrustum( square.Cores[6] );
+                    var sh8 = isPointInFrustum( square.Cores[7] );
+                    var sh9 = isPointInFrustum( square.Cores[8] );
                     if ( !sh1 && !sh2 && !sh3 && !sh4 && !sh5 && !sh6 && !sh7 && !sh8 && !sh9 ) {
-                        if ( Math.Abs( iii.X_km ) > 4 || Math.Abs( iii.Y_km ) > 4 )
+                        if ( Math.Abs( square.X_km ) > 4 || Math.Abs( square.Y_km ) > 4 )
                             continue;
                     }
                     var in_plane = sh2 && sh3 && sh4 && sh5 && sh6 && sh7 && sh8 && sh9;
-                    if ( iii.Display_list == 0 || use_lists == false ) {
+                    if ( square.Display_list == 0 || use_lists == false ) {
                         if ( use_lists ) {
-                            iii.Display_list = Gl.glGenLists( 1 );
-                            Gl.glNewList( iii.Display_list, Gl.GL_COMPILE );
+                            square.Display_list = Gl.glGenLists( 1 );
+                            Gl.glNewList( square.Display_list, Gl.GL_COMPILE );
                         } else
-                            iii.Clear_display_list();
+                            square.Clear_display_list();
 
                         if ( ShowHeightsShape == 2 ) {
                             Gl.glBegin( Gl.GL_QUADS );
@@ -126,7 +126,7 @@ namespace PanoPhoto
                         } else {
                             Gl.glBegin( Gl.GL_LINES );
                         }
-                        foreach ( var ppp in Enumerable.Range( 0, iii.Points_count ) ) {
+                        foreach ( var ppp in Enumerable.Range( 0, square.Points_count ) ) {
                             if ( n1 > 1 ) {
                                 int mod = ppp % n1;
                                 if ( mod == 0 )
@@ -134,33 +134,33 @@ namespace PanoPhoto
                                 if ( mod != ci )
                                     continue;
                             }
-                            var pt = iii.Points( ppp ).Pt;
+                            var pt = square.Points( ppp ).Pt;
                             var pt1 = new Point3D(pt.X - 50, pt.Y, pt.Z);
-                            if ( ( showLon && Math.Abs( (int)( ( iii.Points(ppp).Longitude - longitude ) * 10000 ) % 3600000 ) < longitude_width * 10000 &&
-                                   ( showLat == false || Math.Abs( (int)( ( iii.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ) ||
-                                ( showLat && ( showLon == false ) && Math.Abs( (int)( ( iii.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ||
+                            if ( ( showLon && Math.Abs( (int)( ( square.Points(ppp).Longitude - longitude ) * 10000 ) % 3600000 ) < longitude_width * 10000 &&
+                                   ( showLat == false || Math.Abs( (int)( ( square.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ) ||
+                                ( showLat && ( showLon == false ) && Math.Abs( (int)( ( square.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ||
                                 ( showDist && Math.Abs( ( Math.Sqrt( Sqr( pt.X ) + Sqr( pt.Y ) + Sqr( pt.Z ) ) - Distance ) ) <= Distance_width ) ) {
                                 if ( typeFilter == 2 ) continue;
-                                if ( iii.Points( ppp ).Mark )
+                                if ( square.Points( ppp ).Mark )
                                     Gl.glColor4f( 0.0f, 0.75f, 0.0f, 0.75f );
                                 else
                                     Gl.glColor4f( 1f, 1f, 0, 0.5f );
                             } else {
                                 if ( showLon || showLat || showDist ) if ( typeFilter == 0 ) continue;
                                 if ( ShowColorHeights ) {
-                                    do_Color_From_Height( iii.Points( ppp ).H_original, LOLA_opacity );
+                                    do_Color_From_Height( square.Points( ppp ).H_original, LOLA_opacity );
                                 } else
-                                if ( iii.Points( ppp ).Mark )
+                                if ( square.Points( ppp ).Mark )
                                     Gl.glColor3f( 0.0f, 0.75f, 0.0f );
                                 else
                                     Gl.glColor3f( 1f, 0.25f, 0f );
                             }
-                            iii.Points( ppp ).Shown = true;
+                            square.Points( ppp ).Shown = true;
                             if ( calcNearest ) {
                                 var Dx = pt.X - CurPos.X;
                                 var Dz = pt.Z - CurPos.Z;
                                 if ( nearest_Distance == -1 || nearest_Distance > Dx * Dx + Dz * Dz ) {
-                                    nearest_Pt = iii.Points( ppp );
+                                    nearest_Pt = square.Points( ppp );
                                     nearest_Distance = ( Dx * Dx + Dz * Dz );
                                 }
 
@@ -185,8 +185,8 @@ namespace PanoPhoto
                         if ( use_lists )
                             Gl.glEndList();
                     }
-                    if ( iii.Display_list != 0 && use_lists )
-                        Gl.glCallList( iii.Display_list );
+                    if ( square.Display_list != 0 && use_lists )
+                        Gl.glCallList( square.Display_list );
                 }
                 Gl.glDepthMask( Gl.GL_TRUE );
             }
@@ -226,9 +226,9 @@ namespace PanoPhoto
             }
             if ( HHypso != null && HHypso.GetLength( 0 ) > 0 && ShowErrorHeights ) {
                 Gl.glBegin( Gl.GL_LINES );
-                foreach ( var iii in HeightsMap ) {
-                    foreach ( var iii2 in Enumerable.Range(0, iii.Points_count) ) {
-                        var pt3d = iii.Points(iii2).Pt;
+                foreach ( var square in HeightsMap ) {
+                    foreach ( var iii2 in Enumerable.Range(0, square.Points_count) ) {
+                        var pt3d = square.Points(iii2).Pt;
                         var pt3d1 = pt3d;
                         var tempX = (int)( pt3d.X / ScaleX + ViewPt.X );
                         var tempY = (int)( pt3d.Z / ScaleY + ViewPt.Y );
@@ -239,7 +239,7 @@ namespace PanoPhoto
                             continue;
                         }
                         var hs = HHypso[tempX / DivHypso, tempY / DivHypso] - HypsoH0;
-                        hs = iii.Points( iii2 ).H_original - hs;
+                        hs = square.Points( iii2 ).H_original - hs;
                         pt3d1.Y = pt3d1.Y + hs;
                         if ( hs > 0 )
                             Gl.glColor4f( 0, 0.5f, 0.5f, LOLA_opacity );
