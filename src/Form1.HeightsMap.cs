@@ -91,8 +91,8 @@ namespace PanoPhoto
                 Gl.glColor4f( 1.0f, 0.25f, 0, LOLA_opacity );
                 if ( showDist || showLat || showLon ) {
                     foreach ( var square in HeightsMap ) {
-                        foreach ( var ppp in Enumerable.Range(0, square.Points_count) ) {
-                            var pt = square.Points( ppp );
+                        foreach ( var i in Enumerable.Range(0, square.Points_count) ) {
+                            var pt = square.Points( i );
                             pt.Shown = false;
                         }
                     }
@@ -126,41 +126,41 @@ namespace PanoPhoto
                         } else {
                             Gl.glBegin( Gl.GL_LINES );
                         }
-                        foreach ( var ppp in Enumerable.Range( 0, square.Points_count ) ) {
+                        foreach ( var i in Enumerable.Range( 0, square.Points_count ) ) {
                             if ( n1 > 1 ) {
-                                int mod = ppp % n1;
+                                int mod = i % n1;
                                 if ( mod == 0 )
                                     ci = rnd.Next( n1 );
                                 if ( mod != ci )
                                     continue;
                             }
-                            var pt = square.Points( ppp ).Pt;
+                            var pt = square.Points( i ).Pt;
                             var pt1 = new Point3D(pt.X - 50, pt.Y, pt.Z);
-                            if ( ( showLon && Math.Abs( (int)( ( square.Points(ppp).Longitude - longitude ) * 10000 ) % 3600000 ) < longitude_width * 10000 &&
-                                   ( showLat == false || Math.Abs( (int)( ( square.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ) ||
-                                ( showLat && ( showLon == false ) && Math.Abs( (int)( ( square.Points(ppp).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ||
+                            if ( ( showLon && Math.Abs( (int)( ( square.Points(i).Longitude - longitude ) * 10000 ) % 3600000 ) < longitude_width * 10000 &&
+                                   ( showLat == false || Math.Abs( (int)( ( square.Points(i).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ) ||
+                                ( showLat && ( showLon == false ) && Math.Abs( (int)( ( square.Points(i).Latitude - Latitude ) * 10000 ) % 3600000 ) < Latitude_width * 10000 ) ||
                                 ( showDist && Math.Abs( ( Math.Sqrt( Sqr( pt.X ) + Sqr( pt.Y ) + Sqr( pt.Z ) ) - Distance ) ) <= Distance_width ) ) {
                                 if ( typeFilter == 2 ) continue;
-                                if ( square.Points( ppp ).Mark )
+                                if ( square.Points( i ).Mark )
                                     Gl.glColor4f( 0.0f, 0.75f, 0.0f, 0.75f );
                                 else
                                     Gl.glColor4f( 1f, 1f, 0, 0.5f );
                             } else {
                                 if ( showLon || showLat || showDist ) if ( typeFilter == 0 ) continue;
                                 if ( ShowColorHeights ) {
-                                    do_Color_From_Height( square.Points( ppp ).H_original, LOLA_opacity );
+                                    do_Color_From_Height( square.Points( i ).H_original, LOLA_opacity );
                                 } else
-                                if ( square.Points( ppp ).Mark )
+                                if ( square.Points( i ).Mark )
                                     Gl.glColor3f( 0.0f, 0.75f, 0.0f );
                                 else
                                     Gl.glColor3f( 1f, 0.25f, 0f );
                             }
-                            square.Points( ppp ).Shown = true;
+                            square.Points( i ).Shown = true;
                             if ( calcNearest ) {
                                 var Dx = pt.X - CurPos.X;
                                 var Dz = pt.Z - CurPos.Z;
                                 if ( nearest_Distance == -1 || nearest_Distance > Dx * Dx + Dz * Dz ) {
-                                    nearest_Pt = square.Points( ppp );
+                                    nearest_Pt = square.Points( i );
                                     nearest_Distance = ( Dx * Dx + Dz * Dz );
                                 }
 
@@ -227,8 +227,8 @@ namespace PanoPhoto
             if ( HHypso != null && HHypso.GetLength( 0 ) > 0 && ShowErrorHeights ) {
                 Gl.glBegin( Gl.GL_LINES );
                 foreach ( var square in HeightsMap ) {
-                    foreach ( var iii2 in Enumerable.Range(0, square.Points_count) ) {
-                        var pt3d = square.Points(iii2).Pt;
+                    foreach ( var i in Enumerable.Range(0, square.Points_count) ) {
+                        var pt3d = square.Points(i).Pt;
                         var pt3d1 = pt3d;
                         var tempX = (int)( pt3d.X / ScaleX + ViewPt.X );
                         var tempY = (int)( pt3d.Z / ScaleY + ViewPt.Y );
@@ -239,7 +239,7 @@ namespace PanoPhoto
                             continue;
                         }
                         var hs = HHypso[tempX / DivHypso, tempY / DivHypso] - HypsoH0;
-                        hs = square.Points( iii2 ).H_original - hs;
+                        hs = square.Points( i ).H_original - hs;
                         pt3d1.Y = pt3d1.Y + hs;
                         if ( hs > 0 )
                             Gl.glColor4f( 0, 0.5f, 0.5f, LOLA_opacity );
