@@ -209,8 +209,8 @@ namespace PanoPhoto
                     var tempY = (int)( pt3d.Z / ScaleY + ViewPt.Y );
                     var moon_R = 1740000.0;
                     var R = Math.Sqrt( tempX * tempX + tempY * tempY ) * 10;
-                    var aaa = R / moon_R;
-                    double RR = moon_R * Math.Tan( aaa );
+                    var angle = R / moon_R;
+                    double RR = moon_R * Math.Tan( angle );
                     tempX = (int)( tempX * RR / R );
                     tempY = (int)( tempY * RR / R );
                     if ( tempX < 0 || tempY < 0 ||
