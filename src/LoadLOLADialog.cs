@@ -637,9 +637,8 @@ namespace PanoPhoto
                     SR.Close();
                 }
                 // Calculate size of each square:
-                foreach (LOLA_square Square in LoadedListPoints)
+                foreach (LOLA_square sq in LoadedListPoints)
                 {
-                    LOLA_square sq = Square;
                     double min_x = sq.Points(0).Pt.X;
                     double min_y = sq.Points(0).Pt.Y;
                     double min_z = sq.Points(0).Pt.Z;
@@ -835,16 +834,14 @@ namespace PanoPhoto
             if (sel_files != "" && LoadHeightsMap(sel_files))
             {
                 int cnt = 0;
-                foreach (LOLA_square Square in LoadedListPoints)
+                foreach (LOLA_square sq in LoadedListPoints)
                 {
-                    LOLA_square sq = Square;
                     cnt += sq.Points_count;
                 }
                 remove_duplicated_points();
                 int cnt2 = 0;
-                foreach (LOLA_square Square in LoadedListPoints)
+                foreach (LOLA_square sq in LoadedListPoints)
                 {
-                    LOLA_square sq = Square;
                     cnt2 += sq.Points_count;
                 }
                 Form1.F1.ShowHeightsShape = cbLOLApoints.SelectedIndex;
@@ -1006,8 +1003,7 @@ namespace PanoPhoto
                 // Clear display lists
                 for (int i = 0; i < Form1.F1.HeightsMap.Count; i++)
                 {
-                    LOLA_square sq = Form1.F1.HeightsMap[i];
-                    sq.Clear_display_list();
+                    Form1.F1.HeightsMap[i].Clear_display_list();
                 }
             }
         }
