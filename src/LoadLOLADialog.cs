@@ -696,19 +696,17 @@ namespace PanoPhoto
         {
             double sin_a = Math.Sin(Lat);
             double cos_a = Math.Cos(Lat);
-            Form1.Point3D Q = new Form1.Point3D(P.X,
+            return new Form1.Point3D(P.X,
                 P.Y * cos_a + P.Z * sin_a,
                 P.Y * -sin_a + P.Z * cos_a);
-            return Q;
         }
         private Form1.Point3D rotate_vect_by_longitude(Form1.Point3D P, double Lon)
         {
             double sin_a = Math.Sin(Lon);
             double cos_a = Math.Cos(Lon);
-            Form1.Point3D Q = new Form1.Point3D(P.X * cos_a + P.Z * sin_a,
+            return new Form1.Point3D(P.X * cos_a + P.Z * sin_a,
                 P.Y,
                 P.X * -sin_a + P.Z * cos_a);
-            return Q;
         }
         private void button1_Click(object sender, EventArgs e)
         {
@@ -907,8 +905,7 @@ namespace PanoPhoto
             try
             {
                 string[] parts = sl.Split('(');
-                int a = Convert.ToInt32(parts[0]);
-                return a;
+                return Convert.ToInt32(parts[0]);
             }
             catch { return 0; }
         }
