@@ -201,7 +201,7 @@ namespace PanoPhoto
 //			Сохранить отметки в csv-файл
 			if (saveMarksDlg.ShowDialog() == DialogResult.OK)
 			{
-				double osloff = LoadLOLADialog.V_Height;
+				double view_height = LoadLOLADialog.V_Height;
 				System.IO.StreamWriter stream = new System.IO.StreamWriter(saveMarksDlg.FileName);
 				stream.WriteLine("Pt_Longitude, Pt_Latitude,topography ,Coordinated_Universal_Time  ,S");
 				foreach (LoadLOLADialog.LOLA_square sqr in Form1.F1.LHD.LoadedListPoints) for (int i=0; i<sqr.Points_count; i++)
@@ -211,7 +211,7 @@ namespace PanoPhoto
 					{
 						stream.WriteLine(string.Format("{0,12:0.0000000}",Pt.Longitude).Replace(',','.')+","+
 						                 string.Format("{0,12:0.0000000}",Pt.Latitude).Replace(',','.')+","+
-						                 string.Format("{0,11:0.00}",Pt.H_original+osloff).Replace(',','.')+
+						                 string.Format("{0,11:0.00}",Pt.H_original+view_height).Replace(',','.')+
 						                 ",2000-01-01"+"T"+"01:01:01.00000000,"+
 						                 Pt.S);
 					}
