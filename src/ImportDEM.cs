@@ -109,7 +109,7 @@ namespace PanoPhoto
                                             double D = delta[i];
                                             if (D == NODATA_VALUE) Hgt = NODATA_VALUE;
                                             else Hgt = D;
-                                            if (Hgt == (double)NODATA_VALUE)
+                                            if (Hgt == NODATA_VALUE)
                                             {
                                                 *Data++ = (byte)(255);
                                                 *Data++ = (byte)(255);
