@@ -489,16 +489,16 @@ namespace PanoPhoto {
                         
                         if (SkyLines.Sky_Lines_Form.c_Use_Ethemerids.Checked)
                         {
-                            double ESunAzm; double ESunAlt; double EAzm; double EAlt; double EdistSE; double EdistE;
+                            double LibrationLat; double LibrationLon; double EarthKM; double SubSolarLon; double SubSolarLat; double SunKM;
 
 
                             DateTime dt_utc = SkyLines.Sky_Lines_Form.MissionTimeToDateTimeUTC(sec);
 
                             MoonEphemeris.Ephemeris_on_UTC(dt_utc.Year, dt_utc.Month, dt_utc.Day, dt_utc.Hour, dt_utc.Minute,
-                                out ESunAzm, out ESunAlt, out EAzm, out EAlt, out EdistSE, out EdistE);
+                                out LibrationLat, out LibrationLon, out EarthKM, out SubSolarLon, out SubSolarLat, out SunKM);
                             AzmSE = AltSE = Azm_E = Alt_E = 0;
-                            SkyPosition.Get_position(1737.4, SkyLines.Sky_Lines_Form.Landing_site_Lat, SkyLines.Sky_Lines_Form.Landing_site_Lon, EdistSE, EAlt, EdistE, ref AzmSE, ref AltSE);
-                            SkyPosition.Get_position(1737.4, SkyLines.Sky_Lines_Form.Landing_site_Lat, SkyLines.Sky_Lines_Form.Landing_site_Lon, ESunAzm, ESunAlt, EAzm, ref Azm_E, ref Alt_E);
+                            SkyPosition.Get_position(1737.4, SkyLines.Sky_Lines_Form.Landing_site_Lat, SkyLines.Sky_Lines_Form.Landing_site_Lon, SubSolarLat, SubSolarLon, SunKM, ref AzmSE, ref AltSE);
+                            SkyPosition.Get_position(1737.4, SkyLines.Sky_Lines_Form.Landing_site_Lat, SkyLines.Sky_Lines_Form.Landing_site_Lon, LibrationLat, LibrationLon, EarthKM, ref Azm_E, ref Alt_E);
 
 
 
