@@ -385,8 +385,7 @@ namespace PanoPhoto
 
                 Point3D vSC = new Point3D(Pnt.X - SCsph.X, Pnt.Y - SCsph.Y, Pnt.Z - SCsph.Z);
                 double n = Math.Sqrt(Sqr(vSC.X) + Sqr(vSC.Y) + Sqr(vSC.Z));
-                Point3D P2 = new Point3D(SCsph.X + vSC.X * R / n, SCsph.Y + vSC.Y * R / n, SCsph.Z + vSC.Z * R / n);
-                return P2;
+                return new Point3D(SCsph.X + vSC.X * R / n, SCsph.Y + vSC.Y * R / n, SCsph.Z + vSC.Z * R / n);
             }
             else if (UPhoto.comboBox_projection.SelectedIndex == 2)
             {
